@@ -1,5 +1,4 @@
 using System;
-using ASTSharp;
 using System.Threading;
 using System.Globalization;
 using System.Windows.Forms.DataVisualization.Charting;

@@ -7,7 +7,6 @@
  * caller must assign both before either method runs.
  */
 using System;
-using BotTesting;
 
 namespace Bot
 {

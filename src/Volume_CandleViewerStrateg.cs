@@ -7,7 +7,6 @@
  * caller must assign both first.
  */
 using System;
-using BotTesting;
 namespace Bot
 {
     /// <summary>
