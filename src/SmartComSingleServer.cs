@@ -100,7 +100,12 @@ namespace Bot
         /// <returns>Возвращается ссылка на объект сервера</returns>
         public static SmartComSingleServer GetServer()
         {
-            return null;
+            if (SingleTon == null)
+            {
+                SingleTon = new SmartComSingleServer();
+                SingleTon.Load();
+            }
+            return SingleTon;
         }
 
         /// <summary>
