@@ -993,7 +993,7 @@ namespace Bot
                 if (_Book[i].isPatternCandle)
                 {
                     chart.Series[0].Points[i].Color = ColorKeeper.PatternCandleColor;
-                    if (chart.Series[0].Points[i - 1].Color == ColorKeeper.PatternCandleColor)
+                    if (i == 0 || chart.Series[0].Points[i - 1].Color != ColorKeeper.PatternCandleColor)
                     {
                         chart.Series[0].Points[i].Tag = patternCounter.ToString();
                         patternCounter++;
@@ -1144,7 +1144,7 @@ namespace Bot
             if (Double.IsNaN(chart.ChartAreas[0].CursorX.Position))
             {
                 if (Tracker.MyStrateg.Pat._lenght != 0)
-                    Tracker.MyStrateg.SetPattern(Tracker.MyStrateg.Pat.pattern, 0, Tracker.MyStrateg.Pat._lenght, Tracker.expand,Tracker.tipeWatch);
+                    Tracker.MyStrateg.SetPattern(Tracker.MyStrateg.Pat.pattern, Tracker.MyStrateg.Pat.pattern.Length - 1, Tracker.MyStrateg.Pat._lenght, Tracker.expand,Tracker.tipeWatch);
                 return;
             }
             if (Tracker.MyStrateg.Book != null && !

@@ -589,7 +589,7 @@ namespace Bot
 
             for (int i = 0; i < Pattern.Length; i++)
             {
-                if (Pattern[i].IsDown == false)
+                if (Pattern[i].IsDown == true)
                 {
                     chartPattern.Series.FindByName("WavePattern").Points.AddXY(Pattern[i].index, Pattern[i].LowPrise);
                 }
@@ -663,7 +663,7 @@ namespace Bot
                         else if (expandFractal < 0.01) expandFractal += 0.001;
                         else if (expandFractal < 0.1) expandFractal += 0.01;
                         else break;
-                        MyStrateg.SetPattern(MyStrateg.Pat.candleFromFractal, MyStrateg.Pat.candleFromFractal.Length - 1, MyStrateg.Pat._lenghtFractal, expandFractal, CandleCount, expandCandle);
+                        MyStrateg.SetPattern(MyStrateg.Book, MyStrateg.Pat.candleFromFractal[MyStrateg.Pat.candleFromFractal.Length - 1].numberInArray, MyStrateg.Pat._lenghtFractal, expandFractal, CandleCount, expandCandle);
                     }
                     else if ((rezume == 0 || rezume == 2) && MyStrateg._Deal > maxIntro)
                     {
@@ -671,7 +671,7 @@ namespace Bot
                         else if (expandFractal > 0.001) expandFractal -= 0.001;
                         else if (expandFractal > 0.0002) expandFractal -= 0.0001;
                         else expandFractal -= 0.00003;
-                        MyStrateg.SetPattern(MyStrateg.Pat.candleFromFractal, MyStrateg.Pat.candleFromFractal.Length - 1, MyStrateg.Pat._lenghtFractal, expandFractal, CandleCount, expandCandle);
+                        MyStrateg.SetPattern(MyStrateg.Book, MyStrateg.Pat.candleFromFractal[MyStrateg.Pat.candleFromFractal.Length - 1].numberInArray, MyStrateg.Pat._lenghtFractal, expandFractal, CandleCount, expandCandle);
                     }
                     else break;
                 }

@@ -716,7 +716,7 @@ namespace Bot
                 {
                     if (Tracker.MyStrateg.Pat != null)
                     {
-                        Tracker.MyStrateg.SetPattern(Tracker.MyStrateg.Pat.candleFromFractal, Tracker.MyStrateg.Pat.candleFromFractal.Length - 1, Tracker.MyStrateg.Pat._lenghtFractal, Tracker.expandFractal, Tracker.CandleCount, Tracker.expandCandle);
+                        Tracker.MyStrateg.SetPattern(Tracker.MyStrateg.Book, Tracker.MyStrateg.Pat.candleFromFractal[Tracker.MyStrateg.Pat.candleFromFractal.Length - 1].numberInArray, Tracker.MyStrateg.Pat._lenghtFractal, Tracker.expandFractal, Tracker.CandleCount, Tracker.expandCandle);
                     }
                     return;
                 }

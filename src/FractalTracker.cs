@@ -471,7 +471,7 @@ namespace Bot
                 chartPattern.Series[0].BorderWidth = 15;
             }
             chartPattern.Series[0].Points.Clear();
-            Fractal vopr = MyStrateg.Pat;
+            FractalPattern vopr = MyStrateg.Pat;
             if (vopr.pattern == null)
             {
                 return;

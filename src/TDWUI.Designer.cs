@@ -38,10 +38,10 @@ namespace Bot
         private void TDWUI_Load(object sender, System.EventArgs e)
         {
             comboBoxClose.Text = Tracker.timeOut.ToString();
-            textBoxPath.Text = Tracker.pathToHistory;
             checkBoxDay.Checked = Tracker.WatchDay;
             checkBoxHour.Checked = Tracker.WatchHour;
             checkBoxMinute.Checked = Tracker.WatchMinute;
+            textBoxPath.Text = Tracker.pathToHistory;
         }
         /// <summary>
         /// Необходимая переменная конструктора.
@@ -177,6 +177,7 @@ namespace Bot
             this.buttonColor.TabIndex = 39;
             this.buttonColor.Text = "Цвет";
             this.buttonColor.UseVisualStyleBackColor = true;
+            this.buttonColor.Click += new System.EventHandler(this.buttonColor_Click);
             // 
             // textBoxPath
             // 

@@ -260,7 +260,7 @@ namespace Bot
             }
             else
             {
-                Candle[] canl = MyStrateg.Pat.candleForReload;
+                Indikators[] canl = MyStrateg.Pat.candleForReload;
 
                 int value = canl[canl.Length - 1].numberInArray + 1;
                 while (value < Book.Length)
@@ -271,7 +271,7 @@ namespace Bot
                         newData[i] = Book[i];
                     }
                     SetNewPatternInStrateg(newData);
-                    Candle[] canl2 = MyStrateg.Pat.candleForReload;
+                    Indikators[] canl2 = MyStrateg.Pat.candleForReload;
                     if (canl[canl.Length - 1].CandleSimple.time != canl2[canl2.Length - 1].CandleSimple.time)
                     {
                         if (NewCursorPozitionEvent != null)
@@ -350,7 +350,7 @@ namespace Bot
             {
                 GoToNextAndReserch();
 
-                if (MyStrateg._Deal < Deal)
+                if (MyStrateg._Deal >= Deal)
                 {//условия
                     if (side == "Long")
                     {
@@ -658,7 +658,7 @@ namespace Bot
                 expand = oldVal;
             }
 
-            if (Thread.CurrentThread.Name == "AutoMode")
+            if (Thread.CurrentThread.Name != "AutoMode")
             {
                 if (BackTestIsOverEvent != null)
                 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using Bot.Util;
 
 namespace Bot
 {
@@ -353,6 +352,34 @@ namespace Bot
         }
         private void RePaintFractal()
         {
+            Series fractals = chart.Series.FindByName("SeriesFractal");
+            fractals.Points.Clear();
+            Indikators[] innerBook = Tracker.MyStrateg.Book;
+            for (int i = 0; i < innerBook.Length; i++)
+            {
+                if (innerBook[i].Fractal == null)
+                    continue;
+                if (innerBook[i].Fractal.IsUp == true)
+                {
+                    if (innerBook[i].CandleSimple.high < 100)
+                        fractals.Points.AddXY(i, innerBook[i].CandleSimple.high * 1.005);
+                    else if (innerBook[i].CandleSimple.high < 10000)
+                        fractals.Points.AddXY(i, innerBook[i].CandleSimple.high * 1.002);
+                    else
+                        fractals.Points.AddXY(i, innerBook[i].CandleSimple.high * 1.0002);
+                    fractals.Points[fractals.Points.Count - 1].Color = Color.Green;
+                }
+                if (innerBook[i].Fractal.IsDown == true)
+                {
+                    if (innerBook[i].CandleSimple.low < 100)
+                        fractals.Points.AddXY(i, innerBook[i].CandleSimple.low * 0.995);
+                    else if (innerBook[i].CandleSimple.low < 10000)
+                        fractals.Points.AddXY(i, innerBook[i].CandleSimple.low * 0.998);
+                    else
+                        fractals.Points.AddXY(i, innerBook[i].CandleSimple.low * 0.9998);
+                    fractals.Points[fractals.Points.Count - 1].Color = Color.Red;
+                }
+            }
         }
 
 

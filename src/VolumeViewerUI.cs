@@ -463,7 +463,7 @@ namespace Bot
             if (double.IsNaN(chart.ChartAreas[0].CursorX.Position))
             {
                 if (Tracker.MyStrateg.Pat._lenght != 0)
-                    Tracker.MyStrateg.SetPattern(Tracker.MyStrateg.Pat.pattern, 0, Tracker.MyStrateg.Pat._lenght, Tracker.expand);
+                    Tracker.MyStrateg.SetPattern(Tracker.MyStrateg.Pat.pattern, Tracker.MyStrateg.Pat.pattern.Length - 1, Tracker.MyStrateg.Pat._lenght, Tracker.expand);
             }
             else
             {

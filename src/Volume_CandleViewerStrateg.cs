@@ -88,9 +88,9 @@ namespace Bot
         public void SetPattern(Indikators[] NewHistory, int numberPattern, int lenghtPattern, double expandVolume,double expandCandle,string tipeWatch)
         {
 
-            // Returns without changes when numberPattern is below lenghtPattern: last bar 4 with
-            // length 5 is refused, 5 is accepted.
-            if(numberPattern - lenghtPattern < 0)
+            // Returns without changes when the formation would start before bar 0: last bar 3 with
+            // length 5 is refused, 4 is accepted.
+            if(numberPattern - lenghtPattern + 1 < 0)
             {
                 return;
             }

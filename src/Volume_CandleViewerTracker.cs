@@ -835,7 +835,7 @@ namespace Bot
                         }
 
                         MyStrateg.SetPattern(MyStrateg.Pat.pattern,
-                                            0,
+                                            MyStrateg.Pat.pattern.Length - 1,
                                             MyStrateg.Pat._lenght,
                                             expandVolume,
                                             expandCandle,
@@ -857,7 +857,7 @@ namespace Bot
                         }
 
                         MyStrateg.SetPattern(MyStrateg.Pat.pattern,
-                                            0,
+                                            MyStrateg.Pat.pattern.Length - 1,
                                             MyStrateg.Pat._lenght,
                                             expandVolume,
                                             expandCandle,

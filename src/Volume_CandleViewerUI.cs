@@ -546,7 +546,7 @@ namespace Bot
                 if (Tracker.MyStrateg.Pat._lenght != 0)// если есть паттерн в памяти
                 {
 
-                    Tracker.MyStrateg.SetPattern(Tracker.MyStrateg.Pat.pattern, 0, Tracker.MyStrateg.Pat._lenght, // выделяем паттерн перебиванием из памяти
+                    Tracker.MyStrateg.SetPattern(Tracker.MyStrateg.Pat.pattern, Tracker.MyStrateg.Pat.pattern.Length - 1, Tracker.MyStrateg.Pat._lenght, // выделяем паттерн перебиванием из памяти
                     Tracker.expandVolume, Tracker.expandCandle, Tracker.tipeWatch);
 
                 }

@@ -325,8 +325,8 @@ namespace Bot
             }
             else
             {
-                Wave[] trendWave = MyStrateg.Pat.candle;
-                Wave[] systemWave = null;
+                Indikators[] trendWave = MyStrateg.Pat.candle;
+                Indikators[] systemWave = null;
                 int i = trendWave[trendWave.Length - 1].numberInArray + 1;
                 while (i < book.Length)
                 {
@@ -335,7 +335,7 @@ namespace Bot
                         month[j] = book[j];
                     SetNewPatternInStrateg(month);
                     systemWave = MyStrateg.Pat.candle;
-                    if (trendWave[trendWave.Length - 1].CandleSimple.time == systemWave[systemWave.Length - 1].CandleSimple.time)
+                    if (trendWave[trendWave.Length - 1].CandleSimple.time != systemWave[systemWave.Length - 1].CandleSimple.time)
                     {
                         if(NewCursorPozitionEvent!=null)
                         NewCursorPozitionEvent(i);
@@ -555,7 +555,7 @@ namespace Bot
             else
                 MyStrateg.BeckTest(timeOut);
 
-            if (Thread.CurrentThread.Name == "AutoMode" &&
+            if (Thread.CurrentThread.Name != "AutoMode" &&
                 this.BackTestIsOverEvent != null)
                 BackTestIsOverEvent();
         }

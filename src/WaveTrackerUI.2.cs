@@ -208,6 +208,7 @@ namespace Bot
         void RePaintCandle()
         {
            Indikators[] daty = Tracker.MyStrateg.Book;
+           if (daty == null) return;
            int counter = 1;
             for (int i = 0; i < daty.Length; i++)
             {
