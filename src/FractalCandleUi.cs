@@ -66,12 +66,12 @@ namespace Bot
             
             Tracker = _Tracker;
 
-            comboBoxExpandFractal.TextChanged += new EventHandler(comboBoxExpand_TextChanged);
-            comboBoxLenghtFractal.TextChanged += new EventHandler(comboBoxLenght_TextChanged);
-            comboBoxMinMaxIntro.TextChanged += new EventHandler(comboBoxMinMaxIntro_TextChanged);
-            comboBoxClose.TextChanged += new EventHandler(comboBoxClose_TextChanged);
-            this.comboBoxExpandCandle.TextChanged += new System.EventHandler(this.comboBoxExpandCandle_TextChanged);
-            this.comboBoxCandleCount.TextChanged += new System.EventHandler(this.comboBoxCandleCount_TextChanged);
+            comboBoxExpandFractal.SelectedIndexChanged += new EventHandler(comboBoxExpand_TextChanged);
+            comboBoxLenghtFractal.SelectedIndexChanged += new EventHandler(comboBoxLenght_TextChanged);
+            comboBoxMinMaxIntro.SelectedIndexChanged += new EventHandler(comboBoxMinMaxIntro_TextChanged);
+            comboBoxClose.SelectedIndexChanged += new EventHandler(comboBoxClose_TextChanged);
+            this.comboBoxExpandCandle.SelectedIndexChanged += new System.EventHandler(this.comboBoxExpandCandle_TextChanged);
+            this.comboBoxCandleCount.SelectedIndexChanged += new System.EventHandler(this.comboBoxCandleCount_TextChanged);
 
 
             Tracker.NeadToRelaodCandleEvent += Tracker_NeadToRelaodEvent;
@@ -106,7 +106,7 @@ namespace Bot
 
             comboBoxLS.Text = "Long";
             this.SetLongShortSet();
-            comboBoxLS.TextChanged += new EventHandler(comboBoxLS_TextChanged);
+            comboBoxLS.SelectedIndexChanged += new EventHandler(comboBoxLS_TextChanged);
             Tracker.NewCursorPozitionEvent += Tracker_NewCursorPozitionEvent;
         }
 

@@ -52,10 +52,10 @@ namespace Bot
         public FractalUI(FractalTracker _Tracker)
         {
             InitializeComponent(); RePaintColorForm(); Tracker = _Tracker;
-            comboBoxExpand.TextChanged += new EventHandler(comboBoxExpand_TextChanged);
-            comboBoxLenght.TextChanged += new EventHandler(comboBoxLenght_TextChanged);
-            comboBoxMinMaxIntro.TextChanged += new EventHandler(comboBoxMinMaxIntro_TextChanged);
-            comboBoxClose.TextChanged += new EventHandler(comboBoxClose_TextChanged);
+            comboBoxExpand.SelectedIndexChanged += new EventHandler(comboBoxExpand_TextChanged);
+            comboBoxLenght.SelectedIndexChanged += new EventHandler(comboBoxLenght_TextChanged);
+            comboBoxMinMaxIntro.SelectedIndexChanged += new EventHandler(comboBoxMinMaxIntro_TextChanged);
+            comboBoxClose.SelectedIndexChanged += new EventHandler(comboBoxClose_TextChanged);
 
             Tracker.NeadToRelaodCandleEvent += new Action(Tracker_NeadToRelaodEvent);
             Tracker.NeadToReloadPathEvent += new Action(Tracker_NeadToReloadPathEvent);
@@ -82,7 +82,7 @@ namespace Bot
 
             comboBoxLS.Text = "Long";
             SetLongShortSet();
-            comboBoxLS.TextChanged += new EventHandler(comboBoxLS_TextChanged);
+            comboBoxLS.SelectedIndexChanged += new EventHandler(comboBoxLS_TextChanged);
 
             Tracker.NewCursorPozitionEvent += new Action<int>(Tracker_NewCursorPozitionEvent);
         }

@@ -21,7 +21,7 @@ namespace Bot
             // Subscribed after InitializeComponent so designer setup raises no event; during the
             // first load lastText is still null when the text is set, so the handler returns early
             // there too.
-            comboBoxIndikatorSelect.TextChanged += new EventHandler(comboBoxIndikatorSelect_TextChanged);
+            comboBoxIndikatorSelect.SelectedIndexChanged += new EventHandler(comboBoxIndikatorSelect_TextChanged);
             LoadFromMaster();
         }
 

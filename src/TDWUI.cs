@@ -22,7 +22,7 @@ namespace Bot
             Tracker = _Tracker;
 
             #region adding event
-            comboBoxClose.TextChanged += new EventHandler(comboBoxClose_TextChanged);
+            comboBoxClose.SelectedIndexChanged += new EventHandler(comboBoxClose_TextChanged);
 
             checkBoxDay.CheckedChanged += new EventHandler(checkBoxDay_EnabledChanged);
             checkBoxHour.CheckedChanged += new EventHandler(checkBoxHour_EnabledChanged);
@@ -55,7 +55,7 @@ namespace Bot
 
             comboBoxLS.Text = "Long";
             SetLongShortSet();
-            comboBoxLS.TextChanged += new EventHandler(comboBoxLS_TextChanged);
+            comboBoxLS.SelectedIndexChanged += new EventHandler(comboBoxLS_TextChanged);
 
             Tracker.NewCursorPozitionEvent += new Action<int>(Tracker_NewCursorPozitionEvent);
             #endregion

@@ -15,12 +15,12 @@ namespace Bot
             this.InitializeComponent();
             RePaintColorForm();
             Tracker = _Tracker;
-            comboBoxExpand.TextChanged += new EventHandler(comboBoxExpand_TextChanged);
-            comboBoxLenght.TextChanged += new EventHandler(comboBoxLenght_TextChanged);
-            comboBoxMinMaxIntro.TextChanged += new EventHandler(comboBoxMinMaxIntro_TextChanged);
-            comboBoxClose.TextChanged += new EventHandler(comboBoxClose_TextChanged);
-            comboBoxMethodTrend.TextChanged += new EventHandler(comboBoxMethodTrend_TextChanged);
-            comboBoxWatchMethod.TextChanged += new EventHandler(comboBoxWatchMethod_TextChanged);
+            comboBoxExpand.SelectedIndexChanged += new EventHandler(comboBoxExpand_TextChanged);
+            comboBoxLenght.SelectedIndexChanged += new EventHandler(comboBoxLenght_TextChanged);
+            comboBoxMinMaxIntro.SelectedIndexChanged += new EventHandler(comboBoxMinMaxIntro_TextChanged);
+            comboBoxClose.SelectedIndexChanged += new EventHandler(comboBoxClose_TextChanged);
+            comboBoxMethodTrend.SelectedIndexChanged += new EventHandler(comboBoxMethodTrend_TextChanged);
+            comboBoxWatchMethod.SelectedIndexChanged += new EventHandler(comboBoxWatchMethod_TextChanged);
             Tracker.NeadToRelaodCandleEvent += new Action(Tracker_NeadToRelaodEvent);
             Tracker.NeadToReloadPathEvent += new Action(Tracker_NeadToReloadPathEvent);
             Tracker.MyStrateg.NewPatternSetEvent += new Action(MyStrateg_NewPatternSetEvent);
@@ -41,7 +41,7 @@ namespace Bot
             Tracker.MyStrateg.equityMaster.GoTooPatternEvent += new Action<int>(equityMaster_GoTooPatternEvent);
             comboBoxLS.Text = "Long";
             SetLongShortSet();
-            comboBoxLS.TextChanged += new EventHandler(comboBoxLS_TextChanged);
+            comboBoxLS.SelectedIndexChanged += new EventHandler(comboBoxLS_TextChanged);
             Tracker.NewCursorPozitionEvent += new Action<int>(Tracker_NewCursorPozitionEvent);
         }
 

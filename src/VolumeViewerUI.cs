@@ -29,10 +29,10 @@ namespace Bot
             Tracker = _Tracker;
 
             // Settings события
-            comboBoxClose.TextChanged += comboBoxClose_TextChanged;
-            comboBoxExpand.TextChanged += comboBoxExpand_TextChanged;
-            comboBoxLenght.TextChanged += comboBoxLenght_TextChanged;
-            comboBoxMinMaxIntro.TextChanged += comboBoxMinMaxIntro_TextChanged;
+            comboBoxClose.SelectedIndexChanged += comboBoxClose_TextChanged;
+            comboBoxExpand.SelectedIndexChanged += comboBoxExpand_TextChanged;
+            comboBoxLenght.SelectedIndexChanged += comboBoxLenght_TextChanged;
+            comboBoxMinMaxIntro.SelectedIndexChanged += comboBoxMinMaxIntro_TextChanged;
 
             // Tracker События
             Tracker.NeadToRelaodCandleEvent += Tracker_NeadToRelaodEvent;
@@ -58,7 +58,7 @@ namespace Bot
             Tracker.MyStrateg.equityMaster.GoTooPatternEvent += equityMaster_GoTooPatternEvent;
             comboBoxLS.Text = "Long";
             SetLongShortSet();
-            comboBoxLS.TextChanged += comboBoxLS_TextChanged;
+            comboBoxLS.SelectedIndexChanged += comboBoxLS_TextChanged;
             Tracker.NewCursorPozitionEvent += Tracker_NewCursorPozitionEvent;
         }
 

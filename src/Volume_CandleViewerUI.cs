@@ -15,12 +15,12 @@ namespace Bot
 
             Tracker = _Tracker;
 
-            comboBoxClose.TextChanged += new EventHandler(comboBoxClose_TextChanged);
-            comboBoxExpand.TextChanged += new EventHandler(comboBoxExpand_TextChanged);
-            comboBoxLenght.TextChanged += new EventHandler(comboBoxLenght_TextChanged);
-            comboBoxMinMaxIntro.TextChanged += new EventHandler(comboBoxMinMaxIntro_TextChanged);
-            comboBoxExpandCandle.TextChanged += new EventHandler(comboBoxExpandCandle_TextChanged);
-            comboBoxTipeWatch.TextChanged += new EventHandler(comboBoxTipeWatch_TextChanged);
+            comboBoxClose.SelectedIndexChanged += new EventHandler(comboBoxClose_TextChanged);
+            comboBoxExpand.SelectedIndexChanged += new EventHandler(comboBoxExpand_TextChanged);
+            comboBoxLenght.SelectedIndexChanged += new EventHandler(comboBoxLenght_TextChanged);
+            comboBoxMinMaxIntro.SelectedIndexChanged += new EventHandler(comboBoxMinMaxIntro_TextChanged);
+            comboBoxExpandCandle.SelectedIndexChanged += new EventHandler(comboBoxExpandCandle_TextChanged);
+            comboBoxTipeWatch.SelectedIndexChanged += new EventHandler(comboBoxTipeWatch_TextChanged);
 
             Tracker.NeadToRelaodCandleEvent +=new Action(Tracker_NeadToRelaodEvent);
             Tracker.NeadToReloadPathEvent += new Action(Tracker_NeadToReloadPathEvent);
@@ -53,7 +53,7 @@ namespace Bot
 
             comboBoxLS.Text = "Long";
             SetLongShortSet();
-            comboBoxLS.TextChanged += new EventHandler(comboBoxLS_TextChanged);
+            comboBoxLS.SelectedIndexChanged += new EventHandler(comboBoxLS_TextChanged);
 
             Tracker.NewCursorPozitionEvent += new Action<int>(Tracker_NewCursorPozitionEvent);
         }

@@ -39,7 +39,7 @@ namespace Bot
             // The handler is attached only after LoadSettings, so setting the data source text
             // while loading does not trigger PanelReload a second time; LoadSettings calls it once
             // itself.
-            comboBoxDataSource.TextChanged += new EventHandler(comboBoxDataSource_TextChanged);
+            comboBoxDataSource.SelectedIndexChanged += new EventHandler(comboBoxDataSource_TextChanged);
         }
 
 

@@ -14,11 +14,11 @@ namespace Bot
             InitializeComponent();
             RePaintColorForm();
             Tracker = _Tracker;
-            comboBoxExpand.TextChanged += new EventHandler(comboBoxExpand_TextChanged);
-            comboBoxLenght.TextChanged += new EventHandler(comboBoxLenght_TextChanged);
-            comboBoxMinMaxIntro.TextChanged +=new EventHandler(comboBoxMinMaxIntro_TextChanged);
+            comboBoxExpand.SelectedIndexChanged += new EventHandler(comboBoxExpand_TextChanged);
+            comboBoxLenght.SelectedIndexChanged += new EventHandler(comboBoxLenght_TextChanged);
+            comboBoxMinMaxIntro.SelectedIndexChanged +=new EventHandler(comboBoxMinMaxIntro_TextChanged);
             textBoxWaveLenght.TextChanged+=new EventHandler(textBoxWaveLenght_TextChanged);
-            comboBoxClose.TextChanged += new EventHandler(comboBoxClose_TextChanged);
+            comboBoxClose.SelectedIndexChanged += new EventHandler(comboBoxClose_TextChanged);
 
             Tracker.NeadToRelaodCandleEvent += new Action(Tracker_NeadToRelaodEvent);
             Tracker.NeadToReloadPathEvent += new Action(Tracker_NeadToReloadPathEvent);
@@ -43,7 +43,7 @@ namespace Bot
             Tracker.MyStrateg.Equity.GoTooPatternEvent += new Action<int>(Equity_GoTooPatternEvent);
             comboBoxLS.Text = "Long";
             SetLongShortSet();
-            comboBoxLS.TextChanged += new EventHandler(comboBoxLS_TextChanged);
+            comboBoxLS.SelectedIndexChanged += new EventHandler(comboBoxLS_TextChanged);
             Tracker.NewCursorPozitionEvent += new Action<int>(Tracker_NewCursorPozitionEvent);
         }
 
