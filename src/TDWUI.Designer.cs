@@ -6,6 +6,7 @@ namespace Bot
         private System.Windows.Forms.ComboBox comboBoxClose;
         private System.Windows.Forms.Button buttonSendHistory;
         private System.Windows.Forms.Button buttonColor;
+        private System.Windows.Forms.Button buttonFilterKliring;
         private System.Windows.Forms.TextBox textBoxPath;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Panel panelButtons;
@@ -80,6 +81,7 @@ namespace Bot
             this.comboBoxClose = new System.Windows.Forms.ComboBox();
             this.buttonSendHistory = new System.Windows.Forms.Button();
             this.buttonColor = new System.Windows.Forms.Button();
+            this.buttonFilterKliring = new System.Windows.Forms.Button();
             this.textBoxPath = new System.Windows.Forms.TextBox();
             this.label4 = new System.Windows.Forms.Label();
             this.panelButtons = new System.Windows.Forms.Panel();
@@ -129,6 +131,7 @@ namespace Bot
             this.panelSettings.Controls.Add(this.comboBoxClose);
             this.panelSettings.Controls.Add(this.buttonSendHistory);
             this.panelSettings.Controls.Add(this.buttonColor);
+            this.panelSettings.Controls.Add(this.buttonFilterKliring);
             this.panelSettings.Controls.Add(this.textBoxPath);
             this.panelSettings.Controls.Add(this.label4);
             this.panelSettings.Location = new System.Drawing.Point(705, 420);
@@ -178,6 +181,17 @@ namespace Bot
             this.buttonColor.Text = "Цвет";
             this.buttonColor.UseVisualStyleBackColor = true;
             this.buttonColor.Click += new System.EventHandler(this.buttonColor_Click);
+            // 
+            // buttonFilterKliring
+            // 
+            this.buttonFilterKliring.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonFilterKliring.Location = new System.Drawing.Point(17, 3);
+            this.buttonFilterKliring.Name = "buttonFilterKliring";
+            this.buttonFilterKliring.Size = new System.Drawing.Size(121, 23);
+            this.buttonFilterKliring.TabIndex = 38;
+            this.buttonFilterKliring.Text = "Перерывы";
+            this.buttonFilterKliring.UseVisualStyleBackColor = true;
+            this.buttonFilterKliring.Click += new System.EventHandler(this.buttonFilterKliring_Click);
             // 
             // textBoxPath
             // 
