@@ -388,9 +388,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         #region mouse
 
-        // A click in area 0's plot picks the X value (rounded) and the secondary Y value under the mouse.
-        protected override void OnMouseClick(MouseEventArgs e)
+        // A click takes the focus, as on Windows, so that the wheel reaches the chart (Mono skips this
+        // when the chart is still its form's active control, e.g. after a dialog). A click in area 0's
+        // plot picks the X value (rounded) and the secondary Y value under the mouse. Both happen on the
+        // press: Mono raises no MouseClick for the first click after a dialog has closed.
+        protected override void OnMouseDown(MouseEventArgs e)
         {
+            Focus();
             if (e.Button == MouseButtons.Left && ChartAreas.Count > 0 && ChartAreas[0].CursorX.IsUserEnabled)
             {
                 ChartArea area = ChartAreas[0];
@@ -406,14 +410,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
                         CursorPositionChanged(this, new CursorEventArgs());
                 }
             }
-            base.OnMouseClick(e);
-        }
-
-        // A click takes the focus, as on Windows, so that the wheel reaches the chart (Mono skips this
-        // when the chart is still its form's active control, e.g. after a dialog).
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            Focus();
             base.OnMouseDown(e);
         }
 
