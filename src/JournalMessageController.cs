@@ -168,12 +168,13 @@ namespace Bot
             return false;
         }
         /// <summary>
-        /// отсылка сообщения, действий не выполняет
+        /// отсылка сообщения по смс, если смс включены и выбран класс сообщения
         /// </summary>
         /// <param name="info">Полное сообщение лога: Date*UserName*Strateg*Info*GotInfo</param>
         public void SendMessage(string info)
         {
-            
+            if (info == null || info.Split('*').Length < 3) return;
+            if (regimeSMS == 1 && IsUserSelectToSendSms(info)) Static.GetSmsMessanger().SendSMS(info, prefiks);
         }
     }
 }

@@ -69,9 +69,18 @@ namespace Bot
                     using (StreamReader sv = new StreamReader("Engine\\" + prefics + "LentaJornal.glbtxt"))
                     {
 
+                        List<string> lines = new List<string>();
                         while (!sv.EndOfStream)
                         {
-                            LoadNewString(sv.ReadLine(), false);
+                            lines.Add(sv.ReadLine());
+                        }
+                        lock (locker)
+                        {
+                            lenta = lines.ToArray();
+                        }
+                        if (av != null)
+                        {
+                            av();
                         }
 
                         sv.Close();

@@ -18,6 +18,7 @@ namespace Bot
             this.buttonVolumeCandle = new System.Windows.Forms.Button();
             this.buttonMiner = new System.Windows.Forms.Button();
             this.buttonTDW = new System.Windows.Forms.Button();
+            this.buttonRobot = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // buttonCandleSimple
@@ -128,11 +129,24 @@ namespace Bot
             this.buttonTDW.UseVisualStyleBackColor = false;
             this.buttonTDW.Click += new System.EventHandler(this.buttonTDW_Click);
             // 
+            // buttonRobot
+            // 
+            this.buttonRobot.BackColor = System.Drawing.SystemColors.Control;
+            this.buttonRobot.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.buttonRobot.Location = new System.Drawing.Point(210, 83);
+            this.buttonRobot.Name = "buttonRobot";
+            this.buttonRobot.Size = new System.Drawing.Size(143, 23);
+            this.buttonRobot.TabIndex = 12;
+            this.buttonRobot.Text = "Robot";
+            this.buttonRobot.UseVisualStyleBackColor = false;
+            this.buttonRobot.Click += new System.EventHandler(this.buttonRobotGo_Click);
+            // 
             // Main
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(402, 258);
+            this.Controls.Add(this.buttonRobot);
             this.Controls.Add(this.buttonTDW);
             this.Controls.Add(this.buttonMiner);
             this.Controls.Add(this.buttonVolumeCandle);

@@ -3,8 +3,9 @@
  * ColorKeeper.FirstLoad, so the folder exists before that call runs. Each analyser button builds
  * its tracker with a fixed name string, hides this form, calls ShowUi, and closes this form only
  * after ShowUi returns. The Viewer button follows the same order but opens WatcherUI with the
- * modal ShowDialog. The Click and Load wiring lives in InitializeComponent, which is how the
- * Candle button reaches buttonGoose_Click.
+ * modal ShowDialog. The Robot button first asks for the password in PasswordUi and opens
+ * RobotUI the same way only when it was accepted. The Click and Load wiring lives in
+ * InitializeComponent, which is how the Candle button reaches buttonGoose_Click.
  */
 using System;
 using System.Windows.Forms;
@@ -24,6 +25,7 @@ namespace Bot
 		private System.Windows.Forms.Button buttonVolumeCandle;
 		private System.Windows.Forms.Button buttonMiner;
 		private System.Windows.Forms.Button buttonTDW;
+		private System.Windows.Forms.Button buttonRobot;
 		
 		/// <summary>
 		/// Designer variable used to keep track of non-visual components.
@@ -68,7 +70,13 @@ namespace Bot
        
         private void buttonRobotGo_Click(object sender, EventArgs e)
         {
-         
+            PasswordUi password = new PasswordUi();
+            password.ShowDialog();
+            if (!password.PasswordGood) return;
+            RobotUI begin = new RobotUI();
+            this.Hide();
+            begin.ShowDialog();
+            this.Close();
         }
 
 		private void buttonGoose_Click(object sender, EventArgs e)

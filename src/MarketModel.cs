@@ -506,8 +506,9 @@ namespace Bot
             ITConnector.NewPriseReadyEvent -= NewPriseReadyEvent;
             if (_whereGetData == 1)
             {
-                ITConnector.Abort();
                 CogConnector.NewHistoryReadyEvent += NewHistoryReadyEvent;
+                ITConnector.Abort();
+                CogConnector.Abort();
                 CogConnector.Watch();
             }
             else if (_whereGetData == 2)
@@ -649,11 +650,21 @@ namespace Bot
                 }
             }
 
+            PattMaster.SetNewData(History);
+            while (true)
+            {
+                Thread.Sleep(5);
+                if (PattMaster.AllCicleIsOver)
+                {
+                    break;
+                }
+            }
+            SignalGen.SetSignalInThisArray(History, PattMaster);
+
             if (newCandleReadyEvent != null)
             {
                 newCandleReadyEvent(lastOver);
             }
-            PattMaster.SetNewData(History);
         }
         #endregion
 
@@ -906,6 +917,38 @@ namespace Bot
         [HandleProcessCorruptedStateExceptions]
         private void ExecuteSmartcom(Transaction Trans)
         {
+            try
+            {
+                SmartComSingleServer server = SmartComSingleServer.GetServer();
+                if (!server.IsConnected)
+                {
+                    OrderFailedGoToServerEvent(Trans._IdTransaction, "", "Нет соединения");
+                    return;
+                }
+                // обработчики ответа сервера. Объект сервера меняется при переподключении
+                server.SmartServer.OrderSucceeded -= OrderSucceededGoToServerEvent;
+                server.SmartServer.OrderSucceeded += OrderSucceededGoToServerEvent;
+                server.SmartServer.OrderFailed -= OrderFailedGoToServerEvent;
+                server.SmartServer.OrderFailed += OrderFailedGoToServerEvent;
+
+                if (Trans._WTF == 1 || Trans._WTF == 2)
+                {
+                    server.SmartServer.PlaceOrder(ITConnector.accaunt, ITConnector.namePaper,
+                        Trans._WTF == 1 ? SmartCOM3Lib.StOrder_Action.StOrder_Action_Buy : SmartCOM3Lib.StOrder_Action.StOrder_Action_Sell,
+                        Trans.IsLimit ? SmartCOM3Lib.StOrder_Type.StOrder_Type_Limit : SmartCOM3Lib.StOrder_Type.StOrder_Type_Market,
+                        SmartCOM3Lib.StOrder_Validity.StOrder_Validity_Day, Trans.IsLimit ? Trans._prise : 0, Trans._paperValue, 0, Trans._IdTransaction);
+                }
+                else if (Trans._WTF == 7 || Trans._WTF == 8 || Trans._WTF == 9)
+                {
+                    server.SmartServer.CancelOrder(ITConnector.accaunt, ITConnector.namePaper, Trans._IdTransOnServer);
+                }
+            }
+            catch (Exception ex)
+            {
+                SysLog.SetMessage(DateTime.Now.ToString() + "*Sys* Поток" + Thread.CurrentThread.ManagedThreadId + "Исполнение транзакции. Market. Упал SmartCom выставления заявки. Снятие ордера" + prefics);
+                SysLog.SetMessage(DateTime.Now.ToString() + "*Fail*" + ex.ToString());
+                OrderFailedGoToServerEvent(Trans._IdTransaction, "", ex.Message);
+            }
         }
         /// <summary>
         /// Метод отправки Quik

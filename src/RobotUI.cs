@@ -204,7 +204,11 @@ namespace Bot
                 // Zoom from the previous robot's chart is cleared so the new history starts
                 // unzoomed.
                 ClearZoom();
-                Keeper.SetNewActivBot(tabControlBot.SelectedTab.Text);
+                // SetNewActivBot raises BotChange, whose tab rebuild raises this event again, so it
+                // is called only when the selected tab is not already the active robot. The rebuild
+                // raises it before its own ChekActivBot, so the subscriptions are moved here first.
+                if (Keeper.GetActivBot()._namePrefics != tabControlBot.SelectedTab.Text) Keeper.SetNewActivBot(tabControlBot.SelectedTab.Text);
+                ChekActivBot();
                 RePaintChart();
                 PaintStrategStat();
                 PaintPozitionThreadSaveMethod();
