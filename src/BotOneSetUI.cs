@@ -37,6 +37,27 @@ namespace Bot
         }
 
         /// <summary>
+        /// загрузка формы
+        /// </summary>
+        void BotOneSetUI_Load(object sender, EventArgs e)
+        {
+            LoadDataFromForm();
+
+            // подписываемся после загрузки, чтобы заполнение полей не вызывало HideShit повторно
+            comboBoxTransTipe.SelectedIndexChanged += new EventHandler(comboBoxTransTipe_SelectedIndexChanged);
+            comboBoxDataSource.SelectedValueChanged += new EventHandler(comboBoxDataSource_SelectedValueChanged);
+            comboBoxRegime.SelectedIndexChanged += new EventHandler(comboBoxRegime_SelectedIndexChanged);
+
+            // шаг цены Quik в роботе не хранится
+            textBoxQuikPriseStep.Text = "0";
+
+            if (SmartComSingleServer.GetServer().IsReady)
+            {
+                SmartComSingleServer.GetServer().SmartServer.AddSymbol += new _IStClient_AddSymbolEventHandler(SmartServer_AddSymbol);
+            }
+        }
+
+        /// <summary>
         /// изменился режим транзакций
         /// </summary>
         void comboBoxTransTipe_SelectedIndexChanged(object sender, EventArgs e)
@@ -1090,12 +1111,12 @@ namespace Bot
                 }
                 else
                 {
-                    MessageBox.Show("Для того, чтобы получить список инструментов, необходимо подключиться к серверу SmartCom.");
+                    BeginInvoke(new Action(() => MessageBox.Show("Для того, чтобы получить список инструментов, необходимо подключиться к серверу SmartCom.")));
                 }
             }
             catch
             {
-                MessageBox.Show("Ошибка при доступе к серверу SmartCom из панели управления " + Master._namePrefics);
+                BeginInvoke(new Action(() => MessageBox.Show("Ошибка при доступе к серверу SmartCom из панели управления " + Master._namePrefics)));
             }
         }
 
