@@ -28,16 +28,7 @@ namespace Bot
 
             if (Watcher == null)
             {
-                string shortPathFile = "";
-
-                string[] patchParts = pathToFile.Split('\\');
-
-                for (int i = 0; i < patchParts.Length - 1; i++)
-                {
-                    shortPathFile += patchParts[i] + '\\';
-                }
-
-                Watcher = new FileSystemWatcher(shortPathFile);
+                Watcher = new FileSystemWatcher(Path.GetDirectoryName(pathToFile));
 
                 Watcher.NotifyFilter = NotifyFilters.LastWrite;
                 Watcher.EnableRaisingEvents = true;
@@ -111,7 +102,7 @@ namespace Bot
             {
                 LastDateIn = DateTime.Now;
             }
-            else if ((DateTime.Now - LastDateIn).Seconds < 0.005)
+            else if ((DateTime.Now - LastDateIn).TotalSeconds < 0.005)
             {
                 return;
             }
