@@ -48,6 +48,9 @@ namespace Bot
         public void ShowUi()
         {
             UI.ShowDialog();
+            // Mono уничтожает дескриптор закрытого диалога, после чего Invoke его обработчиков
+            // (трекер слота Viewer работает и дальше) падает, поэтому дескриптор создаётся заново
+            IntPtr handle = UI.Handle;
         }
 
         public string GetMaxMinString()
