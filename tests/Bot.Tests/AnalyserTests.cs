@@ -322,12 +322,9 @@ namespace Bot.Tests
             ColorKeeper.Save();
 
             ColorKeeper.UpCandleColor = ColorKeeper.DownCandleColor = ColorKeeper.PatternCandleColor = ColorKeeper.BackColor = Color.Empty;
-            bool loaded = false;
-            Action done = () => loaded = true;
-            ColorKeeper.NeedToRePaintFormEvent += done;
+            // Windows of earlier tests stay subscribed to the repaint event: wait for the last colour read instead.
             ColorKeeper.FirstLoad();
-            Assert.True(Pump(() => loaded));
-            ColorKeeper.NeedToRePaintFormEvent -= done;
+            Assert.True(Pump(() => ColorKeeper.BackColor.ToArgb() == Color.Ivory.ToArgb()));
             Assert.Equal(new[] { Color.Blue, Color.Orange, Color.Purple, Color.Ivory }.Select(c => c.ToArgb()),
                 new[] { ColorKeeper.UpCandleColor, ColorKeeper.DownCandleColor, ColorKeeper.PatternCandleColor, ColorKeeper.BackColor }.Select(c => c.ToArgb()));
         }
