@@ -244,6 +244,7 @@ namespace Bot
             {
                 SysLog.SetMessage(DateTime.Now.ToString() + "*Sys* Поток" + Thread.CurrentThread.ManagedThreadId
                     + " Удаление всех файлов бота. " + _namePrefics);
+                Strateg.Abort();
                 File.Delete(@"Engine\" + _namePrefics + "General.gltxt");
                 File.Delete(@"Engine\" + _namePrefics + "Strateg.glbtxt");
                 File.Delete(@"Engine\" + _namePrefics + "OpenDealJornal.glbtxt");

@@ -30,8 +30,6 @@ namespace Bot.Tests
             RoBot bot = new RoBot("R");
             bot.ActivateListen();
             Assert.True(Pump(() => bot.Market.lastTime == Start.AddHours(hour - 2) && bot.Market.lastBid == 100));
-            // the file connector takes no change within a second of its first load
-            Pump(() => false, 1000);
             return bot;
         }
 
@@ -132,6 +130,18 @@ namespace Bot.Tests
             Pump(() => false, 1000);
             Assert.Empty(Open(bot));
             bot.Abort();
+        }
+
+        [Fact]
+        public void DeletedRobotTradesNoMore()
+        {
+            RoBot bot = Robot("4 0 0 0 False False False 1 50 0 0 1 0 100 20 1");
+            bot.Delete();
+            bot.Market.SignalGen.longMinSignalForAccept = 0;
+            Append(bot, 101);
+            Pump(() => false, 1000);
+            Assert.Empty(Open(bot));
+            Assert.False(File.Exists("Engine\\ROpenDealJornal.glbtxt"));
         }
 
         [Fact]
