@@ -210,7 +210,7 @@ namespace Bot.Tests
         }
 
         [Fact]
-        public void TdwFiltersSurviveAReopenAndItsColourButtonOpensTheColours()
+        public void TdwFiltersSurviveAReopenAndItsButtonsOpenColoursAndClearingWindows()
         {
             TDWTracker t = new TDWTracker("TDWAnalizer");
             t.pathToHistory = History();
@@ -223,25 +223,72 @@ namespace Bot.Tests
             Form ui = Field<Form>(t, "UI");
             ui.Show();
             Assert.True(Pump(() => Field<Chart>(ui, "chart").Series[0].Points.Count == 300));
-            bool colours = false;
+            List<string> opened = new List<string>();
             Timer close = new Timer { Interval = 100 };
             close.Tick += (s, e) =>
             {
-                foreach (ColorKeeperUI window in Application.OpenForms.OfType<ColorKeeperUI>().ToList())
+                foreach (Form window in Application.OpenForms.OfType<Form>().Where(w => w is ColorKeeperUI || w is FilterKliringUI).ToList())
                 {
-                    colours = true;
+                    opened.Add(window.GetType().Name);
                     window.Close();
                 }
             };
             close.Start();
             Field<Button>(ui, "buttonColor").PerformClick();
+            Field<Button>(ui, "buttonFilterKliring").PerformClick();
             close.Stop();
             ui.Close();
-            Assert.True(colours);
+            Assert.Equal(new[] { "ColorKeeperUI", "FilterKliringUI" }, opened);
 
             t = new TDWTracker("TDWAnalizer");
             Assert.True(Pump(() => t.MyStrateg.Book != null));
             Assert.Equal(new[] { true, true, false }, new[] { t.WatchDay, t.WatchHour, t.WatchMinute });
+        }
+
+        [Fact]
+        public void DropDownPicksReachTheirHandlers()
+        {
+            // Mono raises no TextChanged when an item of a drop-down list is picked
+            CandleTracker t = new CandleTracker("CandleAnalizer");
+            t.pathToHistory = History();
+            t.Save();
+            t = new CandleTracker("CandleAnalizer");
+            Form ui = Field<Form>(t, "UI");
+            ui.Show();
+            ComboBox length = Field<ComboBox>(ui, "comboBoxLenght");
+            length.SelectedItem = t.lenght == 4 ? "3" : "4";
+            Assert.Equal(Convert.ToInt32(length.SelectedItem), t.lenght);
+            ui.Close();
+
+            PatternTrackerTampleteUI slot = new PatternTrackerTampleteUI(new PatternTrackerTamplete("W", 1));
+            slot.Show();
+            Field<ComboBox>(slot, "comboBoxIndikatorSelect").SelectedItem = "Candle";
+            Assert.True(Field<Button>(slot, "buttonAccept").Visible);
+            slot.Close();
+        }
+
+        [Fact]
+        public void AnalyserWindowClosedAfterShowUiStillTakesItsTrackersEvents()
+        {
+            // a Viewer slot goes on feeding its tracker from a worker thread after "Настроить"
+            CandleTracker t = new CandleTracker("CandleAnalizer");
+            t.pathToHistory = History();
+            t.LoadBook();
+            Form ui = Field<Form>(t, "UI");
+            Timer close = new Timer { Interval = 100 };
+            close.Tick += (s, e) => { close.Stop(); ui.Close(); };
+            close.Start();
+            t.ShowUi();
+            Exception error = null;
+            bool done = false;
+            new System.Threading.Thread(() =>
+            {
+                try { t.SetNewPatternInStrateg(t.MyStrateg.Book); }
+                catch (Exception e) { error = e; }
+                done = true;
+            }).Start();
+            Assert.True(Pump(() => done));
+            Assert.Null(error);
         }
 
         [Fact]
