@@ -29,6 +29,10 @@ namespace Bot.Tests
 
         public virtual void Dispose()
         {
+            // A closed dialog keeps its form and window; left open, it takes part in the dialogs of
+            // later tests, which run on other threads.
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToArray())
+                form.Dispose();
             Environment.CurrentDirectory = oldFolder;
             try { Directory.Delete(Folder, true); } catch (IOException) { }
         }
