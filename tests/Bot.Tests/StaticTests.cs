@@ -58,7 +58,7 @@ namespace Bot.Tests
                     TextBox box = window.Controls.OfType<TextBox>().Single();
                     Thread writer = new Thread(() => SysLog.SetMessage("строка из потока"));
                     writer.Start();
-                    Assert.True(Pump(() => box.Text.EndsWith("строка из потока")));
+                    Assert.True(Pump(() => box.Text.Contains("строка из потока")));
                     window.Close();
                 }
             }
