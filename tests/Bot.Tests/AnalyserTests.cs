@@ -253,6 +253,8 @@ namespace Bot.Tests
             t.pathToHistory = History();
             t.Save();
             t = new CandleTracker("CandleAnalizer");
+            // the history loads on a thread of its own, which must not outlive this test's folder
+            Assert.True(Pump(() => t.MyStrateg.Book != null));
             Form ui = Field<Form>(t, "UI");
             ui.Show();
             ComboBox length = Field<ComboBox>(ui, "comboBoxLenght");

@@ -7,8 +7,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
-// The program keeps its settings as Engine\... files in the current folder, which is one per process.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+// The program keeps its settings as Engine\... files in the current folder, which is one per process;
+// one thread runs all tests, so that the windows a test leaves belong to the thread of the next.
+[assembly: CollectionBehavior(DisableTestParallelization = true, MaxParallelThreads = 1)]
 
 namespace Bot.Tests
 {
@@ -30,7 +31,7 @@ namespace Bot.Tests
         public virtual void Dispose()
         {
             // A closed dialog keeps its form and window; left open, it takes part in the dialogs of
-            // later tests, which run on other threads.
+            // later tests.
             foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToArray())
                 form.Dispose();
             Environment.CurrentDirectory = oldFolder;
