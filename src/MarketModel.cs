@@ -650,6 +650,18 @@ namespace Bot
                 }
             }
 
+            SetSignalInHistory();
+
+            if (newCandleReadyEvent != null)
+            {
+                newCandleReadyEvent(lastOver);
+            }
+        }
+        /// <summary>
+        /// отдать историю паттернам, дождаться конца их цикла и проставить сигналы
+        /// </summary>
+        private void SetSignalInHistory()
+        {
             PattMaster.SetNewData(History);
             while (true)
             {
@@ -660,11 +672,6 @@ namespace Bot
                 }
             }
             SignalGen.SetSignalInThisArray(History, PattMaster);
-
-            if (newCandleReadyEvent != null)
-            {
-                newCandleReadyEvent(lastOver);
-            }
         }
         #endregion
 
@@ -1193,16 +1200,7 @@ namespace Bot
             lastBid = newCandle.close;
             lastAsk = newCandle.close;
             lastTime = newCandle.time;
-            PattMaster.SetNewData(History);
-            while (true)
-            {
-                Thread.Sleep(5);
-                if (PattMaster.AllCicleIsOver)
-                {
-                    break;
-                }
-            }
-            SignalGen.SetSignalInThisArray(History, PattMaster);
+            SetSignalInHistory();
 
             if (LastPriseChangeEvent != null)
             {
