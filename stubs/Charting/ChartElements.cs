@@ -5,70 +5,30 @@ using System.Collections.Generic;
 using System.Drawing;
 namespace System.Windows.Forms.DataVisualization.Charting
 {
-    public class ChartAreaCollection
+    // The areas and the series: found by index or name, each told the chart it belongs to.
+    public class ChartNamedElementCollection<T> where T : ChartNamedElement, new()
     {
         private readonly Chart chart;
-        private readonly List<ChartArea> items = new List<ChartArea>();
+        private readonly List<T> items = new List<T>();
 
-        internal ChartAreaCollection(Chart chart)
+        internal ChartNamedElementCollection(Chart chart)
         {
             this.chart = chart;
         }
 
-        public ChartArea this[int index] { get { return items[index]; } }
-        public ChartArea this[string name] { get { return items.Find(a => a.Name == name); } }
+        public T this[int index] { get { return items[index]; } }
+        public T this[string name] { get { return FindByName(name); } }
         public int Count { get { return items.Count; } }
 
-        public ChartArea Add(string name)
+        public T Add(string name)
         {
-            ChartArea area = new ChartArea();
-            area.Name = name;
-            Add(area);
-            return area;
+            T item = new T();
+            item.Name = name;
+            Add(item);
+            return item;
         }
 
-        public void Add(ChartArea item)
-        {
-            item.chart = chart;
-            items.Add(item);
-            chart.Changed();
-        }
-
-        public void Clear()
-        {
-            items.Clear();
-            chart.Changed();
-        }
-
-        internal int IndexOf(ChartArea area)
-        {
-            return items.IndexOf(area);
-        }
-    }
-
-    public class SeriesCollection
-    {
-        private readonly Chart chart;
-        private readonly List<Series> items = new List<Series>();
-
-        internal SeriesCollection(Chart chart)
-        {
-            this.chart = chart;
-        }
-
-        public Series this[int index] { get { return items[index]; } }
-        public Series this[string name] { get { return FindByName(name); } }
-        public int Count { get { return items.Count; } }
-
-        public Series Add(string name)
-        {
-            Series series = new Series();
-            series.Name = name;
-            Add(series);
-            return series;
-        }
-
-        public void Add(Series item)
+        public void Add(T item)
         {
             item.chart = chart;
             items.Add(item);
@@ -87,10 +47,32 @@ namespace System.Windows.Forms.DataVisualization.Charting
             chart.Changed();
         }
 
-        public Series FindByName(string name)
+        public T FindByName(string name)
         {
-            return items.Find(s => s.Name == name);
+            return items.Find(item => item.Name == name);
         }
+
+        internal int IndexOf(T item)
+        {
+            return items.IndexOf(item);
+        }
+    }
+
+    public class ChartAreaCollection : ChartNamedElementCollection<ChartArea>
+    {
+        internal ChartAreaCollection(Chart chart) : base(chart) { }
+    }
+
+    public class SeriesCollection : ChartNamedElementCollection<Series>
+    {
+        internal SeriesCollection(Chart chart) : base(chart) { }
+    }
+
+    public abstract class ChartNamedElement
+    {
+        internal Chart chart;
+
+        public string Name { get; set; }
     }
 
     public class LegendCollection
@@ -103,10 +85,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         }
     }
 
-    public class ChartArea
+    public class ChartArea : ChartNamedElement
     {
-        internal Chart chart;
-
         public ChartArea()
         {
             Position = new ElementPosition();
@@ -117,7 +97,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             CursorY = new Cursor(this);
         }
 
-        public string Name { get; set; }
         public string AlignWithChartArea { get; set; }
         public Color BackColor { get; set; }
         public Color BackSecondaryColor { get; set; }
@@ -259,9 +238,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         }
     }
 
-    public class Series
+    public class Series : ChartNamedElement
     {
-        internal Chart chart;
         private SeriesChartType chartType = SeriesChartType.Column;
         private Color color;
         private AxisType yAxisType;
@@ -275,7 +253,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Points = new DataPointCollection(this);
         }
 
-        public string Name { get; set; }
         // Empty: the first area.
         public string ChartArea { get; set; }
         public string Legend { get; set; }
