@@ -248,7 +248,7 @@ namespace Bot
         }
 
         /// <summary> Задает исполнение транзакции </summary>
-        public void SetExecuteTranse(int num, double prise, int val, bool AllExe)
+        public bool SetExecuteTranse(int num, double prise, int val, bool AllExe)
         {
             DialOpen deal;
             Transaction trans;
@@ -258,7 +258,8 @@ namespace Bot
             lock (lockerDeal)
             {
                 trans = GetTransForId(num);
-                if (trans == null) return;
+                // исполнение уже учтено (ордера приходят в нескольких потоках)
+                if (trans == null || val <= trans._valueExe) return false;
                 deal = GetDealFromTransaction(trans);
 
                 trans._priseExe = prise;
@@ -296,6 +297,7 @@ namespace Bot
             }
             LentaMessage.LoadNewString(trans.Time.ToString() + "*TransExe*#" + num + ". VL:" + val + ". PR:" + prise, true);
             RaiseChange();
+            return true;
         }
 
         public void SetSuccesOrder()

@@ -759,9 +759,7 @@ namespace Bot
                 if (order.state != "filled" && order.state != "partial") continue;
 
                 Transaction trans = Journal.GetTransForId(order.cookie);
-                if (trans == null || order.filled <= trans._valueExe) continue;
-
-                Journal.SetExecuteTranse(order.cookie, order.price != 0 ? order.price : trans._prise, (int)order.filled, order.state == "filled");
+                if (trans == null || !Journal.SetExecuteTranse(order.cookie, order.price != 0 ? order.price : trans._prise, (int)order.filled, order.state == "filled")) continue;
 
                 if (NewTransactionExecute != null)
                 {

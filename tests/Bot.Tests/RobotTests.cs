@@ -79,6 +79,19 @@ namespace Bot.Tests
         }
 
         [Fact]
+        public void FillReportedTwiceIsTakenOnce()
+        {
+            RoBot bot = Robot("4 0 0 0 False False False 1 50 0 0 1 0 100 20 1");
+            bot.Strateg.FastBuy();
+            Assert.True(Pump(() => Open(bot).Length == 1 && Open(bot)[0].result == 2));
+            // the same fill again, as a second order thread of the SmartCom connector reports it
+            bot.Strateg.Journal.SetExecuteTranse(Open(bot)[0].Open._IdTransaction, 100, 1, true);
+            Pump(() => false, 500);
+            Assert.Single(bot.Strateg.Journal.LentaMessage.lenta, line => line.Contains("*TransExe*"));
+            bot.Abort();
+        }
+
+        [Fact]
         public void PricePastStopClosesTheDeal()
         {
             RoBot bot = Robot("4 0 0 0 False False True 1 50 0 0 1 0 100 20 1");
