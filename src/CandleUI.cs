@@ -877,7 +877,13 @@ namespace Bot
                     {
                         try
                         {
-                            minNumber = Convert.ToInt32(chart.Series[0].Points[Convert.ToInt32(chart.ChartAreas[0].CursorX.Position)].Tag);
+                            // без увеличения (меньше 200 свечей) окна нет: номер формации на курсоре или до него
+                            for (int i = Convert.ToInt32(chart.ChartAreas[0].CursorX.Position); i > 0; i--)
+                                if (chart.Series[0].Points[i].Tag != null)
+                                {
+                                    minNumber = Convert.ToInt32(chart.Series[0].Points[i].Tag);
+                                    break;
+                                }
                         }
                         catch
                         {

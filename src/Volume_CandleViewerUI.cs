@@ -144,7 +144,13 @@ namespace Bot
                {
                    try
                    {
-                       numberOut = Convert.ToInt32(chart.Series[0].Points[Convert.ToInt32(chart.ChartAreas[0].CursorX.Position)].Tag);
+                       // без увеличения (меньше 200 свечей) окна нет: номер формации на курсоре или до него
+                       for (int i = Convert.ToInt32(chart.ChartAreas[0].CursorX.Position); i > 0; i--)
+                           if (chart.Series[0].Points[i].Tag != null)
+                           {
+                               numberOut = Convert.ToInt32(chart.Series[0].Points[i].Tag);
+                               break;
+                           }
                    }
                    catch
                    { }
