@@ -112,6 +112,11 @@ namespace Bot
             double[][] AllOpenAndClose = new double[150000][];
             string[][] arrayDealForReport = new string[150000][];
 
+            for (int j = 0; j < Book.Length; j++)
+            {
+                Book[j].isPatternCandle = false;
+            }
+
             // The first index tried is 1, because i is raised before use; the scan stops once the
             // exit candle index would reach the end of Book.
             while (true)
@@ -142,6 +147,10 @@ namespace Bot
                     // arrayDealForReport.
                     newFind.SetFromBook(Book, i, Pat._lenghtFractal, Pat.expandFractal, Pat.lengthCandle, Pat.expandCandle);
                     PatternStatic.GetOutStatisticFromOnePattern(newFind.candleFromFractal, Book, arrayDealForReport);
+                    for (int j = 0; j < newFind.candleFromFractal.Length; j++)
+                    {
+                        Book[newFind.candleFromFractal[j].numberInArray].isPatternCandle = true;
+                    }
                     FindInTestLockal[c] = newFind;
                     c++;
                     // Collection stops after 49999 matches, which leaves the last buffer slot

@@ -86,6 +86,10 @@ namespace Bot
 
 			string[][] arrayDealForReport = new string[50000][];
 
+			for (int j = 0; j < Book.Length; j++)
+			{
+				Book[j].isPatternCandle = false;
+			}
 			// Any missing fractal in Pat ends the test with no report, leaving FindInTest null.
 			for (int j = 0; j < Pat.UpFractal.Length; j++)
 			{
@@ -126,6 +130,10 @@ namespace Bot
                     tp.SetFromBook(Book, i, Pat.lenght, Pat.expand, Pat.trendmethod, Pat.watchmethod);
 					//statistic
                     PatternStatic.GetOutStatisticFromOnePattern(tp.candleForStatistic, Book, arrayDealForReport);
+                    for (int j = 0; j < tp.candleForStatistic.Length; j++)
+                    {
+                        Book[tp.candleForStatistic[j].numberInArray].isPatternCandle = true;
+                    }
 
 					FindInTestLockal[k] = tp;
 					k++;

@@ -64,6 +64,8 @@ namespace Bot
             int out2 = -1;
             double[][] out3 =new double[150000][];
             string[][] out4 =new string[150000][];
+            for (int j = 0; j < Book.Length; j++)
+                Book[j].isPatternCandle = false;
             while (true) 
             {
                 datr++;
@@ -77,6 +79,8 @@ namespace Bot
                     WavePattern wp = new WavePattern();
                     wp.SetFromBook(Book, datr, Pat._lenght, Pat.expand, lenghtWave);
                     PatternStatic.GetOutStatisticFromOnePattern(wp.candle, Book, out4);
+                    for (int j = 0; j < wp.candle.Length; j++)
+                        Book[wp.candle[j].numberInArray].isPatternCandle = true;
 
                     if (datr + outTime < Book.Length)
                     {

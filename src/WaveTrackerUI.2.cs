@@ -216,7 +216,7 @@ namespace Bot
                 if (daty[i].isPatternCandle)
                 {
                     chart.Series[0].Points[i].Color = ColorKeeper.PatternCandleColor;
-                    if (i > 0 && chart.Series[0].Points[i - 1].Color == ColorKeeper.PatternCandleColor)
+                    if (i == 0 || chart.Series[0].Points[i - 1].Color != ColorKeeper.PatternCandleColor)
                     {
                       chart.Series[0].Points[i].Tag =  counter.ToString();
                       counter++;
