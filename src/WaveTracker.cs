@@ -528,6 +528,7 @@ namespace Bot
         {
             if (IsMinMaxIntroOn)
             {
+                double oldExpand = expand;
                 int triger = 0;
                 int IsSituateion = 0;
                 while (true)
@@ -553,7 +554,7 @@ namespace Bot
                         break;
 
                 }
-                expand = 0.0005;
+                expand = oldExpand;
             }
             else
                 MyStrateg.BeckTest(timeOut);
