@@ -25,14 +25,14 @@ namespace Bot.Tests
             ColorKeeper.BackColor = Color.WhiteSmoke;
         }
 
-        // 300 five-minute candles 10:00-19:00: a slow wave with noise, volumes repeating every six candles
-        string History()
+        // five-minute candles 10:00-19:00: a slow wave with noise, volumes repeating every six candles
+        string History(int count = 300)
         {
             Random r = new Random(7);
             double p = 100;
             DateTime t = new DateTime(2014, 1, 3, 10, 0, 0);
             List<string> lines = new List<string>();
-            for (int i = 0; i < 300; i++)
+            for (int i = 0; i < count; i++)
             {
                 double o = p, c = o + 0.3 * Math.Sin(i / 6.0) + (r.NextDouble() - 0.5) * 0.6;
                 lines.Add(Line(t, o, Math.Max(o, c) + r.NextDouble() * 0.2, Math.Min(o, c) - r.NextDouble() * 0.2, c, 1000 + i % 6 * 10 + r.Next(5)));
@@ -87,6 +87,20 @@ namespace Bot.Tests
             int last = t.MyStrateg.Pat.candle.Last().numberInArray;
             Ends(t, () => { t.StartNewCicleForNext(); return true; });
             Assert.True(t.MyStrateg.Pat.candle.Last().numberInArray > last);
+        }
+
+        [Fact]
+        public void WaveAutoFitKeepsThePickedTolerance()
+        {
+            WaveTracker t = new WaveTracker("WaveAnalizer");
+            t.pathToHistory = History();
+            t.LoadBook();
+            t.expand = 0.0002;
+            Click(t, 150);
+            t.SetMaxMinFromString("10_50");
+            Ends(t, t.StartNewCicleForUser);
+            Click(t, 200);
+            Assert.Equal(0.0002, t.MyStrateg.Pat.expand);
         }
 
         [Fact]
@@ -309,6 +323,84 @@ namespace Bot.Tests
             Assert.True(starts.Count > 1);
             Assert.Equal(starts.Select((i, n) => i + ":" + (n + 1)),
                 Enumerable.Range(0, book.Length).Where(i => points[i].Tag != null).Select(i => i + ":" + points[i].Tag));
+        }
+
+        [Fact]
+        public void ReloadOnAShortHistoryNumbersAMatchAtOrBeforeTheCursor()
+        {
+            // under 200 candles the chart is not zoomed
+            string path = History(150);
+            CandleTracker candle = new CandleTracker("CandleAnalizer");
+            candle.pathToHistory = path;
+            candle.LoadBook();
+            candle.lenght = 2;
+            candle.expand = 0.003;
+            NumbersFromTheCursor(candle);
+            VolumeViewerTracker volume = new VolumeViewerTracker("VolumeAnalizer");
+            volume.pathToHistory = path;
+            volume.LoadBook();
+            volume.expand = 0.005;
+            NumbersFromTheCursor(volume);
+            Volume_CandleViewerTracker volumeCandle = new Volume_CandleViewerTracker("VolumeCandleAnalizer");
+            volumeCandle.pathToHistory = path;
+            volumeCandle.LoadBook();
+            volumeCandle.expandCandle = 0.05;
+            NumbersFromTheCursor(volumeCandle);
+            TDWTracker tdw = new TDWTracker("TDWAnalizer");
+            tdw.pathToHistory = path;
+            tdw.LoadBook();
+            NumbersFromTheCursor(tdw);
+        }
+
+        // a click on candle 140 and Reload: the number box shows the last match starting at or before it
+        static void NumbersFromTheCursor(object tracker)
+        {
+            Click(tracker, 140);
+            Ends(tracker, () => (bool)tracker.GetType().GetMethod("StartNewCicleForUser").Invoke(tracker, null));
+            Form ui = Field<Form>(tracker, "UI");
+            DataPointCollection points = Field<Chart>(ui, "chart").Series[0].Points;
+            int match = Enumerable.Range(0, 141).Where(i => points[i].Tag != null).Select(i => Convert.ToInt32(points[i].Tag)).LastOrDefault();
+            Assert.Equal(match, Field<NumericUpDown>(ui, "numericUpDownNumberPattern").Value);
+        }
+
+        [Fact]
+        public void WaveFractalCandleAndTrendNumberTheFirstCandleOfEachMatch()
+        {
+            string path = History();
+            WaveTracker wave = new WaveTracker("WaveAnalizer");
+            wave.pathToHistory = path;
+            wave.LoadBook();
+            wave.expand = 0.01;
+            Click(wave, 150);
+            Ends(wave, wave.StartNewCicleForUser);
+            NumbersFirstCandles(wave, wave.MyStrateg.FindInTest.Select(m => m.candle));
+            FractalCandleTracker fractalCandle = new FractalCandleTracker("FractalCandleAnalizer");
+            fractalCandle.pathToHistory = path;
+            fractalCandle.LoadBook();
+            fractalCandle.expandFractal = 0.05;
+            fractalCandle.expandCandle = 0.5;
+            Click(fractalCandle, 150);
+            Ends(fractalCandle, fractalCandle.StartNewCicleForUser);
+            NumbersFirstCandles(fractalCandle, fractalCandle.MyStrateg.FindInTest.Select(m => m.candleFromFractal));
+            TrendTracker trend = new TrendTracker("TrendAnalizer");
+            trend.pathToHistory = path;
+            trend.LoadBook();
+            trend.expand = 0.02;
+            Click(trend, 150);
+            Ends(trend, trend.StartNewCicleForUser);
+            NumbersFirstCandles(trend, trend.MyStrateg.FindInTest.Select(m => m.candleForStatistic));
+        }
+
+        // the matches' candles are coloured, and each coloured run is numbered on its first candle
+        static void NumbersFirstCandles(object tracker, IEnumerable<Indikators[]> matches)
+        {
+            HashSet<int> marked = new HashSet<int>(matches.SelectMany(m => m.Select(c => c.numberInArray)));
+            List<int> starts = marked.Where(i => !marked.Contains(i - 1)).OrderBy(i => i).ToList();
+            Assert.True(starts.Count > 1);
+            DataPointCollection points = Field<Chart>(Field<Form>(tracker, "UI"), "chart").Series[0].Points;
+            Assert.Equal(starts.Select((i, n) => i + ":" + (n + 1)),
+                Enumerable.Range(0, points.Count).Where(i => points[i].Tag != null).Select(i => i + ":" + points[i].Tag));
+            Assert.All(marked, i => Assert.Equal(ColorKeeper.PatternCandleColor, points[i].Color));
         }
 
         [Fact]
