@@ -814,9 +814,9 @@ namespace Bot
                 Candle CandleBuffer = new Candle();
                 CandleBuffer.time = DateTime.MinValue;
                 #region Новый код стеккрования цен
-                for (int i = 1; i < _History.Length; i++)
+                for (int i = 0; i < _History.Length; i++)
                 {
-                    if (_History[i].CandleSimple.time.Day == _History[i - 1].CandleSimple.time.Day)
+                    if (i == 0 || _History[i].CandleSimple.time.Day == _History[i - 1].CandleSimple.time.Day)
                     {
                         if (CandleBuffer.open == 0)
                         {

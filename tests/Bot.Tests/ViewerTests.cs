@@ -172,6 +172,22 @@ namespace Bot.Tests
         }
 
         [Fact]
+        public void DayCandles_BeginWithTheDaysFirstLine()
+        {
+            // lines 0-167 fall on 3 January, the rest on the 4th, the day still forming
+            MarketModel market = new MarketModel("D");
+            market.stickVolume = "Дни";
+            market.CogConnector.pathToFile = History("d.txt", 200);
+            market._whereGetData = 1;
+            market.ReConnect();
+            Assert.True(Pump(() => market.History != null));
+            Candle day = market.History[0].CandleSimple;
+            Assert.Equal(new object[] { 1, new DateTime(2014, 1, 3, 10, 0, 0), 100.0, 102.6, 99.6 },
+                new object[] { market.History.Length, day.time, day.open, day.high, day.low });
+            market.Abort();
+        }
+
+        [Fact]
         public void SignalSettings_AreSavedAndReadBackButNotWithBadNumbers()
         {
             SignalGenerator gen = new SignalGenerator("S");
