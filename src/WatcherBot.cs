@@ -100,6 +100,7 @@ namespace Bot
             else
             {
                 SysLog.SetMessage(DateTime.Now.ToString() + "*Sys* Поток" + Thread.CurrentThread.ManagedThreadId + " Удаление всех файлов бота. " + _namePrefics);
+                Market.CogConnector.Abort();
 
                 File.Delete("Engine\\" + _namePrefics + "General.wsxt");
                 File.Delete("Engine\\" + _namePrefics + "Strateg.wsxt");

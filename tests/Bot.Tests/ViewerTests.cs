@@ -274,5 +274,24 @@ namespace Bot.Tests
             Assert.Equal(new[] { "Второй" }, File.ReadAllLines("Engine\\BotNames.wsxt"));
             ui.Close();
         }
+
+        [Fact]
+        public void DeletedWatcher_FollowsItsFileNoMore()
+        {
+            string path = History("d.txt", 25);
+            WatcherUI ui = new WatcherUI();
+            ui.Show();
+            CreateStep("Удаляемый", path);
+            Click(ui, "buttonBotAdd");
+            MarketModel market = ui.Keeper.GetActivBot().Market;
+            Assert.True(Pump(() => market.History != null && market.History.Length == 24));
+            steps.Enqueue(f => Click(f, "buttonAccept"));
+            Click(ui, "buttonBotDelete");
+            Thread.Sleep(1100);
+            File.AppendAllLines(path, new[] { CandleLine(25), CandleLine(26) });
+            Pump(() => false, 1500);
+            Assert.Equal(24, market.History.Length);
+            ui.Close();
+        }
     }
 }
