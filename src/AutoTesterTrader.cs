@@ -88,7 +88,7 @@ namespace Bot
             for (int i = 0; i < Keeper.MyBot.Length; i++)
             {
                 DialOpen[] MasBuy = Keeper.MyBot[i].Strateg.Journal.AllOpenDial;
-                if (MasBuy == null) return;
+                if (MasBuy == null) continue;
                 for (int j = 0; j < MasBuy.Length; j++)
                 {
                     Keeper.MyBot[i].Strateg.SetStopForDeal(MasBuy[j].number, MasBuy[j].Stop._priseStop, MasBuy[j].Stop._prise);
@@ -104,7 +104,7 @@ namespace Bot
         /// </summary>
         public void AgressiveTradeStart()
         {
-            if (Agressivetrader != null) Agressivetrader.Name = "del";
+            if (Agressivetrader != null && Agressivetrader.Name != "del") Agressivetrader.Name = "del";
             Agressivetrader = new Thread(AgresseveTraderHome);
             Agressivetrader.CurrentCulture = new System.Globalization.CultureInfo("ru-RU", false);
             Agressivetrader.IsBackground = true;
@@ -116,7 +116,7 @@ namespace Bot
         /// </summary>
         public void AgressiveTradeStop()
         {
-            if (Agressivetrader != null) Agressivetrader.Name = "del";
+            if (Agressivetrader != null && Agressivetrader.Name != "del") Agressivetrader.Name = "del";
         }
 
         /// <summary>
