@@ -97,6 +97,11 @@ namespace Bot
             {
                 components.Dispose();
             }
+            if (disposing && Tester != null)
+            {
+                Tester.AgressiveTradeStop();
+                Tester.GeterIDStop();
+            }
             base.Dispose(disposing);
         }
 
