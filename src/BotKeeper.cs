@@ -153,6 +153,7 @@ namespace Bot
         public void Delete(string BotName)
         {
             if (MyBot == null || MyBot.Length == 0) return;
+            if (!ThisNameExist(BotName)) return;
             if (MyBot.Length == 1)
             {
                 MyBot[0].Delete();
