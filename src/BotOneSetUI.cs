@@ -975,6 +975,9 @@ namespace Bot
                 Convert.ToDouble(textBoxOneLotPrise.Text);
 
                 Convert.ToDouble(textBoxQuikPriseStep.Text);
+
+                // сколько секунд
+                Convert.ToInt32(comboBoxLimitSecond.Text);
             }
             catch (Exception error)
             {
@@ -1057,8 +1060,8 @@ namespace Bot
             if (SmartComSingleServer.GetServer().accaunt == null)
             {
                 comboBoxPortfolio.Items.Clear();
-                comboBoxPortfolio.Items.Add(Master.Market.ITConnector.accaunt);
-                comboBoxPortfolio.Text = Master.Market.ITConnector.accaunt;
+                comboBoxPortfolio.Items.Add(Master.Market == null ? "0" : Master.Market.ITConnector.accaunt);
+                comboBoxPortfolio.Text = Master.Market == null ? "0" : Master.Market.ITConnector.accaunt;
             }
             else
             {
@@ -1130,25 +1133,32 @@ namespace Bot
             {
                 try
                 {
-                    System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
-
-                    if (expiry_date.Year > 2010 && expiry_date.Year < 2014 ||
-                        (expiry_date.Year == DateTime.Now.Year && expiry_date < DateTime.Now))
+                    if (InvokeRequired)
                     {
-                        System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = true;
+                        BeginInvoke((MethodInvoker)delegate
+                        {
+                            SmartServer_AddSymbol(row, nrows, symbol, short_name, long_name, type, decimals,
+                                lot_size, punkt, step, sec_ext_id, sec_exch_name, expiry_date, days_before_expiry, strike);
+                        });
                         return;
                     }
+
+                    System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
 
                     if (row == 0)
                     { // Новый пакет, очищаем рынок
                         comboBoxSimbol.Items.Clear();
                     }
 
-                    comboBoxSimbol.Items.Add(symbol);
+                    if (!(expiry_date.Year > 2010 && expiry_date.Year < DateTime.Now.Year ||
+                        (expiry_date.Year == DateTime.Now.Year && expiry_date < DateTime.Now)))
+                    {
+                        comboBoxSimbol.Items.Add(symbol);
+                    }
 
                     if (row == (nrows - 1))
                     {
-                        if (Master.Market.ITConnector.namePaper != "")
+                        if (Master.Market != null && Master.Market.ITConnector.namePaper != "")
                         {
                             comboBoxSimbol.Text = Master.Market.ITConnector.namePaper;
                         }
