@@ -58,7 +58,7 @@ namespace Bot
             double maxHigh = 0;
             for (int i = 1; i < Book.Length; i++)
             {
-                if (i + Pat._lenght >= Book.Length - 1)
+                if (findOk != 1 && i + Pat._lenght >= Book.Length - 1)
                     break;
                 if (findOk != 1)
                 {
@@ -89,10 +89,10 @@ namespace Bot
                             minLow = double.MaxValue;
                             maxHigh = 0;
 
-                            if (Book[i].CandleSimple.high > maxHigh)
-                                maxHigh = Book[i].CandleSimple.high;
-                            if (Book[i].CandleSimple.low < minLow)
-                                minLow = Book[i].CandleSimple.low;
+                            if (Book[i + 1].CandleSimple.high > maxHigh)
+                                maxHigh = Book[i + 1].CandleSimple.high;
+                            if (Book[i + 1].CandleSimple.low < minLow)
+                                minLow = Book[i + 1].CandleSimple.low;
 
                             if (outTime == 1)
                             {
@@ -105,7 +105,8 @@ namespace Bot
                                 FindNewPattern(i);
                             }
 
-                            i += Pat._lenght - 1;
+                            if (outTime == 1)
+                                i += Pat._lenght - 1;
                         }
                     }
                 }
