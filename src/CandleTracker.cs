@@ -294,7 +294,13 @@ namespace Bot
             IsStoped = false;
             while (IsStoped != true)
             {
+                Indikators[] before = MyStrateg.Pat.pattern;
                 GoToNextAndReserch();
+                Indikators[] after = MyStrateg.Pat.pattern;
+                if (before != null && after != null && before[before.Length - 1].CandleSimple.time == after[after.Length - 1].CandleSimple.time)
+                {
+                    break;
+                }
                 if (MyStrateg._Deal >= Deal)
                 {
                     if (side == "Long" && MyStrateg.profit > Profit && MyStrateg._Math > MO)
@@ -356,8 +362,13 @@ namespace Bot
                 {
                     while (!sr.EndOfStream)
                     {
+                        string line = sr.ReadLine();
+                        if (!Static.IsCandleDralalix(line))
+                        {
+                            continue;
+                        }
                         cannld = new Candle();
-                        cannld.SetCandleFromString(sr.ReadLine());
+                        cannld.SetCandleFromString(line);
 
                         newBook[i] = new Indikators(cannld, i);
                         i++;
