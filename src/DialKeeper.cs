@@ -175,7 +175,7 @@ namespace Bot
 
             for (int i = 0; i < MyDial.Length; i++)
             {
-                if((censlasttrade == DateTime.MinValue)||(censlasttrade.Day!=MyDial[i]._TimeOpen.Day))//Если сделка началась в новый день
+                if((censlasttrade == DateTime.MinValue)||(censlasttrade.Date!=MyDial[i]._TimeOpen.Date))//Если сделка началась в новый день
                 {
                     middelmov += localmax - localmin;
 
@@ -212,6 +212,8 @@ namespace Bot
 
             }
 
+            middelmov += localmax - localmin;
+
             middelmov /= GetAllTraydDay();
 
             return middelmov;
@@ -229,7 +231,7 @@ namespace Bot
 
             for(int i = 0; i < MyDial.Length; i++)
             {
-                if ((censlasttrade == DateTime.MinValue) || (censlasttrade.Day != MyDial[i]._TimeOpen.Day))//Если сделка началась в новый день
+                if ((censlasttrade == DateTime.MinValue) || (censlasttrade.Date != MyDial[i]._TimeOpen.Date))//Если сделка началась в новый день
                 {
                     censlasttrade = MyDial[i]._TimeOpen;
                     daye++;
@@ -316,7 +318,7 @@ namespace Bot
         {
             double a = 0;
 
-            for (int i = 0; i < MyDial.Length; i++)
+            for (int i = 0; i < GetAllDial(); i++)
             {
                 if (MyDial[i]._profit <= 0)
                 {
@@ -509,9 +511,9 @@ namespace Bot
 
                 if (dayh < 0 && per < 0)
                 {
-                    if (dayl > per + dayh)
+                    if (dayl > per - dayh)
                     {
-                        dayl = per + dayh;
+                        dayl = per - dayh;
                         if (min > dayl)
                         {
                             min = dayl;
@@ -522,9 +524,9 @@ namespace Bot
 
                 if (dayh > 0 && per > 0)
                 {
-                    if (dayl > dayh - per)
+                    if (dayl > per - dayh)
                     {
-                        dayl = dayh - per;
+                        dayl = per - dayh;
                         if (min > dayl)
                         {
                             min = dayl;
