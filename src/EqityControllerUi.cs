@@ -260,7 +260,7 @@ namespace Bot
             if (this.chartEquity.ChartAreas[0].AxisX.ScaleView.IsZoomed)
             {
                 this.ResizeFromPoza(Convert.ToInt32(this.chartEquity.ChartAreas[0].AxisX.ScaleView.Position), 
-                    Convert.ToInt32(this.chartEquity.ChartAreas[0].AxisX.ScaleView.Position + this.chartEquity.ChartAreas[0].AxisX.ScaleView.Size));
+                    Math.Min(Convert.ToInt32(this.chartEquity.ChartAreas[0].AxisX.ScaleView.Position + this.chartEquity.ChartAreas[0].AxisX.ScaleView.Size), this.profitArray.Length));
             }
             else
             {
@@ -357,6 +357,11 @@ namespace Bot
         /// <param name="e"></param>
         private void buttonGo_Click(object sender, EventArgs e)
         {
+            int number;
+            if (int.TryParse(this.textBoxNumber.Text, out number))
+            {
+                this.lastCursorPozition = number;
+            }
             if (this.lastCursorPozition == 0)
             {
                 return;
