@@ -217,7 +217,7 @@ namespace Bot
         {
             for (int i = 0; i < ReconnectThread.Length; i++)
             {
-                if (ReconnectThread[i] != null) ReconnectThread[i].Name = "del";
+                if (ReconnectThread[i] != null && ReconnectThread[i].Name == null) ReconnectThread[i].Name = "del";
                 ReconnectThread[i] = new Thread(ReconnectThreadHome);
                 ReconnectThread[i].CurrentCulture = new System.Globalization.CultureInfo("ru-RU", false);
                 ReconnectThread[i].IsBackground = true;
@@ -229,7 +229,7 @@ namespace Bot
         {
             for (int i = 0; i < ReconnectThread.Length; i++)
             {
-                if (ReconnectThread[i] != null) ReconnectThread[i].Name = "del";
+                if (ReconnectThread[i] != null && ReconnectThread[i].Name == null) ReconnectThread[i].Name = "del";
             }
         }
 
@@ -246,7 +246,7 @@ namespace Bot
         {
             for (int i = 0; i < ActivateThread.Length; i++)
             {
-                if (ActivateThread[i] != null) ActivateThread[i].Name = "del";
+                if (ActivateThread[i] != null && ActivateThread[i].Name == null) ActivateThread[i].Name = "del";
                 ActivateThread[i] = new Thread(ActivateThreadHome);
                 ActivateThread[i].CurrentCulture = new System.Globalization.CultureInfo("ru-RU", false);
                 ActivateThread[i].IsBackground = true;
@@ -258,7 +258,7 @@ namespace Bot
         {
             for (int i = 0; i < ActivateThread.Length; i++)
             {
-                if (ActivateThread[i] != null) ActivateThread[i].Name = "del";
+                if (ActivateThread[i] != null && ActivateThread[i].Name == null) ActivateThread[i].Name = "del";
             }
         }
 
