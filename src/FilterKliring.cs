@@ -94,8 +94,10 @@ namespace Bot
 
         public void ShowDialog()
         {
-            FilterKliringUI filterKliringUI = new FilterKliringUI(this);
-            filterKliringUI.ShowDialog();
+            using (FilterKliringUI filterKliringUI = new FilterKliringUI(this))
+            {
+                filterKliringUI.ShowDialog();
+            }
         }
 
         /// <summary>
