@@ -212,12 +212,18 @@ namespace Bot
                 checkFractals.SequenceFractal.Length != SequenceFractal.Length)
                 return false;
 
-            for (int i = 0; i < pattern.Length; i++)
+            for (int i = 0; i < SequenceFractal.Length; i++)
             {
                 if (SequenceFractal[i][0] < checkFractals.SequenceFractal[i][0] ||
-                    SequenceFractal[i][1] > checkFractals.SequenceFractal[i][0] ||
+                    SequenceFractal[i][1] > checkFractals.SequenceFractal[i][0])
+                {
+                    return false;
+                }
+            }
 
-                    pattern[i].IsDown != checkFractals.pattern[i].IsDown ||
+            for (int i = 0; i < pattern.Length; i++)
+            {
+                if (pattern[i].IsDown != checkFractals.pattern[i].IsDown ||
                     pattern[i].IsUp != checkFractals.pattern[i].IsUp)
                 {
                     return false;
