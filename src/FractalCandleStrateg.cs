@@ -198,8 +198,8 @@ namespace Bot
         /// <summary>
         /// Turns the open/close pairs into percent moves and writes the full and short reports. The
         /// list of pairs ends at the first null entry or the first zero close. If the first pair is
-        /// missing, both report strings keep their old text while _Deal, _Math and profit are reset
-        /// to zero.
+        /// missing, both report strings say no matches were found and _Deal, _Math and profit are
+        /// reset to zero.
         /// </summary>
         void GetReport(FractalCandlePattern[] FindInTest, double[][] AllDeal, int outTime, string[][] arrayDealForReport)
         {
@@ -334,6 +334,11 @@ namespace Bot
                 shortReport = shortReport + "Math: " + Convert.ToString(Math.Round(math, 5)) + ";\r\n";
                 shortReport = shortReport + "Plus: " + Convert.ToString(plusDeal) + ";\r\n";
                 shortReport = shortReport + "Minus: " + Convert.ToString(minusDeal) + ";\r\n";
+            }
+            else
+            {
+                report = "Не найдено совпадений";
+                shortReport = "Не найдено совпадений";
             }
         }
 
