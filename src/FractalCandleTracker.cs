@@ -169,8 +169,8 @@ namespace Bot
                     expandCandle = (Convert.ToDouble(sr.ReadLine()));
                     FractalCount = (Convert.ToInt16(sr.ReadLine()));
                     IsMinMaxIntroOn = (Convert.ToBoolean(sr.ReadLine()));
-                    maxIntro = (Convert.ToInt16(sr.ReadLine()));
-                    minIntro = (Convert.ToInt16(sr.ReadLine()));
+                    maxIntro = (Convert.ToInt32(sr.ReadLine()));
+                    minIntro = (Convert.ToInt32(sr.ReadLine()));
                     timeOut = Convert.ToInt32(sr.ReadLine());
                     CandleCount = Convert.ToInt32(sr.ReadLine());
                     LoadBookThreadSaveMethod();
@@ -240,7 +240,7 @@ namespace Bot
         public void LoadBook()
         {
             Thread.Sleep(1000);
-            if (pathToHistory == null || pathToHistory == "") { return; }            
+            if (pathToHistory == null || pathToHistory == "" || !File.Exists(pathToHistory)) { return; }            
             Indikators[] Arr = null;
             int j = 0;
             using (StreamReader reader = new StreamReader(pathToHistory))
@@ -260,8 +260,10 @@ namespace Bot
             {
                 while (!reader.EndOfStream)
                 {
+                    string line = reader.ReadLine();
+                    if (!Static.IsCandleDrasatroe(line)) continue;
                     tempCandle = new Candle();
-                    tempCandle.SetCandleFromString(reader.ReadLine());
+                    tempCandle.SetCandleFromString(line);
                     Arr[i] = new Indikators(tempCandle, i);
                     i++;
                 }
@@ -408,7 +410,13 @@ namespace Bot
             IsStoped = false;
             while (IsStoped == false)//главный цикл автома
             {
+                Indikators[] oldPat = (MyStrateg.Pat == null || MyStrateg.Pat.GetFractal() == null) ? null : MyStrateg.Pat.candleFromFractal;
                 GoToNextAndReserch();
+                if (oldPat != null && MyStrateg.Pat != null && MyStrateg.Pat.GetFractal() != null)
+                {
+                    Indikators[] newPat = MyStrateg.Pat.candleFromFractal;
+                    if (oldPat[oldPat.Length - 1].CandleSimple.time == newPat[newPat.Length - 1].CandleSimple.time) break;
+                }
                 if (MyStrateg._Deal < Deal) continue;
 
                 if (side == "Long")
