@@ -1016,6 +1016,16 @@ namespace Bot
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                Tracker.NeadToRelaodCandleEvent -= Tracker_NeadToRelaodEvent;
+                Tracker.NeadToReloadPathEvent -= Tracker_NeadToReloadPathEvent;
+                Tracker.MyStrateg.NewPatternSetEvent -= MyStrateg_NewPatternSetEvent;
+                Tracker.BackTestIsOverEvent -= Tracker_BackTestIsOverEvent;
+                ColorKeeper.NeedToRePaintFormEvent -= ColorKeeper_NeedToRePaintFormEvent;
+                Tracker.MyStrateg.equityMaster.GoTooPatternEvent -= equityMaster_GoTooPatternEvent;
+                Tracker.NewCursorPozitionEvent -= Tracker_NewCursorPozitionEvent;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
