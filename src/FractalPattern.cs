@@ -190,11 +190,11 @@ namespace Bot
 			{
 				return false;
 			}
-			if (np.pattern.Length != pattern.Length && np.Sequence.Length != Sequence.Length)
+			if (np.pattern.Length != pattern.Length || np.Sequence.Length != Sequence.Length)
 			{
 				return false;
 			}
-			for (int i = 0; i < pattern.Length; i++)
+			for (int i = 0; i < Sequence.Length; i++)
 			{
 				// A candidate value of 102 fits the band [103, 101]; 104 or 100 rejects the match,
 				// as does any difference in up/down flags.
@@ -202,7 +202,7 @@ namespace Bot
 				{
 					return false;
 				}
-				if (pattern[i].IsDown != np.pattern[i].IsDown || pattern[i].IsUp != np.pattern[i].IsUp)
+				if (i < pattern.Length && (pattern[i].IsDown != np.pattern[i].IsDown || pattern[i].IsUp != np.pattern[i].IsUp))
 				{
 					return false;
 				}
