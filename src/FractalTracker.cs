@@ -138,8 +138,8 @@ namespace Bot
                         expand = Convert.ToDouble(reader.ReadLine());
                         WaveCount = Convert.ToInt16(reader.ReadLine());
                         IsMinMaxIntroOn = Convert.ToBoolean(reader.ReadLine());
-                        maxIntro = Convert.ToInt16(reader.ReadLine());
-                        minIntro = Convert.ToInt16(reader.ReadLine());
+                        maxIntro = Convert.ToInt32(reader.ReadLine());
+                        minIntro = Convert.ToInt32(reader.ReadLine());
                         timeOut = Convert.ToInt32(reader.ReadLine());
                         LoadBookThreadSaveMethod();
                         reader.Close();
@@ -205,6 +205,8 @@ namespace Bot
             {
                 return;
             }
+            try
+            {
             Indikators[] book = null;
             int length = 0;
             using (StreamReader reader = new StreamReader(pathToHistory))
@@ -242,6 +244,11 @@ namespace Bot
             if (NeadToRelaodCandleEvent != null)
             {
                 NeadToRelaodCandleEvent();
+            }
+            }
+            catch (Exception exept)
+            {
+                SysLog.SetMessage(DateTime.Now.ToString() + "*Fail*" + exept.ToString());
             }
         }
         #endregion
@@ -376,7 +383,12 @@ namespace Bot
             while (!IsStoped )//Если не нажата кнопка стоп то вперед грести
             {
                 #region Next
+                Indikators[] before = (MyStrateg.Pat == null || MyStrateg.Pat.GetFractal() == null) ? null : MyStrateg.Pat.candle;
                 GoToNextAndReserch();
+                if (before != null && MyStrateg.Pat != null && MyStrateg.Pat.candle[MyStrateg.Pat.candle.Length - 1].CandleSimple.time == before[before.Length - 1].CandleSimple.time)
+                {
+                    break;//история закончилась, паттерн не сдвинулся
+                }
                 if (MyStrateg._Deal < Deal)//если сделок слишком мало паттерна уходим
                 {
                     continue;
