@@ -116,7 +116,7 @@ namespace Bot
         {
             if (numericUpDownNumberPattern.Maximum == 100000000)
                 return;
-            GoToPattern(Convert.ToInt16(numericUpDownNumberPattern.Value));
+            GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
         }
 
         void Tracker_BackTestIsOverEvent()
@@ -222,6 +222,7 @@ namespace Bot
                 else
                 {
                     Look++;
+                    double previousPosition = chart.ChartAreas[0].AxisX.ScaleView.Position;
                     if (chart.ChartAreas[0].AxisX.ScaleView.Position < patternsite - 10)
                     {
                         if (expandMoreReserv == int.MinValue)
@@ -237,6 +238,12 @@ namespace Bot
                         chart.ChartAreas[0].AxisX.ScaleView.Position = chart.ChartAreas[0].AxisX.ScaleView.Position - 1;
                     }
                     else
+                    {
+                        ReSize(Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
+                        return;
+                    }
+
+                    if (chart.ChartAreas[0].AxisX.ScaleView.Position == previousPosition)
                     {
                         ReSize(Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
                         return;
@@ -740,7 +747,7 @@ namespace Bot
 
         void buttonTuPattern_Click(object sender, EventArgs e)
         {
-            GoToPattern(Convert.ToInt16(numericUpDownNumberPattern.Value));
+            GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
         }
 
         void buttonEquity_Click(object sender, EventArgs e)
