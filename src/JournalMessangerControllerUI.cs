@@ -58,13 +58,13 @@ namespace Bot
             }
             else
             {
-                checkBoxMailFail.Visible = false;
+                checkBoxMailFail.Visible = true;
                 checkBoxMailSignal.Visible = false;
                 checkBoxMailStrateg.Visible = false;
                 checkBoxMailSystem.Visible = false;
                 checkBoxMailTransGo.Visible = false;
 
-                checkBoxSmsFail.Visible = false;
+                checkBoxSmsFail.Visible = true;
                 checkBoxSMSSignal.Visible = false;
                 checkBoxSmsStrateg.Visible = false;
                 checkBoxSmsSystem.Visible = false;
