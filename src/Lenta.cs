@@ -42,6 +42,7 @@ namespace Bot
         }
 
         public object locker = new object();
+        Queue<string> pending = new Queue<string>();
 
         public Lenta(string _prefics, Strategos _Master)
         {
@@ -55,7 +56,7 @@ namespace Bot
         /// </summary>
         public void Delete()
         {
-            lenta = null;
+            lock (locker) { lenta = null; }
             var sv = new StreamWriter("Engine\\"+ prefics + "LentaJornal.glbtxt", false);
             sv.Close();
         }
@@ -144,6 +145,7 @@ namespace Bot
         {
             if (SaveInFile && (Master.regime == 3 || Master.regime == 2))
             { SaveThis(info); }
+            lock (pending) { pending.Enqueue(info); }
             Thread abv = new Thread(SenderFhreadHome);
             abv.Name = info;
             abv.IsBackground = true;
@@ -153,7 +155,8 @@ namespace Bot
         {
             lock (locker)
             {
-                string info = Thread.CurrentThread.Name;
+                string info;
+                lock (pending) { info = pending.Dequeue(); }
                 if (lenta == null)
                 {
                     lenta = new string[1];
