@@ -24,6 +24,7 @@ namespace Bot
 
         public MailMessengerUI()
         {
+            InitializeComponent();
         }
         
         /// <summary>
@@ -86,6 +87,7 @@ namespace Bot
             this.textBoxPassword.Name = "textBoxPassword";
             this.textBoxPassword.Size = new System.Drawing.Size(226, 20);
             this.textBoxPassword.TabIndex = 2;
+            this.textBoxPassword.UseSystemPasswordChar = true;
             // 
             // textBoxAdress
             // 
