@@ -148,13 +148,19 @@ namespace Bot
             int AllBreakout = upBreakout + UpBreakout;
             int AllBreakOut = downBreakOut + upBreakOut;
 
-            upBreakoutChance = Math.Round(100.0f / Convert.ToDouble(AllBreakout) * upBreakout);
-            UpBreakoutChance2 = Math.Round(100.0f / Convert.ToDouble(AllBreakout) * UpBreakout);
-            upFakeBreakoutChance = Math.Round(100.0f / Convert.ToDouble(AllBreakout) * upFakeBreakout);
-            UpFakeBreakoutChance2 = Math.Round(100.0f / Convert.ToDouble(AllBreakout) * UpFakeBreakout);
+            if (AllBreakout != 0)
+            {
+                upBreakoutChance = Math.Round(100.0f / Convert.ToDouble(AllBreakout) * upBreakout);
+                UpBreakoutChance2 = Math.Round(100.0f / Convert.ToDouble(AllBreakout) * UpBreakout);
+                upFakeBreakoutChance = Math.Round(100.0f / Convert.ToDouble(AllBreakout) * upFakeBreakout);
+                UpFakeBreakoutChance2 = Math.Round(100.0f / Convert.ToDouble(AllBreakout) * UpFakeBreakout);
+            }
 
-            upBreakOutChance = Math.Round(100.0f / Convert.ToDouble(AllBreakOut) * upBreakOut);
-            downBreakOutChance = Math.Round(100.0f / Convert.ToDouble(AllBreakOut) * downBreakOut);
+            if (AllBreakOut != 0)
+            {
+                upBreakOutChance = Math.Round(100.0f / Convert.ToDouble(AllBreakOut) * upBreakOut);
+                downBreakOutChance = Math.Round(100.0f / Convert.ToDouble(AllBreakOut) * downBreakOut);
+            }
 
             if (upBreakout != 0)
                 upCandleCountBeforeBreakout = upCandleCountBeforeBreakout / upBreakout;
