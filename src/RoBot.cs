@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -160,10 +161,11 @@ namespace Bot
             {
                 ToAns += "0" + time.Second.ToString() + ",";
             }
-            ToAns += open.ToString() + ",";
-            ToAns += high.ToString() + ",";
-            ToAns += low.ToString() + ",";
-            ToAns += close.ToString() + ",";
+            ToAns += open.ToString(CultureInfo.InvariantCulture) + ",";
+            ToAns += high.ToString(CultureInfo.InvariantCulture) + ",";
+            ToAns += low.ToString(CultureInfo.InvariantCulture) + ",";
+            ToAns += close.ToString(CultureInfo.InvariantCulture) + ",";
+            ToAns += volume.ToString(CultureInfo.InvariantCulture);
             return ToAns;
         }
     }
