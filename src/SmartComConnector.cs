@@ -303,6 +303,10 @@ namespace Bot
                 CandleSender.IsBackground = true;
                 CandleSender.Start();
 
+                if (TickListenActivator != null)
+                {
+                    TickListenActivator.Name = "del";
+                }
                 TickListenActivator = new Thread(ActivateListen);
                 TickListenActivator.CurrentCulture = new System.Globalization.CultureInfo("ru-RU", false);
                 TickListenActivator.IsBackground = true;
@@ -332,6 +336,7 @@ namespace Bot
                 }
                 if (TickListenActivator != null)
                 {
+                    TickListenActivator.Name = "del";
                     TickListenActivator=null;
                 }
 
@@ -365,7 +370,7 @@ namespace Bot
 
             SysLog.SetMessage(DateTime.Now.ToString() + "*Sys* Поток" + System.Threading.Thread.CurrentThread.ManagedThreadId + " Активизация прослушивания изменений заявок и бумаг " + prefics);
 
-            while (cond)
+            while (cond && Thread.CurrentThread.Name != "del")
             {
                 System.Threading.Thread.Sleep(1000);
                 if (MyServer.IsReady && MyServer.IsConnected)
@@ -375,7 +380,7 @@ namespace Bot
                     {
                         try
                         {
-                            if (MyServer.IsReady && MyServer.IsConnected)
+                            if (MyServer.IsReady && MyServer.IsConnected && Thread.CurrentThread.Name != "del")
                             {
                                 MyServer.SmartServer.ListenBidAsks(namePaper);
                                 MyServer.ListenPortfolioStart();
@@ -389,8 +394,9 @@ namespace Bot
                             SysLog.SetMessage(DateTime.Now.ToString() + "*Sys*" + error.ToString());
 
                             System.Threading.Thread.Sleep(5000);
-                            System.Windows.Forms.MessageBox.Show("Активатор помер на AccessViolationException. Подождали 5 сек. Пробуем подключиться ещё раз");
+                            SysLog.SetMessage("Активатор помер на AccessViolationException. Подождали 5 сек. Пробуем подключиться ещё раз");
                             ActivateListen();
+                            cond = false;
                         }
                     }
                     catch (Exception error)
@@ -524,6 +530,7 @@ namespace Bot
 
         private void CandleSenderThreadHome()
         {
+            Indikators[] readyHistory;
             lock (CandleSenderLocker)
             {
                 Candle[] array = ReadyHistoryInCandleFromSmart;
@@ -553,16 +560,17 @@ namespace Bot
                 { return; }
 
                 newHistory = newArray;
+                readyHistory = newArray;
             }
 
             if (NewPriseReadyEvent != null)
             {
-                NewPriseReadyEvent(newHistory[newHistory.Length - 1].CandleSimple.close, newHistory[newHistory.Length - 1].CandleSimple.close);
+                NewPriseReadyEvent(readyHistory[readyHistory.Length - 1].CandleSimple.close, readyHistory[readyHistory.Length - 1].CandleSimple.close);
             }
 
             if (NewHistoryReadyEvent != null)
             {
-                NewHistoryReadyEvent(newHistory);
+                NewHistoryReadyEvent(readyHistory);
             }
 
         }
@@ -608,34 +616,37 @@ namespace Bot
         /// </summary>
         public void SetUpdateOrder(Order Order)
         {
-            if (OrderArray == null)
+            lock (OrderLocker)
             {
-                OrderArray = new Order[1];
-                OrderArray[0] = Order;
-            }
-            else
-            {
-                bool cond = true;
-                for (int i = 0; i < OrderArray.Length; i++)
+                if (OrderArray == null)
                 {
-                    if (OrderArray[i].cookie == Order.cookie)
-                    {
-                        OrderArray[i] = Order;
-                        cond = false;
-                    }
+                    OrderArray = new Order[1];
+                    OrderArray[0] = Order;
                 }
-                if (cond)
+                else
                 {
-                    Order[] copyArray = new Order[OrderArray.Length + 1];
+                    bool cond = true;
                     for (int i = 0; i < OrderArray.Length; i++)
                     {
-                        copyArray[i] = OrderArray[i];
+                        if (OrderArray[i].cookie == Order.cookie)
+                        {
+                            OrderArray[i] = Order;
+                            cond = false;
+                        }
                     }
-                    copyArray[copyArray.Length - 1] = Order;
-                    OrderArray = copyArray;
+                    if (cond)
+                    {
+                        Order[] copyArray = new Order[OrderArray.Length + 1];
+                        for (int i = 0; i < OrderArray.Length; i++)
+                        {
+                            copyArray[i] = OrderArray[i];
+                        }
+                        copyArray[copyArray.Length - 1] = Order;
+                        OrderArray = copyArray;
+                    }
                 }
+                NewOrderReady();
             }
-            NewOrderReady();
         }
 
         private void SmartServer_SetMyOrder(int row, int nrows, string portfolio, string symbol, SmartCOM3Lib.StOrder_State state, SmartCOM3Lib.StOrder_Action action, SmartCOM3Lib.StOrder_Type type, SmartCOM3Lib.StOrder_Validity validity, double price, double amount, double stop, double filled, DateTime datetime, string id, string no, int cookie)
