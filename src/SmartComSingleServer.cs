@@ -349,12 +349,12 @@ namespace Bot
                 WorkerConnecter.Name = "del"; // если предыдущий поток остался жив, проставляем ему имя, чтобы он сам завершился
                 WorkerConnecter = null;
             }
-            // If SmartServer is null, the IsConnected call throws and the catch only logs, so
-            // CreateServer and Connect are not reached on that run.
+            // If SmartServer is null, there is nothing to disconnect, and creation and Connect
+            // still run.
             try
             {
                 // уничтожение объекта
-                if (SmartServer.IsConnected())
+                if (SmartServer != null && SmartServer.IsConnected())
                 {
                     SmartServer.disconnect();
                 }
@@ -498,13 +498,13 @@ namespace Bot
         private void WorkerOrderCheckerHome()
         {
             SysLog.SetMessage(DateTime.Now.ToString() + "*Sys* Поток" + System.Threading.Thread.CurrentThread.ManagedThreadId + " СмартКом. Поток отвечающий за прослушивание состояния ордеров запущен");
-            // If the server object is missing or not connected, the thread ends at once without
-            // logging.
-            if (IsReady && IsConnected)
+            // If the server object is missing or not connected, or the thread has been retired,
+            // the thread ends at once without logging.
+            if (IsReady && IsConnected && Thread.CurrentThread.Name != "del")
             {
                 // With no accounts yet the list is requested, and the thread waits five seconds
-                // for portfolio events to fill accaunt; if none arrive, accaunt stays null, the
-                // loop below throws, and the outer catch logs and calls this method again.
+                // for portfolio events to fill accaunt; if none arrive, accaunt stays null and
+                // the loop below is skipped.
                 if (accaunt == null || accaunt.Length == 0)
                 {
                     SmartServer.GetPrortfolioList(); // запрос списка счетов
@@ -512,7 +512,7 @@ namespace Bot
                 }
                 try
                 {
-                    for (int i = 0; i < accaunt.Length; i++)
+                    for (int i = 0; accaunt != null && i < accaunt.Length; i++)
                     {
                         try
                         {
