@@ -180,10 +180,13 @@ namespace Bot
 
         private void buttonAccept_Click(object sender, EventArgs e)
         {
-            // Parsed with the UI thread's current culture. Text that cannot be parsed throws here,
-            // before any thread starts.
-            redLine = Convert.ToDouble(textBoxRedLine.Text);
-            stopPrise = Convert.ToDouble(textBoxStopPrise.Text);
+            // Parsed with the UI thread's current culture. Text that cannot be parsed is reported
+            // here, before any thread starts.
+            if (!double.TryParse(textBoxRedLine.Text, out redLine) || !double.TryParse(textBoxStopPrise.Text, out stopPrise))
+            {
+                MessageBox.Show("Введены не корректные данные для переноса стопа");
+                return;
+            }
 
             // Rejected only when both values are zero; a single zero still passes.
             if (redLine == 0 && stopPrise == 0)
