@@ -11,6 +11,7 @@ namespace Bot
         private  JournalMessageController Messanger;
         public object locker = new object();
         private static SysLog Log;
+        private static readonly object CreateLocker = new object();
 
         public SysLog()
         {
@@ -110,7 +111,13 @@ namespace Bot
         {
             if (Log == null)
             {
-                Log = new SysLog();
+                lock (CreateLocker)
+                {
+                    if (Log == null)
+                    {
+                        Log = new SysLog();
+                    }
+                }
             }
         }
         public static bool IsWorked()
@@ -164,7 +171,10 @@ namespace Bot
             {
                 GLD.ShowDialog();
                 if (GLD.flag != "")
+                {
+                    CheckLog();
                     Log.EraseLog();
+                }
             }
             finally
             {
