@@ -71,7 +71,7 @@ namespace Bot
             public bool ThisIsIt(Indikators[] Book, int numberPattern)
             {
                 
-                if (numberPattern - 1 <= 0)
+                if (numberPattern - 1 < 0)
                 {
                     return false;
                 }
