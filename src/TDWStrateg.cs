@@ -82,7 +82,7 @@ namespace Bot
             int StopDeal = 0;//остановка
             double High = 0;
             double Low = double.MaxValue;
-            for (int ProverkaOsnov = 1; ProverkaOsnov + 1 < Book.Length - 1; ProverkaOsnov++)//для всех свечек в книге, кроме первой и двух последних
+            for (int ProverkaOsnov = 1; ProverkaOsnov + 1 < Book.Length - 1 || (TypeOpenSignal == 1 && ProverkaOsnov < Book.Length); ProverkaOsnov++)//для всех свечек в книге, кроме первой и двух последних (в позиции - до свечи выхода)
             {
                 if (TypeOpenSignal == 0)//если не в позиции
                 {
@@ -121,13 +121,13 @@ namespace Bot
                         StopDeal = 0;
                         High = 0;
                         Low = double.MaxValue;
-                        if (Book[ProverkaOsnov].CandleSimple.high > High)
+                        if (Book[ProverkaOsnov + 1].CandleSimple.high > High)
                         {
-                            High = Book[ProverkaOsnov].CandleSimple.high;
+                            High = Book[ProverkaOsnov + 1].CandleSimple.high;
                         }
-                        if (Book[ProverkaOsnov].CandleSimple.low < Low)
+                        if (Book[ProverkaOsnov + 1].CandleSimple.low < Low)
                         {
-                            Low = Book[ProverkaOsnov].CandleSimple.low;
+                            Low = Book[ProverkaOsnov + 1].CandleSimple.low;
                         }
 
                         if (outTime == 1)
