@@ -237,7 +237,14 @@ namespace Bot
 
             while(!IsStoped)
             {
+                Indikators[] lastPattern = MyStrateg.Pat.pattern;
                 GoToNextAndReserch();
+                Indikators[] nowPattern = MyStrateg.Pat.pattern;
+                if (nowPattern == null || (lastPattern != null &&
+                    lastPattern[lastPattern.Length - 1].CandleSimple.time == nowPattern[nowPattern.Length - 1].CandleSimple.time))
+                {
+                    break;
+                }
                 if (MyStrateg._Deal < Deal)
                 {
                     continue;
