@@ -198,10 +198,11 @@ namespace Bot
 			_Deal = 0;
 			_Math = 0;
 			profit = 0;
-			// No deals: the figures are zeroed but report and shortReport keep their previous
-			// text.
+			// No deals: the figures are zeroed and report and shortReport get the no-match text.
 			if (AllDeal[0] == null || AllDeal[0][1] == 0)
 			{
+				report = "Не найдено совпадений";
+				shortReport = "Не найдено совпадений";
 				return ;
 			}
 
