@@ -194,6 +194,8 @@ namespace Bot
 
             Indikators[] Book = null;
 
+            try
+            {
             int length = 0;
             using (StreamReader reader = new StreamReader(pathToHistory))
             {
@@ -230,6 +232,11 @@ namespace Bot
             if (NeadToRelaodCandleEvent != null)
             {
                 NeadToRelaodCandleEvent();
+            }
+            }
+            catch (Exception Exepti)
+            {
+                SysLog.SetMessage(DateTime.Now.ToString() + "*Fail*" + Exepti.ToString());
             }
         }
 
