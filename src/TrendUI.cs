@@ -172,7 +172,7 @@ namespace Bot
                 counter = Period - Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Size);
             while (true)
             {
-                if (chart.ChartAreas[0].AxisX.ScaleView.Size != Period)
+                if (Math.Abs(chart.ChartAreas[0].AxisX.ScaleView.Size - Period) >= 1)
                 {
                     Counter++;
                     if (chart.ChartAreas[0].AxisX.ScaleView.Size > Period)
@@ -189,19 +189,25 @@ namespace Bot
                 else
                 {
                     Counter++;
-                    if (chart.ChartAreas[0].AxisX.ScaleView.Position < maxForFind - 10)
+                    double lastPosition = chart.ChartAreas[0].AxisX.ScaleView.Position;
+                    if (chart.ChartAreas[0].AxisX.ScaleView.Position <= maxForFind - 11)
                     {
                         if(goTo == int.MinValue)
                             goTo= maxForFind - 10 - Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position);
                         chart.ChartAreas[0].AxisX.ScaleView.Position += 1;
                     }
-                    else if (chart.ChartAreas[0].AxisX.ScaleView.Position > maxForFind - 10)
+                    else if (chart.ChartAreas[0].AxisX.ScaleView.Position >= maxForFind - 9)
                     {
                         if (goTo == int.MinValue)
-                            goTo = Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position) - maxForFind-10;
+                            goTo = Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position) - maxForFind + 10;
                         chart.ChartAreas[0].AxisX.ScaleView.Position -= 1;
                     }
                     else
+                    {
+                        ReSize(Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
+                        return;
+                    }
+                    if (chart.ChartAreas[0].AxisX.ScaleView.Position == lastPosition)
                     {
                         ReSize(Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
                         return;
@@ -263,7 +269,7 @@ namespace Bot
                 if (innerBook[i].isPatternCandle)
                 {
                     chart.Series[0].Points[i].Color = ColorKeeper.PatternCandleColor;
-                    if (chart.Series[0].Points[i - 1].Color != ColorKeeper.PatternCandleColor)
+                    if (i == 0 || chart.Series[0].Points[i - 1].Color != ColorKeeper.PatternCandleColor)
                     {
                         chart.Series[0].Points[i].Tag = j.ToString();
                         j++;
@@ -515,9 +521,14 @@ namespace Bot
         {
             if (comboBoxClose.Text == "" || comboBoxExpand.Text == "" || comboBoxLenght.Text == "" || textBoxPath.Text == "" || comboBoxMethodTrend.Text == "" || comboBoxWatchMethod.Text == "")
                 return;
-            Tracker.timeOut = Convert.ToInt32(comboBoxClose.Text);
-            Tracker.expand = Convert.ToDouble(comboBoxExpand.Text);
-            Tracker.FractalCount = Convert.ToInt16(comboBoxLenght.Text);
+            int timeOut;
+            double expand;
+            short fractalCount;
+            if (!int.TryParse(comboBoxClose.Text, out timeOut) || !double.TryParse(comboBoxExpand.Text, out expand) || !short.TryParse(comboBoxLenght.Text, out fractalCount))
+                return;
+            Tracker.timeOut = timeOut;
+            Tracker.expand = expand;
+            Tracker.FractalCount = fractalCount;
             Tracker.pathToHistory = textBoxPath.Text;
             Tracker.TrendMethod = comboBoxMethodTrend.Text;
             Tracker.WatchMethod = comboBoxWatchMethod.Text;
