@@ -158,10 +158,10 @@ namespace Bot
             {
                 number++;
                 //проход по истории до тех пор, пока не найдётся массив цен, отвечающий условиям шаблона
-                if (number + _lenght >= Book.Length - 1)
+                if (Status == 0 && number + _lenght >= Book.Length - 1)
                 {
-                    // Stops once number + _lenght reaches the last index, so the filter check on
-                    // bar number + _lenght always stays inside Book.
+                    // While searching, stops once number + _lenght reaches the last index, so the
+                    // filter check on bar number + _lenght always stays inside Book.
                     break;
                 }
                 
