@@ -155,8 +155,8 @@ namespace Bot
                         expand = Convert.ToDouble(myreader.ReadLine());
                         lenght = Convert.ToInt16(myreader.ReadLine());
                         IsMinMaxIntroOn = Convert.ToBoolean(myreader.ReadLine());
-                        this.maxIntro = Convert.ToInt16(myreader.ReadLine());
-                        this.minIntro = Convert.ToInt16(myreader.ReadLine());
+                        this.maxIntro = Convert.ToInt32(myreader.ReadLine());
+                        this.minIntro = Convert.ToInt32(myreader.ReadLine());
                         LoadBookThreadSaveMethod();
                         myreader.Close();
                     }
@@ -419,8 +419,11 @@ namespace Bot
                     while (myreader.EndOfStream != true)
                     {
 
+                        string line = myreader.ReadLine();
+                        if (Static.IsCandleDrasatroe(line) != true)
+                            continue;
                         cnd = new Candle();
-                        cnd.SetCandleFromString(myreader.ReadLine());
+                        cnd.SetCandleFromString(line);
                         Book[c] = new Indikators(cnd,c);
                         c++;
                     }
@@ -626,9 +629,13 @@ namespace Bot
                         {
                             expand -= 0.0001;
                         }
-                        else
+                        else if (expand > 0.00003)
                         {
                             expand -= 0.00003;
+                        }
+                        else
+                        {
+                            break;
                         }
                         MyStrateg.SetPattern(MyStrateg.Pat.pattern, MyStrateg.Pat.pattern.Length - 1, MyStrateg.Pat._lenght, expand);
                     }
