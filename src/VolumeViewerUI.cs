@@ -213,7 +213,7 @@ namespace Bot
                         {
                             if (potensial == int.MinValue)
                             {
-                                potensial = Convert.ToInt32((chart.ChartAreas[0].AxisX.ScaleView.Position)) - pozition - 10;
+                                potensial = Convert.ToInt32((chart.ChartAreas[0].AxisX.ScaleView.Position)) - (pozition - 10);
                             }
                             chart.ChartAreas[0].AxisX.ScaleView.Position -= 1;
                         }
@@ -542,9 +542,17 @@ namespace Bot
             {
                 return;
             }
-            Tracker.timeOut = Convert.ToInt16(comboBoxClose.Text);
-            Tracker.expand = Convert.ToDouble(comboBoxExpand.Text);
-            Tracker.lenght = Convert.ToInt16(comboBoxLenght.Text);
+            short timeOut, lenght;
+            double expand;
+            if (!short.TryParse(comboBoxClose.Text, out timeOut) ||
+                !double.TryParse(comboBoxExpand.Text, out expand) ||
+                !short.TryParse(comboBoxLenght.Text, out lenght))
+            {
+                return;
+            }
+            Tracker.timeOut = timeOut;
+            Tracker.expand = expand;
+            Tracker.lenght = lenght;
             Tracker.pathToHistory = textBoxPath.Text;
             Tracker.Save();
         }
