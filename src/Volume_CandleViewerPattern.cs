@@ -106,16 +106,10 @@ namespace Bot
             SequenceVolume = new double[points.Length][];
             for (int i = 0; i < points.Length; i++)
             {
-                SequenceVolume[i] = new double[8];
+                SequenceVolume[i] = new double[2];
 
                 SequenceVolume[i][0] = Convert.ToDouble(points[i].Split('#')[0]);
                 SequenceVolume[i][1] = Convert.ToDouble(points[i].Split('#')[1]);
-                SequenceVolume[i][2] = Convert.ToDouble(points[i].Split('#')[2]);
-                SequenceVolume[i][3] = Convert.ToDouble(points[i].Split('#')[3]);
-                SequenceVolume[i][4] = Convert.ToDouble(points[i].Split('#')[4]);
-                SequenceVolume[i][5] = Convert.ToDouble(points[i].Split('#')[5]);
-                SequenceVolume[i][6] = Convert.ToDouble(points[i].Split('#')[6]);
-                SequenceVolume[i][7] = Convert.ToDouble(points[i].Split('#')[7]);
             }
 
         }
