@@ -154,10 +154,10 @@ namespace Bot
             {
                 number++;
                 //проход по истории до тех пор, пока не найдётся массив цен, отвечающий условиям шаблона
-                if (number + _lenght >= Book.Length - 1)
+                if (Status == 0 && number + _lenght >= Book.Length - 1)
                 {
-                    // Ends the scan once number + _lenght reaches the last index, which keeps the
-                    // filter lookup at number + _lenght inside Book.
+                    // While searching, ends the scan once number + _lenght reaches the last index,
+                    // which keeps the filter lookup at number + _lenght inside Book.
                     break;
                 }
                 
