@@ -450,7 +450,19 @@ namespace Bot
             IsStoped = false;
             while (IsStoped == false)
             {
+                Indikators[] lastPattern = MyStrateg.Pat.pattern;
+
                 GoToNextAndReserch();
+
+                Indikators[] nextPattern = MyStrateg.Pat.pattern;
+
+                // история закончилась, следующего паттерна нет
+                if (lastPattern != null && nextPattern != null &&
+                    lastPattern[lastPattern.Length - 1].CandleSimple.time ==
+                    nextPattern[nextPattern.Length - 1].CandleSimple.time)
+                {
+                    break;
+                }
 
                 if (MyStrateg._Deal < Deal)
                 {
