@@ -232,6 +232,7 @@ namespace Bot
 
                 // выбор позиции окна
                 counter++;
+                double lastPosition = chart.ChartAreas[0].AxisX.ScaleView.Position;
                 if (chart.ChartAreas[0].AxisX.ScaleView.Position < indexLocal - 10) // если отображаемая величина меньше хвоста
                 {
                     if (differentPossitionCounter == int.MinValue)
@@ -247,7 +248,7 @@ namespace Bot
                     {
                         if (differentPossitionCounter == int.MinValue)
                         {
-                            differentPossitionCounter = Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position) - indexLocal - 10;
+                            differentPossitionCounter = Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position) - indexLocal + 10;
                         }
 
                         chart.ChartAreas[0].AxisX.ScaleView.Position -= 1;
@@ -259,6 +260,14 @@ namespace Bot
                             Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
                         return;
                     }
+                }
+
+                if (chart.ChartAreas[0].AxisX.ScaleView.Position == lastPosition) // окно дальше не сдвигается
+                {
+                    ReSize(
+                        Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position),
+                        Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
+                    return;
                 }
 
                 if (counter > differentPossitionCounter / 30)
@@ -294,7 +303,7 @@ namespace Bot
                     chart.Series[0].Points[i].Color = ColorKeeper.PatternCandleColor;
                     chart.Series[1].Points[i].Color = ColorKeeper.PatternCandleColor;
 
-                    if (chart.Series[0].Points[i - 1].Color != ColorKeeper.PatternCandleColor)
+                    if (i == 0 || chart.Series[0].Points[i - 1].Color != ColorKeeper.PatternCandleColor)
                     {
                         chart.Series[0].Points[i].Tag = p.ToString();
                         p++;
@@ -628,11 +637,19 @@ namespace Bot
                 comboBoxExpandCandle.Text =="")
                 return;
 
-            Tracker.timeOut = Convert.ToInt16(comboBoxClose.Text);
-            Tracker.expandVolume = Convert.ToDouble(comboBoxExpand.Text);
-            Tracker.lenght = Convert.ToInt16(comboBoxLenght.Text);
+            short timeOut, lenght;
+            double expandVolume, expandCandle;
+            if (!short.TryParse(comboBoxClose.Text, out timeOut) ||
+                !double.TryParse(comboBoxExpand.Text, out expandVolume) ||
+                !short.TryParse(comboBoxLenght.Text, out lenght) ||
+                !double.TryParse(comboBoxExpandCandle.Text, out expandCandle))
+                return;
+
+            Tracker.timeOut = timeOut;
+            Tracker.expandVolume = expandVolume;
+            Tracker.lenght = lenght;
             Tracker.pathToHistory = textBoxPath.Text;
-            Tracker.expandCandle = Convert.ToDouble(comboBoxExpandCandle.Text);
+            Tracker.expandCandle = expandCandle;
             Tracker.tipeWatch = comboBoxTipeWatch.Text;
 
             Tracker.Save();
