@@ -382,6 +382,13 @@ namespace Bot
         {
             // Callbacks arrive one per row, and the lock keeps the clearing, adding and final
             // selection from interleaving.
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action(() => SmartServer_AddSymbol(row, nrows, symbol, short_name,
+                    long_name, type, decimals, lot_size, punkt, step, sec_ext_id,
+                    sec_exch_name, expiry_date, days_before_expiry, strike)));
+                return;
+            }
             lock (SimbolIntroLocker)
             {
                 try
@@ -389,29 +396,30 @@ namespace Bot
                     // Cross-thread checks are off while the combo box is updated from the
                     // callback, and finally turns them back on for every path.
                     System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
-                    // Rows whose expiry year is 2011 to 2013, or whose expiry date falls earlier
-                    // in the current year, are skipped.
-                    if (expiry_date.Year > 2010 && expiry_date.Year < 2014 ||
-                        (expiry_date.Year == DateTime.Now.Year && expiry_date < DateTime.Now))
-                    {
-                        //Что так же похоже на фьючерс
-                        System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = true;
-                        return;
-                    }
-
                     // Row 0 starts a new listing, so earlier items are dropped. With nrows = 3,
                     // rows 0, 1 and 2 each add a symbol, and row 2 also sets the selection.
                     if (row == 0)
                     {
                         comboBoxSimbol.Items.Clear();
                     }
-                    comboBoxSimbol.Items.Add(symbol);
+                    // Rows whose expiry year is 2011 to last year, or whose expiry date falls
+                    // earlier in the current year, are not added.
+                    if (expiry_date.Year > 2010 && expiry_date.Year < DateTime.Now.Year ||
+                        (expiry_date.Year == DateTime.Now.Year && expiry_date < DateTime.Now))
+                    {
+                        //Что так же похоже на фьючерс
+                        System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = true;
+                    }
+                    else
+                    {
+                        comboBoxSimbol.Items.Add(symbol);
+                    }
 
                     if (row == nrows - 1)
                     {
                         // The saved instrument is selected again; when none is saved, SBER is
                         // shown.
-                        if (Bot.Market.ITConnector.namePaper != null &&
+                        if (Bot.Market != null && Bot.Market.ITConnector.namePaper != null &&
                             Bot.Market.ITConnector.namePaper != "")
                         {
                             comboBoxSimbol.Text = Bot.Market.ITConnector.namePaper;
