@@ -51,9 +51,42 @@ namespace Bot
 
             if (Waves.Length == 1)
             {
-                Waves = null;
+                if (Waves[0].length == lenght)
+                {
+                    Waves = null;
+                }
                 return;
             }
+
+            // Найти волну с нужной длиной
+            int index = -1;
+            for (int i = 0; i < Waves.Length; i++)
+            {
+                if (Waves[i].length == lenght)
+                {
+                    index = i;
+                    break;
+                }
+            }
+
+            if (index == -1)
+            {
+                return;
+            }
+
+            // Скопировать все волны кроме удаляемой
+            Wave[] NewWaves = new Wave[Waves.Length - 1];
+            int j = 0;
+            for (int i = 0; i < Waves.Length; i++)
+            {
+                if (i == index)
+                {
+                    continue;
+                }
+                NewWaves[j] = Waves[i];
+                j++;
+            }
+            Waves = NewWaves;
         }
     }
 }
