@@ -208,6 +208,11 @@ namespace Bot
             }
             else
             {
+                if (_FindInTest == null)
+                {
+                    report = "Не найдено совпадений";
+                    shortReport = "Не найдено совпадений";
+                }
                 _Deal = 0;
                 _Math = 0;
                 profit = 0;
