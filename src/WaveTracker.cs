@@ -160,8 +160,8 @@ namespace Bot
                         expand = Convert.ToDouble(reader.ReadLine());
                         WaveCount = Convert.ToInt16(reader.ReadLine());
                         IsMinMaxIntroOn = Convert.ToBoolean(reader.ReadLine());
-                        maxIntro = Convert.ToInt16(reader.ReadLine());
-                        minIntro = Convert.ToInt16(reader.ReadLine());
+                        maxIntro = Convert.ToInt32(reader.ReadLine());
+                        minIntro = Convert.ToInt32(reader.ReadLine());
                         WaveLengnt = Convert.ToDouble(reader.ReadLine());
                         timeOut =   Convert.ToInt32(reader.ReadLine());
 
@@ -263,7 +263,7 @@ namespace Bot
         public void LoadBook()
         {
             Thread.Sleep(1000);
-            if (pathToHistory == null || pathToHistory =="") { return; }
+            if (pathToHistory == null || pathToHistory =="" || !File.Exists(pathToHistory)) { return; }
 
             Indikators[] book = null;
 
@@ -280,14 +280,23 @@ namespace Bot
             Candle tnp = new Candle();
             book = new Indikators[intArrayCount];
             reader = new StreamReader(pathToHistory);
+            try
+            {
             while (!reader.EndOfStream)
             {
+                string line = reader.ReadLine();
+                if (!Static.IsCandleDrasatroe(line))
+                    continue;
                 tnp = new Candle();
-                tnp.SetCandleFromString(reader.ReadLine());
+                tnp.SetCandleFromString(line);
                 book[i] = new Indikators(tnp, i);
                 i++;
             }
-            reader.Close();
+            }
+            finally
+            {
+                reader.Close();
+            }
 
             MyStrateg.Book = book;
             FractailSeparator.SetFractailInThisArray(MyStrateg.Book);
