@@ -64,7 +64,7 @@ namespace Bot
         {
             double daty;
             if (textBoxWaveLenght.Text == "") return;
-            daty = Convert.ToDouble(textBoxWaveLenght.Text);
+            if (!double.TryParse(textBoxWaveLenght.Text, out daty)) return;
             if (daty != Tracker.WaveLengnt)
             {
                 WaveController.DeleteThisWave(Tracker.MyStrateg.Book, Tracker.WaveLengnt);
@@ -93,7 +93,7 @@ namespace Bot
             { 
             
             }
-            else GoToPattern(Convert.ToInt16(numericUpDownNumberPattern.Value));
+            else GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
         }
         void Tracker_BackTestIsOverEvent()
         {
@@ -164,7 +164,7 @@ namespace Bot
             while (true)
             { 
                 if(!chart.ChartAreas[0].AxisX.ScaleView.IsZoomed)return;
-                  if (chart.ChartAreas[0].AxisX.ScaleView.Size != size)
+                  if (Math.Abs(chart.ChartAreas[0].AxisX.ScaleView.Size - size) >= 1)
                     {
                         deltaToZoom ++;
                         if (chart.ChartAreas[0].AxisX.ScaleView.Size > size) chart.ChartAreas[0].AxisX.ScaleView.Size -= 1;
@@ -181,19 +181,25 @@ namespace Bot
                     else
                     {
                         deltaToZoom ++;
-                        if (chart.ChartAreas[0].AxisX.ScaleView.Position < finderIndex  - 10)
+                        double lastPoss = chart.ChartAreas[0].AxisX.ScaleView.Position;
+                        if (finderIndex - 10 - chart.ChartAreas[0].AxisX.ScaleView.Position >= 1)
                         {
                                if (startPoss == int.MinValue) startPoss = finderIndex -10 - Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position);
                                chart.ChartAreas[0].AxisX.ScaleView.Position += 1;
                         }
-                        else   if (chart.ChartAreas[0].AxisX.ScaleView.Position > finderIndex - 10)
+                        else   if (chart.ChartAreas[0].AxisX.ScaleView.Position - (finderIndex - 10) >= 1)
                         {
-                               if (startPoss == int.MinValue) startPoss = Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position) - finderIndex - 10;   
+                               if (startPoss == int.MinValue) startPoss = Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position) - (finderIndex - 10);   
                                chart.ChartAreas[0].AxisX.ScaleView.Position -= 1;
                          }
                         else
                         {
                             ReSize (Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
+                            return;
+                        }
+                        if (chart.ChartAreas[0].AxisX.ScaleView.Position == lastPoss)
+                        {
+                            ReSize(Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
                             return;
                         }
                         if (deltaToZoom > (startPoss / 30))
