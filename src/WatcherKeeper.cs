@@ -199,7 +199,7 @@ namespace Bot
         /// </summary>
         public void Delete(string BotName)
         {
-            if (MyBot != null && MyBot.Length != 0)
+            if (MyBot != null && MyBot.Length != 0 && ThisNameExist(BotName))
             {
                 if (MyBot.Length == 1)
                 {
