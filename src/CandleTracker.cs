@@ -139,8 +139,8 @@ namespace Bot
                         this.expand = Convert.ToDouble(sr.ReadLine());
                         this.lenght = Convert.ToInt16(sr.ReadLine());
                         this.IsMinMaxIntroOn = Convert.ToBoolean(sr.ReadLine());
-                        this.maxIntro = Convert.ToInt16(sr.ReadLine());
-                        this.minIntro = Convert.ToInt16(sr.ReadLine());
+                        this.maxIntro = Convert.ToInt32(sr.ReadLine());
+                        this.minIntro = Convert.ToInt32(sr.ReadLine());
                         this.tipeWatch = sr.ReadLine();
                         LoadBookThreadSaveMethod();
                         sr.Close();

@@ -122,8 +122,8 @@ namespace Bot
                         expand = Convert.ToDouble(loader.ReadLine());
                         FractalCount = Convert.ToInt16(loader.ReadLine());
                         IsMinMaxIntroOn = Convert.ToBoolean(loader.ReadLine());
-                        maxIntro = Convert.ToInt16(loader.ReadLine());
-                        minIntro = Convert.ToInt16(loader.ReadLine());
+                        maxIntro = Convert.ToInt32(loader.ReadLine());
+                        minIntro = Convert.ToInt32(loader.ReadLine());
                         timeOut = Convert.ToInt32(loader.ReadLine());
                         TrendMethod = loader.ReadLine();
                         WatchMethod = loader.ReadLine();

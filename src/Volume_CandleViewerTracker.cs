@@ -237,8 +237,8 @@ namespace Bot
                         expandVolume = Convert.ToDouble(reader.ReadLine());
                         lenght = Convert.ToInt16(reader.ReadLine());
                         IsMinMaxIntroOn = Convert.ToBoolean(reader.ReadLine());
-                        maxIntro = Convert.ToInt16(reader.ReadLine());
-                        minIntro = Convert.ToInt16(reader.ReadLine());
+                        maxIntro = Convert.ToInt32(reader.ReadLine());
+                        minIntro = Convert.ToInt32(reader.ReadLine());
                         tipeWatch = reader.ReadLine();
                         expandCandle = Convert.ToDouble(reader.ReadLine());
 
