@@ -358,7 +358,13 @@ namespace Bot
             IsStoped = false;
             while ((IsStoped == false))
             {
+                Indikators[] before = (MyStrateg.Pat == null || MyStrateg.Pat.GetFractal() == null) ? null : MyStrateg.Pat.candleForReload;
                 GoToNextAndReserch();
+                if (before != null && MyStrateg.Pat != null && MyStrateg.Pat.GetFractal() != null &&
+                    MyStrateg.Pat.candleForReload[MyStrateg.Pat.candleForReload.Length - 1].CandleSimple.time == before[before.Length - 1].CandleSimple.time)
+                {
+                    break;//история закончилась, паттерн не сдвинулся
+                }
 
                 if (MyStrateg._Deal >= Deal)
                 {//условия

@@ -343,7 +343,12 @@ namespace Bot
             IsStoped = false;
             while (IsStoped == false)
             {
+                Indikators[] lastPattern = MyStrateg.Pat.pattern;
                 GoToNextAndReserch();
+                Indikators[] nowPattern = MyStrateg.Pat.pattern;
+                if (lastPattern != null && nowPattern != null &&
+                    lastPattern[lastPattern.Length - 1].CandleSimple.time == nowPattern[nowPattern.Length - 1].CandleSimple.time)
+                    break;
 
                 if (MyStrateg._Deal < Deal)
                     continue;

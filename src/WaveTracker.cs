@@ -420,8 +420,13 @@ namespace Bot
             IsStoped = false;
             while (!IsStoped)
             {
-
+                Indikators[] before = MyStrateg.Pat == null ? null : MyStrateg.Pat.candle;
                 GoToNextAndReserch();
+                if (before != null && MyStrateg.Pat != null &&
+                    MyStrateg.Pat.candle[MyStrateg.Pat.candle.Length - 1].CandleSimple.time == before[before.Length - 1].CandleSimple.time)
+                {
+                    break;//история закончилась, паттерн не сдвинулся
+                }
                 if (MyStrateg._Deal >= Deal)
                 {
                     if (side == "Long" && MyStrateg.profit > Profit && MyStrateg._Math > MO)
