@@ -839,7 +839,7 @@ namespace Bot
         {
             if (numericUpDownNumberPattern.Maximum == 100000000)
                 return;
-            int number = Convert.ToInt16(numericUpDownNumberPattern.Value);
+            int number = Convert.ToInt32(numericUpDownNumberPattern.Value);
             GoToPattern(number);            
         }
 
@@ -1372,7 +1372,7 @@ namespace Bot
 
         private void buttonTuPattern_Click(object sender, EventArgs e)
         {
-            int number = Convert.ToInt16(numericUpDownNumberPattern.Value);
+            int number = Convert.ToInt32(numericUpDownNumberPattern.Value);
             GoToPattern(number);
 
         }

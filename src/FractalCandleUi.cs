@@ -162,7 +162,7 @@ namespace Bot
                 return;
             }
 
-            GoToPattern(Convert.ToInt16(numericUpDownNumberPattern.Value));
+            GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
         }   
 
         void Tracker_BackTestIsOverEvent()
@@ -992,7 +992,7 @@ namespace Bot
 
         private void buttonTuPattern_Click_1(object sender, EventArgs e)
         {
-            GoToPattern(Convert.ToInt16(numericUpDownNumberPattern.Value));
+            GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
         }
 
         private void buttonEquity_Click_1(object sender, EventArgs e)

@@ -88,7 +88,7 @@ namespace Bot
         private void numericUpDownNumberPattern_ValueChanged(object sender, EventArgs e)
         {
             if (numericUpDownNumberPattern.Maximum == 100000000) { return; }
-            GoToPattern(Convert.ToInt16(numericUpDownNumberPattern.Value));
+            GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
         }
         #region Tracker handle event
         private void Tracker_BackTestIsOverEvent()
@@ -701,7 +701,7 @@ namespace Bot
 
         private void buttonTuPattern_Click_1(object sender, EventArgs e)
         {
-            GoToPattern(Convert.ToInt16(numericUpDownNumberPattern.Value));
+            GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
         }
 
         private void buttonSendHistory_Click_1(object sender, EventArgs e)

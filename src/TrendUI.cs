@@ -86,7 +86,7 @@ namespace Bot
                 return;
             if (numericUpDownNumberPattern.Value == numericUpDownNumberPattern.Maximum)
                 return;
-            GoToPattern(Convert.ToInt16(numericUpDownNumberPattern.Value));
+            GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
         }
         private void Tracker_BackTestIsOverEvent()
         {
@@ -713,7 +713,7 @@ namespace Bot
 
         private void buttonTuPattern_Click_1(object sender, EventArgs e)
         {
-            GoToPattern(Convert.ToInt16(numericUpDownNumberPattern.Value));
+            GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
         }
 
         private void buttonTimeOut_Click(object sender, EventArgs e)

@@ -93,7 +93,7 @@ namespace Bot
         {
             if (numericUpDownNumberPattern.Maximum ==  100000000)
             { }
-            else GoToPattern(Convert.ToInt16(numericUpDownNumberPattern.Value));
+            else GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
         }
 
         void Tracker_BackTestIsOverEvent()
@@ -563,7 +563,7 @@ namespace Bot
 
         private void buttonTuPattern_Click_1(object sender, EventArgs e)
         {
-            GoToPattern(Convert.ToInt16(numericUpDownNumberPattern.Value));
+            GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
         }
 
         /// <summary>

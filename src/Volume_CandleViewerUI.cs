@@ -93,7 +93,7 @@ namespace Bot
             if (numericUpDownNumberPattern.Maximum == 100000000)
                 return;
 
-            GoToPattern(Convert.ToInt16(numericUpDownNumberPattern.Value));
+            GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
         }
 
         void Tracker_BackTestIsOverEvent()
@@ -873,7 +873,7 @@ namespace Bot
 
         private void buttonTuPattern_Click(object sender, EventArgs e)
         {
-            GoToPattern(Convert.ToInt16(numericUpDownNumberPattern.Value));
+            GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
         }
 
 

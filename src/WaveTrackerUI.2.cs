@@ -125,7 +125,7 @@ namespace Bot
                     {
                         //компенсируем отсутствия одного первого мина
                         if (numericUpDownNumberPattern.Value != daty) numericUpDownNumberPattern.Value = daty;
-                        else GoToPattern(Convert.ToInt16(numericUpDownNumberPattern.Value));
+                        else GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
                     }
                 }
                 textBoxReport.Text = Tracker.MyStrateg.report;
@@ -564,7 +564,7 @@ namespace Bot
         
         private void buttonTuPattern_Click_1(object sender, EventArgs e)
         {
-            GoToPattern(Convert.ToInt16(numericUpDownNumberPattern.Value)); 
+            GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value)); 
         }
 
         private void buttonReLoad_Click(object sender, EventArgs e)
