@@ -951,6 +951,7 @@ namespace Bot
                 else
                 {
                     spanFix++;
+                    double lastPosition = chart.ChartAreas[0].AxisX.ScaleView.Position;
                     if (chart.ChartAreas[0].AxisX.ScaleView.Position < _number - 10)
                     {
                         if (_step == int.MinValue)
@@ -964,7 +965,7 @@ namespace Bot
                         {
                             if (_step == int.MinValue)
                             {
-                                _step = Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position) - _number - 10;
+                                _step = Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position) - (_number - 10);
                             }
                             chart.ChartAreas[0].AxisX.ScaleView.Position--;
                             
@@ -975,6 +976,12 @@ namespace Bot
                                    Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
                             return;
                         }
+                    if (chart.ChartAreas[0].AxisX.ScaleView.Position == lastPosition)
+                    {
+                        ReSize(Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position),
+                               Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
+                        return;
+                    }
                     if (spanFix > (_step / 30))
                     {
                         ReSize(Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position),

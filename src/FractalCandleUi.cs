@@ -310,6 +310,7 @@ namespace Bot
                 else
                 {
                     coontForSoft++;
+                    double lastPosition = this.chart.ChartAreas[0].AxisX.ScaleView.Position;
                     if (this.chart.ChartAreas[0].AxisX.ScaleView.Position < endNumbePatternInTracker - 10)
                     {
                         if (plus == int.MinValue)
@@ -324,7 +325,7 @@ namespace Bot
                         {
                             if (plus == int.MinValue)
                             {
-                                plus = Convert.ToInt32(this.chart.ChartAreas[0].AxisX.ScaleView.Position) - endNumbePatternInTracker - 10;
+                                plus = Convert.ToInt32(this.chart.ChartAreas[0].AxisX.ScaleView.Position) - (endNumbePatternInTracker - 10);
                             }
                             this.chart.ChartAreas[0].AxisX.ScaleView.Position -= 1;
                         }
@@ -333,6 +334,12 @@ namespace Bot
                             ReSize(Convert.ToInt32(this.chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(this.chart.ChartAreas[0].AxisX.ScaleView.Position + this.chart.ChartAreas[0].AxisX.ScaleView.Size));
                             return;
                         }
+                    }
+
+                    if (this.chart.ChartAreas[0].AxisX.ScaleView.Position == lastPosition)
+                    {
+                        ReSize(Convert.ToInt32(this.chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(this.chart.ChartAreas[0].AxisX.ScaleView.Position + this.chart.ChartAreas[0].AxisX.ScaleView.Size));
+                        return;
                     }
 
                     if (coontForSoft > plus / 30)

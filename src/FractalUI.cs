@@ -233,7 +233,7 @@ namespace Bot
                     else if (chart.ChartAreas[0].AxisX.ScaleView.Position > patternsite - 10)
                     {
                         if (expandMoreReserv == int.MinValue)
-                            expandMoreReserv = Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position) - patternsite - 10;
+                            expandMoreReserv = Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position) - (patternsite - 10);
 
                         chart.ChartAreas[0].AxisX.ScaleView.Position = chart.ChartAreas[0].AxisX.ScaleView.Position - 1;
                     }

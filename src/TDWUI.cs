@@ -204,6 +204,7 @@ namespace Bot
                 else
                 {
                     i1++;
+                    double lastPosition = chart.ChartAreas[0].AxisX.ScaleView.Position;
                     if (chart.ChartAreas[0].AxisX.ScaleView.Position < number_in_serial - 10)
                     {
                         {
@@ -219,12 +220,17 @@ namespace Bot
                         {
                             if (max == int.MinValue)
                             {
-                                max = Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position) - number_in_serial - 10;
+                                max = Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position) - (number_in_serial - 10);
                             }
                         }
                         chart.ChartAreas[0].AxisX.ScaleView.Position -= 1;
                     }
                     else
+                    {
+                        ReSize(Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
+                        return;
+                    }
+                    if (chart.ChartAreas[0].AxisX.ScaleView.Position == lastPosition)
                     {
                         ReSize(Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
                         return;

@@ -201,6 +201,7 @@ namespace Bot
                     else 
                     {
                         step++;
+                        double lastPosition = chart.ChartAreas[0].AxisX.ScaleView.Position;
                         if (chart.ChartAreas[0].AxisX.ScaleView.Position < pozition - 10)
                         {
                             if(potensial == int.MinValue)
@@ -218,6 +219,13 @@ namespace Bot
                             chart.ChartAreas[0].AxisX.ScaleView.Position -= 1;
                         }
                         else
+                        {
+                            ReSize(Convert.ToInt32((chart.ChartAreas[0].AxisX.ScaleView.Position)),
+                                Convert.ToInt32((chart.ChartAreas[0].AxisX.ScaleView.Position) + chart.ChartAreas[0].AxisX.ScaleView.Size));
+                            break;
+                        }
+
+                        if (chart.ChartAreas[0].AxisX.ScaleView.Position == lastPosition)
                         {
                             ReSize(Convert.ToInt32((chart.ChartAreas[0].AxisX.ScaleView.Position)),
                                 Convert.ToInt32((chart.ChartAreas[0].AxisX.ScaleView.Position) + chart.ChartAreas[0].AxisX.ScaleView.Size));
