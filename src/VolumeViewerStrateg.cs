@@ -216,19 +216,19 @@ namespace Bot
                    AllDeal[NumberEnter][1] = Book[number + 1 +(outTime - 1)].CandleSimple.close;
                    HighLow[NumberEnter] = new double[2];
                     LongNow = 0;
-                    // Extremes restart for the new trade and are seeded with the formation's last
-                    // bar, so that bar's range always counts in the trade's high and low.
+                    // Extremes restart for the new trade and are seeded with the entry bar, the
+                    // first bar after the formation.
                     dminLow = double.MaxValue;
                     dmaxHigh = 0;
-                    if (Book[number].CandleSimple.high > dmaxHigh)
+                    if (Book[number + 1].CandleSimple.high > dmaxHigh)
                     {
-                        dmaxHigh = Book[number].CandleSimple.high;
-                    } if (Book[number].CandleSimple.low < dminLow)
+                        dmaxHigh = Book[number + 1].CandleSimple.high;
+                    } if (Book[number + 1].CandleSimple.low < dminLow)
                     {
-                        dminLow = Book[number].CandleSimple.low;
+                        dminLow = Book[number + 1].CandleSimple.low;
                     }
                    // With outTime 1 there is no holding phase: the trade closes at once and its
-                   // high and low come from the last formation bar alone.
+                   // high and low come from the entry bar alone.
                    if (outTime == 1)
                    {
                        Status = 0;
@@ -242,10 +242,10 @@ namespace Bot
                         FindNewPattern(number);
                     }
 
-                 // Jumps past the formation; with the loop's own increment the next bar read is
-                 // number + _lenght, so matches never overlap and an open trade's holding bars are
-                 // counted from there.
-                 number += _lenght-1;
+                 // With outTime 1 jumps past the formation, so the next bar read is number +
+                 // _lenght; otherwise the holding bars are counted from the entry bar number + 1.
+                 if (outTime == 1)
+                     number += _lenght-1;
                 }
                 
                 else if (Status == 1)

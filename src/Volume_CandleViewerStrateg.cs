@@ -212,19 +212,19 @@ namespace Bot
                         AllDeal[NumberEnter][1] = Book[number + 1 +(outTime - 1)].CandleSimple.close;
                         HighLow[NumberEnter] = new double[2];
                         LongNow = 0;
-                        // Starts the trade's extremes from the formation's last bar, so its high
-                        // and low are always included.
+                        // Starts the trade's extremes from the entry bar, the first bar after the
+                        // formation.
                         dminLow = double.MaxValue;
                         dmaxHigh = 0;
-                        if (Book[number].CandleSimple.high > dmaxHigh)
+                        if (Book[number + 1].CandleSimple.high > dmaxHigh)
                         {
-                            dmaxHigh = Book[number].CandleSimple.high;
-                        } if (Book[number].CandleSimple.low < dminLow)
+                            dmaxHigh = Book[number + 1].CandleSimple.high;
+                        } if (Book[number + 1].CandleSimple.low < dminLow)
                         {
-                            dminLow = Book[number].CandleSimple.low;
+                            dminLow = Book[number + 1].CandleSimple.low;
                         }
-                        // For outTime 1 the trade closes immediately, recording only the last
-                        // formation bar's high and low.
+                        // For outTime 1 the trade closes immediately, recording only the entry
+                        // bar's high and low.
                         if (outTime == 1)
                         {
                             Status = 0;
@@ -238,9 +238,10 @@ namespace Bot
                         FindNewPattern(number);
                     }
 
-                 // Skips past the formation; after the loop's increment the next bar read is
-                 // number + _lenght, so matches never overlap and holding bars start there.
-                 number += _lenght-1;
+                 // With outTime 1 skips past the formation, so the next bar read is number +
+                 // _lenght; otherwise the holding bars start at the entry bar number + 1.
+                 if (outTime == 1)
+                     number += _lenght-1;
                 }
                 
                 else if (Status == 1)
