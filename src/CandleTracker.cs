@@ -578,9 +578,13 @@ namespace Bot
                         {
                             this.expand = this.expand - 0.0001;
                         }
-                        else
+                        else if (this.expand > 0.00003)
                         {
                             this.expand = this.expand - 0.00003;
+                        }
+                        else
+                        {
+                            break;
                         }
 
                         this.MyStrateg.SetPattern(MyStrateg.Pat.pattern, MyStrateg.Pat.pattern.Length - 1, this.MyStrateg.Pat._lenght, this.expand, tipeWatch);

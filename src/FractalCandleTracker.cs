@@ -681,7 +681,8 @@ namespace Bot
                         if (expandFractal > 0.01) expandFractal -= 0.01;
                         else if (expandFractal > 0.001) expandFractal -= 0.001;
                         else if (expandFractal > 0.0002) expandFractal -= 0.0001;
-                        else expandFractal -= 0.00003;
+                        else if (expandFractal > 0.00003) expandFractal -= 0.00003;
+                        else break;
                         MyStrateg.SetPattern(MyStrateg.Book, MyStrateg.Pat.candleFromFractal[MyStrateg.Pat.candleFromFractal.Length - 1].numberInArray, MyStrateg.Pat._lenghtFractal, expandFractal, CandleCount, expandCandle);
                     }
                     else break;

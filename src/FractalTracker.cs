@@ -650,9 +650,13 @@ namespace Bot
                         {
                             expand = expand - 0.0001;
                         }
-                        else
+                        else if (expand > 0.00003)
                         {
                             expand = expand - 0.00003;
+                        }
+                        else
+                        {
+                            break;
                         }
                         MyStrateg.SetPattern(MyStrateg.Pat.candle, MyStrateg.Pat.candle.Length - 1, MyStrateg.Pat._lenght, expand);
                         continue;

@@ -655,9 +655,13 @@ namespace Bot
                                     {
                                         expand -= 0.0001;
                                     }
-                                    else
+                                    else if (expand > 0.00003)
                                     {
                                         expand -= 0.00003;
+                                    }
+                                    else
+                                    {
+                                        break;
                                     }
                                 }
                             }

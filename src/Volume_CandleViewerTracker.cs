@@ -866,9 +866,13 @@ namespace Bot
                         {
                             expandVolume = expandVolume - 0.0001;
                         }
-                        else
+                        else if (expandVolume > 0.00003)
                         {
                             expandVolume = expandVolume - 0.00003;
+                        }
+                        else
+                        {
+                            break;
                         }
 
                         MyStrateg.SetPattern(MyStrateg.Pat.pattern,

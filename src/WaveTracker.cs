@@ -561,7 +561,8 @@ namespace Bot
                     {
                         if (expand > 0.001) { expand -= 0.001; }
                         else if (expand > 0.0002) { expand -= 0.0001; }
-                        else expand -= 0.00003;
+                        else if (expand > 0.00003) expand -= 0.00003;
+                        else break;
                         MyStrateg.SetPattern(MyStrateg.Pat.candle, MyStrateg.Pat.candle.Length - 1, MyStrateg.Pat._lenght, expand, WaveLengnt);
                     }
                     else
