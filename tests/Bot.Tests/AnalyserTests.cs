@@ -308,6 +308,42 @@ namespace Bot.Tests
         }
 
         [Fact]
+        public void HistoryWithAHeaderLoadsAndAMovedHistoryIsLeftOut()
+        {
+            string path = History();
+            System.IO.File.WriteAllLines(path, new[] { "<DATE>,<TIME>,<OPEN>,<HIGH>,<LOW>,<CLOSE>,<VOL>" }.Concat(System.IO.File.ReadAllLines(path)));
+            WaveTracker wave = new WaveTracker("WaveAnalizer");
+            FractalCandleTracker fractalCandle = new FractalCandleTracker("FractalCandleAnalizer");
+            wave.pathToHistory = fractalCandle.pathToHistory = path;
+            wave.LoadBook();
+            fractalCandle.LoadBook();
+            Assert.Equal(300, wave.MyStrateg.Book.Length);
+            Assert.Equal(300, fractalCandle.MyStrateg.Book.Length);
+
+            // the saved path of a file moved away since: the load at the tracker's start keeps the book
+            wave.pathToHistory = fractalCandle.pathToHistory = System.IO.Path.Combine(Folder, "moved.txt");
+            wave.LoadBook();
+            fractalCandle.LoadBook();
+            Assert.Equal(300, wave.MyStrateg.Book.Length);
+        }
+
+        [Fact]
+        public void MiningThatMeetsNoThresholdStopsAtTheEndOfTheHistory()
+        {
+            string path = History();
+            foreach (object t in new object[] { new CandleTracker("CandleAnalizer"), new WaveTracker("WaveAnalizer"),
+                new FractalTracker("FractalAnalizer"), new FractalCandleTracker("FractalCandleAnalizer"), new TrendTracker("TrendAnalizer"),
+                new VolumeViewerTracker("VolumeAnalizer"), new Volume_CandleViewerTracker("VolumeCandleAnalizer"), new TDWTracker("TDWAnalizer") })
+            {
+                t.GetType().GetField("pathToHistory").SetValue(t, path);
+                Call(t, "LoadBook");
+                Click(t, 280);
+                Call(t, "SetSettings", "Long", 100.0, 100.0, 100000);
+                Ends(t, () => (bool)t.GetType().GetMethod("StartNewCicleForomPatternParams").Invoke(t, null));
+            }
+        }
+
+        [Fact]
         public void CandleMatchNumbersStandOnTheFirstCandleOfEachMatch()
         {
             CandleTracker t = new CandleTracker("CandleAnalizer");
