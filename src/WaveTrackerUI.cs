@@ -1,814 +1,586 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace Bot
 {
     public partial class WaveTrackerUI : Form
-    {
-        WaveTracker Tracker;
-        protected override void Dispose(bool disposing)
+    { 
+        double lastCursorPosition = double.MinValue;
+        public WaveTrackerUI(WaveTracker _Tracker)
         {
-            if (disposing && (components != null))
+            InitializeComponent();
+            RePaintColorForm();
+            Tracker = _Tracker;
+            comboBoxExpand.SelectedIndexChanged += new EventHandler(comboBoxExpand_TextChanged);
+            comboBoxLenght.SelectedIndexChanged += new EventHandler(comboBoxLenght_TextChanged);
+            comboBoxMinMaxIntro.SelectedIndexChanged +=new EventHandler(comboBoxMinMaxIntro_TextChanged);
+            textBoxWaveLenght.TextChanged+=new EventHandler(textBoxWaveLenght_TextChanged);
+            comboBoxClose.SelectedIndexChanged += new EventHandler(comboBoxClose_TextChanged);
+
+            Tracker.NeadToRelaodCandleEvent += new Action(Tracker_NeadToRelaodEvent);
+            Tracker.NeadToReloadPathEvent += new Action(Tracker_NeadToReloadPathEvent);
+            Tracker.MyStrateg.NewPatternSetEvent += new Action(MyStrateg_NewPatternSetEvent);
+
+            Tracker.BackTestIsOverEvent += new Action(Tracker_BackTestIsOverEvent);
+
+            chart.ChartAreas[0].CursorX.IsUserSelectionEnabled = true;
+            chart.ChartAreas[0].CursorX.IsUserEnabled = true;
+            chart.ChartAreas[0].CursorY.AxisType = AxisType.Secondary;
+            chart.ChartAreas[0].CursorY.IsUserEnabled = true;
+            chart.ChartAreas[0].CursorY.LineColor = Color.Blue;
+            chart.ChartAreas[0].CursorY.LineDashStyle = ChartDashStyle.Dot;
+            chart.ChartAreas[0].CursorX.LineColor = Color.Blue;
+            chart.ChartAreas[0].CursorX.LineDashStyle = ChartDashStyle.Dot;
+
+            chart.AxisScrollBarClicked += new EventHandler<ScrollBarEventArgs>(chart1_AxisScrollBarClicked);
+            chart.AxisViewChanged += new EventHandler<ViewEventArgs>(chart1_AxisViewChanged);
+            chart.CursorPositionChanged += new EventHandler<CursorEventArgs>(chart1_CursorPositionChanged);
+            numericUpDownNumberPattern.ValueChanged += new EventHandler(numericUpDownNumberPattern_ValueChanged);
+            ColorKeeper.NeedToRePaintFormEvent += new Action(ColorKeeper_NeedToRePaintFormEvent);
+            Tracker.MyStrateg.Equity.GoTooPatternEvent += new Action<int>(Equity_GoTooPatternEvent);
+            comboBoxLS.Text = "Long";
+            SetLongShortSet();
+            comboBoxLS.SelectedIndexChanged += new EventHandler(comboBoxLS_TextChanged);
+            Tracker.NewCursorPozitionEvent += new Action<int>(Tracker_NewCursorPozitionEvent);
+        }
+
+        
+        void Equity_GoTooPatternEvent(int number)
+        {
+            if (this.InvokeRequired)
+                this.Invoke(new Action<int>(Equity_GoTooPatternEvent), new object[] { number });
+            else
             {
-                components.Dispose();
+                this.Activate();
+                this.Refresh();
+                numericUpDownNumberPattern.Value = number;
+                GoToPattern(number);
             }
-            base.Dispose(disposing);
         }
-
-        #region Component Designer generated code
-
-        /// <summary>
-        /// Required method for Designer support - do not modify
-        /// the contents of this method with the code editor.
-        /// </summary>
-
-        private System.Windows.Forms.Button buttonColor;
-        private System.Windows.Forms.Label label5;
-        private System.Windows.Forms.ComboBox comboBoxMinMaxIntro;
-        private System.Windows.Forms.Panel panelFindPattern;
-        private System.Windows.Forms.Button buttonTuPattern;
-        private System.Windows.Forms.NumericUpDown numericUpDownNumberPattern;
-        private System.Windows.Forms.DataVisualization.Charting.Chart chart4Candle;
-        private System.Windows.Forms.TextBox textBoxReport;
-        private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.DataVisualization.Charting.Chart chart;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.ComboBox comboBoxLenght;
-        private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.ComboBox comboBoxExpand;
-        private System.Windows.Forms.TextBox textBoxPath;
-        private System.Windows.Forms.Button buttonSendHistory;
-        private System.Windows.Forms.TextBox textBoxWaveLenght;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Label label4;
-        private System.Windows.Forms.ComboBox comboBoxClose;
-        private System.Windows.Forms.Panel panelSettings;
-        private System.Windows.Forms.Panel panelButtons;
-        private System.Windows.Forms.Button buttonReLoad;
-        private System.Windows.Forms.Button buttonEquity;
-        private System.Windows.Forms.Button buttonAutoParse;
-        private System.Windows.Forms.Button buttonSettings;
-        private System.Windows.Forms.Button buttonTimeOut;
-        private System.Windows.Forms.Panel panelAutoTracker;
-        private System.Windows.Forms.Panel panelTrackerSettings;
-        private System.Windows.Forms.ComboBox comboBoxLS;
-        private System.Windows.Forms.Label label14;
-        private System.Windows.Forms.ComboBox comboBoxDeal;
-        private System.Windows.Forms.ComboBox comboBoxLMO;
-        private System.Windows.Forms.ComboBox comboBoxProfit;
-        private System.Windows.Forms.Label labelProfit;
-        private System.Windows.Forms.Label labelMO;
-        private System.Windows.Forms.Button buttonPlusOne;
-        private System.Windows.Forms.Button buttonStartAutoMiner;
-        private System.ComponentModel.IContainer components = null;
-        private void InitializeComponent()
+        void textBoxWaveLenght_TextChanged(object sender, EventArgs e)
         {
-            System.Windows.Forms.DataVisualization.Charting.ChartArea chartArea2 = new System.Windows.Forms.DataVisualization.Charting.ChartArea();
-            System.Windows.Forms.DataVisualization.Charting.Legend legend2 = new System.Windows.Forms.DataVisualization.Charting.Legend();
-            System.Windows.Forms.DataVisualization.Charting.Series series2 = new System.Windows.Forms.DataVisualization.Charting.Series();
-            System.Windows.Forms.DataVisualization.Charting.ChartArea chartArea1 = new System.Windows.Forms.DataVisualization.Charting.ChartArea();
-            System.Windows.Forms.DataVisualization.Charting.Legend legend1 = new System.Windows.Forms.DataVisualization.Charting.Legend();
-            System.Windows.Forms.DataVisualization.Charting.Series series1 = new System.Windows.Forms.DataVisualization.Charting.Series();
-            System.Windows.Forms.DataVisualization.Charting.Series series3 = new System.Windows.Forms.DataVisualization.Charting.Series();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WaveTrackerUI));
-            this.buttonColor = new System.Windows.Forms.Button();
-            this.label5 = new System.Windows.Forms.Label();
-            this.comboBoxMinMaxIntro = new System.Windows.Forms.ComboBox();
-            this.panelFindPattern = new System.Windows.Forms.Panel();
-            this.buttonTuPattern = new System.Windows.Forms.Button();
-            this.numericUpDownNumberPattern = new System.Windows.Forms.NumericUpDown();
-            this.chart4Candle = new System.Windows.Forms.DataVisualization.Charting.Chart();
-            this.textBoxReport = new System.Windows.Forms.TextBox();
-            this.panel1 = new System.Windows.Forms.Panel();
-            this.chart = new System.Windows.Forms.DataVisualization.Charting.Chart();
-            this.label2 = new System.Windows.Forms.Label();
-            this.comboBoxLenght = new System.Windows.Forms.ComboBox();
-            this.label3 = new System.Windows.Forms.Label();
-            this.comboBoxExpand = new System.Windows.Forms.ComboBox();
-            this.textBoxPath = new System.Windows.Forms.TextBox();
-            this.buttonSendHistory = new System.Windows.Forms.Button();
-            this.textBoxWaveLenght = new System.Windows.Forms.TextBox();
-            this.label1 = new System.Windows.Forms.Label();
-            this.label4 = new System.Windows.Forms.Label();
-            this.comboBoxClose = new System.Windows.Forms.ComboBox();
-            this.panelSettings = new System.Windows.Forms.Panel();
-            this.buttonTimeOut = new System.Windows.Forms.Button();
-            this.panelButtons = new System.Windows.Forms.Panel();
-            this.buttonReLoad = new System.Windows.Forms.Button();
-            this.buttonEquity = new System.Windows.Forms.Button();
-            this.buttonAutoParse = new System.Windows.Forms.Button();
-            this.buttonSettings = new System.Windows.Forms.Button();
-            this.panelAutoTracker = new System.Windows.Forms.Panel();
-            this.panelTrackerSettings = new System.Windows.Forms.Panel();
-            this.comboBoxLS = new System.Windows.Forms.ComboBox();
-            this.label14 = new System.Windows.Forms.Label();
-            this.comboBoxDeal = new System.Windows.Forms.ComboBox();
-            this.comboBoxLMO = new System.Windows.Forms.ComboBox();
-            this.comboBoxProfit = new System.Windows.Forms.ComboBox();
-            this.labelProfit = new System.Windows.Forms.Label();
-            this.labelMO = new System.Windows.Forms.Label();
-            this.buttonPlusOne = new System.Windows.Forms.Button();
-            this.buttonStartAutoMiner = new System.Windows.Forms.Button();
-            this.panelFindPattern.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.numericUpDownNumberPattern)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.chart4Candle)).BeginInit();
-            this.panel1.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.chart)).BeginInit();
-            this.panelSettings.SuspendLayout();
-            this.panelButtons.SuspendLayout();
-            this.panelAutoTracker.SuspendLayout();
-            this.panelTrackerSettings.SuspendLayout();
-            this.SuspendLayout();
-            // 
-            // buttonColor
-            // 
-            this.buttonColor.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonColor.Location = new System.Drawing.Point(12, 49);
-            this.buttonColor.Name = "buttonColor";
-            this.buttonColor.Size = new System.Drawing.Size(121, 23);
-            this.buttonColor.TabIndex = 54;
-            this.buttonColor.Text = "Цвет";
-            this.buttonColor.UseVisualStyleBackColor = true;
-            this.buttonColor.Click += new System.EventHandler(this.buttonColor_Click_1);
-            // 
-            // label5
-            // 
-            this.label5.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.label5.AutoSize = true;
-            this.label5.Location = new System.Drawing.Point(176, 34);
-            this.label5.Name = "label5";
-            this.label5.Size = new System.Drawing.Size(144, 13);
-            this.label5.TabIndex = 53;
-            this.label5.Text = "АвтоПодгонКоэффициента";
-            // 
-            // comboBoxMinMaxIntro
-            // 
-            this.comboBoxMinMaxIntro.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.comboBoxMinMaxIntro.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxMinMaxIntro.FormattingEnabled = true;
-            this.comboBoxMinMaxIntro.Items.AddRange(new object[] {
-            "Отключен",
-            "10_50",
-            "50_100",
-            "100_200",
-            "200_500",
-            "500_750",
-            "750_1000",
-            "1000_1500",
-            "1500_2000",
-            "2000_3000",
-            "3000_6000",
-            "5000_7000",
-            "7000_10000"});
-            this.comboBoxMinMaxIntro.Location = new System.Drawing.Point(179, 50);
-            this.comboBoxMinMaxIntro.Name = "comboBoxMinMaxIntro";
-            this.comboBoxMinMaxIntro.Size = new System.Drawing.Size(121, 21);
-            this.comboBoxMinMaxIntro.TabIndex = 52;
-            // 
-            // panelFindPattern
-            // 
-            this.panelFindPattern.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-                        | System.Windows.Forms.AnchorStyles.Right)));
-            this.panelFindPattern.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.panelFindPattern.Controls.Add(this.buttonTuPattern);
-            this.panelFindPattern.Controls.Add(this.numericUpDownNumberPattern);
-            this.panelFindPattern.Controls.Add(this.chart4Candle);
-            this.panelFindPattern.Controls.Add(this.textBoxReport);
-            this.panelFindPattern.Location = new System.Drawing.Point(687, 10);
-            this.panelFindPattern.Name = "panelFindPattern";
-            this.panelFindPattern.Size = new System.Drawing.Size(541, 368);
-            this.panelFindPattern.TabIndex = 50;
-            // 
-            // buttonTuPattern
-            // 
-            this.buttonTuPattern.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonTuPattern.Location = new System.Drawing.Point(376, 322);
-            this.buttonTuPattern.Name = "buttonTuPattern";
-            this.buttonTuPattern.Size = new System.Drawing.Size(33, 20);
-            this.buttonTuPattern.TabIndex = 37;
-            this.buttonTuPattern.Text = ">>";
-            this.buttonTuPattern.UseVisualStyleBackColor = true;
-            this.buttonTuPattern.Click += new System.EventHandler(this.buttonTuPattern_Click_1);
-            // 
-            // numericUpDownNumberPattern
-            // 
-            this.numericUpDownNumberPattern.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.numericUpDownNumberPattern.Location = new System.Drawing.Point(414, 322);
-            this.numericUpDownNumberPattern.Minimum = new decimal(new int[] {
-            1,
-            0,
-            0,
-            0});
-            this.numericUpDownNumberPattern.Name = "numericUpDownNumberPattern";
-            this.numericUpDownNumberPattern.Size = new System.Drawing.Size(120, 20);
-            this.numericUpDownNumberPattern.TabIndex = 36;
-            this.numericUpDownNumberPattern.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            this.numericUpDownNumberPattern.Value = new decimal(new int[] {
-            1,
-            0,
-            0,
-            0});
-            // 
-            // chart4Candle
-            // 
-            this.chart4Candle.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.chart4Candle.BackColor = System.Drawing.Color.WhiteSmoke;
-            chartArea2.AxisY2.Enabled = System.Windows.Forms.DataVisualization.Charting.AxisEnabled.False;
-            chartArea2.BackColor = System.Drawing.Color.WhiteSmoke;
-            chartArea2.Name = "ChartArea1";
-            this.chart4Candle.ChartAreas.Add(chartArea2);
-            legend2.Enabled = false;
-            legend2.Name = "Legend1";
-            this.chart4Candle.Legends.Add(legend2);
-            this.chart4Candle.Location = new System.Drawing.Point(3, 9);
-            this.chart4Candle.Name = "chart4Candle";
-            series2.BorderWidth = 3;
-            series2.ChartArea = "ChartArea1";
-            series2.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Line;
-            series2.Color = System.Drawing.Color.Blue;
-            series2.LabelBorderWidth = 3;
-            series2.Legend = "Legend1";
-            series2.Name = "Series1";
-            series2.YAxisType = System.Windows.Forms.DataVisualization.Charting.AxisType.Secondary;
-            series2.YValuesPerPoint = 4;
-            this.chart4Candle.Series.Add(series2);
-            this.chart4Candle.Size = new System.Drawing.Size(276, 342);
-            this.chart4Candle.TabIndex = 5;
-            this.chart4Candle.Text = "chart3";
-            // 
-            // textBoxReport
-            // 
-            this.textBoxReport.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-                        | System.Windows.Forms.AnchorStyles.Right)));
-            this.textBoxReport.Location = new System.Drawing.Point(296, 32);
-            this.textBoxReport.Multiline = true;
-            this.textBoxReport.Name = "textBoxReport";
-            this.textBoxReport.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.textBoxReport.Size = new System.Drawing.Size(238, 272);
-            this.textBoxReport.TabIndex = 6;
-            // 
-            // panel1
-            // 
-            this.panel1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-                        | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
-            this.panel1.BackColor = System.Drawing.SystemColors.Window;
-            this.panel1.Controls.Add(this.chart);
-            this.panel1.Location = new System.Drawing.Point(5, 10);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(689, 584);
-            this.panel1.TabIndex = 49;
-            // 
-            // chart
-            // 
-            this.chart.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
-                        | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
-            this.chart.BackColor = System.Drawing.Color.WhiteSmoke;
-            chartArea1.AlignWithChartArea = "ChartAreaCandle";
-            chartArea1.BackColor = System.Drawing.Color.WhiteSmoke;
-            chartArea1.CursorY.AutoScroll = false;
-            chartArea1.Name = "ChartAreaCandle";
-            chartArea1.Position.Auto = false;
-            chartArea1.Position.Height = 97F;
-            chartArea1.Position.Width = 94F;
-            chartArea1.Position.X = 3F;
-            chartArea1.Position.Y = 3F;
-            this.chart.ChartAreas.Add(chartArea1);
-            this.chart.Cursor = System.Windows.Forms.Cursors.Cross;
-            legend1.Enabled = false;
-            legend1.Name = "Legend1";
-            this.chart.Legends.Add(legend1);
-            this.chart.Location = new System.Drawing.Point(3, 0);
-            this.chart.Name = "chart";
-            series1.BorderWidth = 2;
-            series1.ChartArea = "ChartAreaCandle";
-            series1.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Candlestick;
-            series1.Color = System.Drawing.Color.Black;
-            series1.EmptyPointStyle.BorderWidth = 3;
-            series1.EmptyPointStyle.Color = System.Drawing.Color.Black;
-            series1.Legend = "Legend1";
-            series1.Name = "SeriesCandle";
-            series1.YAxisType = System.Windows.Forms.DataVisualization.Charting.AxisType.Secondary;
-            series1.YValuesPerPoint = 4;
-            series3.BorderWidth = 3;
-            series3.ChartArea = "ChartAreaCandle";
-            series3.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Line;
-            series3.Color = System.Drawing.Color.Blue;
-            series3.Legend = "Legend1";
-            series3.Name = "SeriesWave";
-            series3.YAxisType = System.Windows.Forms.DataVisualization.Charting.AxisType.Secondary;
-            this.chart.Series.Add(series1);
-            this.chart.Series.Add(series3);
-            this.chart.Size = new System.Drawing.Size(683, 581);
-            this.chart.TabIndex = 2;
-            this.chart.Text = "chartMarket";
-            // 
-            // label2
-            // 
-            this.label2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(342, 77);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(165, 13);
-            this.label2.TabIndex = 48;
-            this.label2.Text = "Количество вершин в паттерне";
-            // 
-            // comboBoxLenght
-            // 
-            this.comboBoxLenght.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.comboBoxLenght.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxLenght.FormattingEnabled = true;
-            this.comboBoxLenght.Items.AddRange(new object[] {
-            "2",
-            "3",
-            "4",
-            "5",
-            "6",
-            "7",
-            "8",
-            "9",
-            "10",
-            "11",
-            "12",
-            "13",
-            "14",
-            "15",
-            "16",
-            "17",
-            "18",
-            "19",
-            "20"});
-            this.comboBoxLenght.Location = new System.Drawing.Point(356, 93);
-            this.comboBoxLenght.Name = "comboBoxLenght";
-            this.comboBoxLenght.Size = new System.Drawing.Size(121, 21);
-            this.comboBoxLenght.TabIndex = 47;
-            // 
-            // label3
-            // 
-            this.label3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(176, 77);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(152, 13);
-            this.label3.TabIndex = 44;
-            this.label3.Text = "Коэффициент узнаваимости";
-            // 
-            // comboBoxExpand
-            // 
-            this.comboBoxExpand.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.comboBoxExpand.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxExpand.FormattingEnabled = true;
-            this.comboBoxExpand.Items.AddRange(new object[] {
-            "0,0001",
-            "0,0002",
-            "0,0003",
-            "0,0004",
-            "0,0005",
-            "0,0006",
-            "0,0007",
-            "0,0008",
-            "0,0009",
-            "0,001",
-            "0,002",
-            "0,003",
-            "0,004",
-            "0,005",
-            "0,006",
-            "0,007",
-            "0,008",
-            "0,009",
-            "0,01",
-            "0,02",
-            "0,03",
-            "0,04",
-            "0,05",
-            "0,06",
-            "0,07",
-            "0,08",
-            "0,09",
-            "0,1",
-            "0,2",
-            "0,3",
-            "0,4",
-            "0,5",
-            "0,6",
-            "0,7",
-            "0,8",
-            "0,9"});
-            this.comboBoxExpand.Location = new System.Drawing.Point(179, 93);
-            this.comboBoxExpand.Name = "comboBoxExpand";
-            this.comboBoxExpand.Size = new System.Drawing.Size(121, 21);
-            this.comboBoxExpand.TabIndex = 43;
-            // 
-            // textBoxPath
-            // 
-            this.textBoxPath.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.textBoxPath.Location = new System.Drawing.Point(3, 140);
-            this.textBoxPath.Name = "textBoxPath";
-            this.textBoxPath.ReadOnly = true;
-            this.textBoxPath.Size = new System.Drawing.Size(329, 20);
-            this.textBoxPath.TabIndex = 42;
-            // 
-            // buttonSendHistory
-            // 
-            this.buttonSendHistory.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonSendHistory.Location = new System.Drawing.Point(356, 137);
-            this.buttonSendHistory.Name = "buttonSendHistory";
-            this.buttonSendHistory.Size = new System.Drawing.Size(121, 23);
-            this.buttonSendHistory.TabIndex = 41;
-            this.buttonSendHistory.Text = "Указать";
-            this.buttonSendHistory.UseVisualStyleBackColor = true;
-            this.buttonSendHistory.Click += new System.EventHandler(this.buttonSendHistory_Click_1);
-            // 
-            // textBoxWaveLenght
-            // 
-            this.textBoxWaveLenght.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.textBoxWaveLenght.Location = new System.Drawing.Point(356, 52);
-            this.textBoxWaveLenght.Name = "textBoxWaveLenght";
-            this.textBoxWaveLenght.Size = new System.Drawing.Size(121, 20);
-            this.textBoxWaveLenght.TabIndex = 55;
-            // 
-            // label1
-            // 
-            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(342, 36);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(155, 13);
-            this.label1.TabIndex = 56;
-            this.label1.Text = "Минимальная Длинна волны";
-            // 
-            // label4
-            // 
-            this.label4.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.label4.AutoSize = true;
-            this.label4.Location = new System.Drawing.Point(40, 75);
-            this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(71, 13);
-            this.label4.TabIndex = 58;
-            this.label4.Text = "Выход через";
-            // 
-            // comboBoxClose
-            // 
-            this.comboBoxClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.comboBoxClose.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxClose.FormattingEnabled = true;
-            this.comboBoxClose.Items.AddRange(new object[] {
-            "1",
-            "2",
-            "3",
-            "4",
-            "5",
-            "6",
-            "7",
-            "8",
-            "9",
-            "10",
-            "11",
-            "12",
-            "13",
-            "14",
-            "15",
-            "16",
-            "17",
-            "18",
-            "19",
-            "20"});
-            this.comboBoxClose.Location = new System.Drawing.Point(12, 92);
-            this.comboBoxClose.Name = "comboBoxClose";
-            this.comboBoxClose.Size = new System.Drawing.Size(121, 21);
-            this.comboBoxClose.TabIndex = 57;
-            // 
-            // panelSettings
-            // 
-            this.panelSettings.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.panelSettings.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-            this.panelSettings.Controls.Add(this.buttonTimeOut);
-            this.panelSettings.Controls.Add(this.comboBoxClose);
-            this.panelSettings.Controls.Add(this.label4);
-            this.panelSettings.Controls.Add(this.buttonSendHistory);
-            this.panelSettings.Controls.Add(this.textBoxPath);
-            this.panelSettings.Controls.Add(this.label1);
-            this.panelSettings.Controls.Add(this.comboBoxExpand);
-            this.panelSettings.Controls.Add(this.textBoxWaveLenght);
-            this.panelSettings.Controls.Add(this.label3);
-            this.panelSettings.Controls.Add(this.buttonColor);
-            this.panelSettings.Controls.Add(this.comboBoxLenght);
-            this.panelSettings.Controls.Add(this.label5);
-            this.panelSettings.Controls.Add(this.label2);
-            this.panelSettings.Controls.Add(this.comboBoxMinMaxIntro);
-            this.panelSettings.Location = new System.Drawing.Point(705, 418);
-            this.panelSettings.Name = "panelSettings";
-            this.panelSettings.Size = new System.Drawing.Size(511, 175);
-            this.panelSettings.TabIndex = 98;
-            // 
-            // buttonTimeOut
-            // 
-            this.buttonTimeOut.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonTimeOut.Location = new System.Drawing.Point(12, 12);
-            this.buttonTimeOut.Name = "buttonTimeOut";
-            this.buttonTimeOut.Size = new System.Drawing.Size(121, 23);
-            this.buttonTimeOut.TabIndex = 96;
-            this.buttonTimeOut.Text = "Перерывы";
-            this.buttonTimeOut.UseVisualStyleBackColor = true;
-            this.buttonTimeOut.Click += new System.EventHandler(this.buttonTimeOut_Click);
-            // 
-            // panelButtons
-            // 
-            this.panelButtons.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.panelButtons.Controls.Add(this.buttonReLoad);
-            this.panelButtons.Controls.Add(this.buttonEquity);
-            this.panelButtons.Controls.Add(this.buttonAutoParse);
-            this.panelButtons.Controls.Add(this.buttonSettings);
-            this.panelButtons.Location = new System.Drawing.Point(705, 384);
-            this.panelButtons.Name = "panelButtons";
-            this.panelButtons.Size = new System.Drawing.Size(511, 28);
-            this.panelButtons.TabIndex = 100;
-            // 
-            // buttonReLoad
-            // 
-            this.buttonReLoad.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonReLoad.Location = new System.Drawing.Point(5, 4);
-            this.buttonReLoad.Name = "buttonReLoad";
-            this.buttonReLoad.Size = new System.Drawing.Size(121, 21);
-            this.buttonReLoad.TabIndex = 76;
-            this.buttonReLoad.Text = "Reload";
-            this.buttonReLoad.UseVisualStyleBackColor = true;
-            this.buttonReLoad.Click += new System.EventHandler(this.buttonReLoad_Click);
-            // 
-            // buttonEquity
-            // 
-            this.buttonEquity.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonEquity.Location = new System.Drawing.Point(132, 3);
-            this.buttonEquity.Name = "buttonEquity";
-            this.buttonEquity.Size = new System.Drawing.Size(121, 23);
-            this.buttonEquity.TabIndex = 90;
-            this.buttonEquity.Text = "Increment Chart";
-            this.buttonEquity.UseVisualStyleBackColor = true;
-            this.buttonEquity.Click += new System.EventHandler(this.buttonEquity_Click_1);
-            // 
-            // buttonAutoParse
-            // 
-            this.buttonAutoParse.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonAutoParse.Location = new System.Drawing.Point(259, 4);
-            this.buttonAutoParse.Name = "buttonAutoParse";
-            this.buttonAutoParse.Size = new System.Drawing.Size(121, 22);
-            this.buttonAutoParse.TabIndex = 95;
-            this.buttonAutoParse.Text = "Mining";
-            this.buttonAutoParse.UseVisualStyleBackColor = true;
-            this.buttonAutoParse.Click += new System.EventHandler(this.buttonAutoParse_Click_1);
-            // 
-            // buttonSettings
-            // 
-            this.buttonSettings.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonSettings.Location = new System.Drawing.Point(386, 4);
-            this.buttonSettings.Name = "buttonSettings";
-            this.buttonSettings.Size = new System.Drawing.Size(121, 22);
-            this.buttonSettings.TabIndex = 96;
-            this.buttonSettings.Text = "Settings";
-            this.buttonSettings.UseVisualStyleBackColor = true;
-            this.buttonSettings.Click += new System.EventHandler(this.buttonSettings_Click);
-            // 
-            // panelAutoTracker
-            // 
-            this.panelAutoTracker.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.panelAutoTracker.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-            this.panelAutoTracker.Controls.Add(this.panelTrackerSettings);
-            this.panelAutoTracker.Controls.Add(this.buttonPlusOne);
-            this.panelAutoTracker.Controls.Add(this.buttonStartAutoMiner);
-            this.panelAutoTracker.Location = new System.Drawing.Point(705, 417);
-            this.panelAutoTracker.Name = "panelAutoTracker";
-            this.panelAutoTracker.Size = new System.Drawing.Size(511, 175);
-            this.panelAutoTracker.TabIndex = 101;
-            this.panelAutoTracker.Visible = false;
-            // 
-            // panelTrackerSettings
-            // 
-            this.panelTrackerSettings.Controls.Add(this.comboBoxLS);
-            this.panelTrackerSettings.Controls.Add(this.label14);
-            this.panelTrackerSettings.Controls.Add(this.comboBoxDeal);
-            this.panelTrackerSettings.Controls.Add(this.comboBoxLMO);
-            this.panelTrackerSettings.Controls.Add(this.comboBoxProfit);
-            this.panelTrackerSettings.Controls.Add(this.labelProfit);
-            this.panelTrackerSettings.Controls.Add(this.labelMO);
-            this.panelTrackerSettings.Location = new System.Drawing.Point(14, 11);
-            this.panelTrackerSettings.Name = "panelTrackerSettings";
-            this.panelTrackerSettings.Size = new System.Drawing.Size(241, 151);
-            this.panelTrackerSettings.TabIndex = 110;
-            // 
-            // comboBoxLS
-            // 
-            this.comboBoxLS.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxLS.FormattingEnabled = true;
-            this.comboBoxLS.Items.AddRange(new object[] {
-            "Long",
-            "Short"});
-            this.comboBoxLS.Location = new System.Drawing.Point(103, 22);
-            this.comboBoxLS.Name = "comboBoxLS";
-            this.comboBoxLS.Size = new System.Drawing.Size(121, 21);
-            this.comboBoxLS.TabIndex = 106;
-            // 
-            // label14
-            // 
-            this.label14.AutoSize = true;
-            this.label14.Location = new System.Drawing.Point(13, 52);
-            this.label14.Name = "label14";
-            this.label14.Size = new System.Drawing.Size(56, 13);
-            this.label14.TabIndex = 103;
-            this.label14.Text = "Deal      > ";
-            // 
-            // comboBoxDeal
-            // 
-            this.comboBoxDeal.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxDeal.FormattingEnabled = true;
-            this.comboBoxDeal.Items.AddRange(new object[] {
-            "0",
-            "10",
-            "100",
-            "500",
-            "1000",
-            "1500",
-            "2000",
-            "2500",
-            "3000",
-            "3500",
-            "4000",
-            "4500",
-            "5000"});
-            this.comboBoxDeal.Location = new System.Drawing.Point(103, 49);
-            this.comboBoxDeal.Name = "comboBoxDeal";
-            this.comboBoxDeal.Size = new System.Drawing.Size(121, 21);
-            this.comboBoxDeal.TabIndex = 102;
-            // 
-            // comboBoxLMO
-            // 
-            this.comboBoxLMO.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxLMO.FormattingEnabled = true;
-            this.comboBoxLMO.Items.AddRange(new object[] {
-            "0,007",
-            "0,008",
-            "0,009",
-            "0,01",
-            "0,02",
-            "0,03",
-            "0,04",
-            "0,05",
-            "0,06",
-            "0,07",
-            "0,08",
-            "0,09",
-            "0,1",
-            "0,2",
-            "0,3",
-            "0,4",
-            "0,5",
-            "0,6",
-            "0,7",
-            "0,8",
-            "0,9"});
-            this.comboBoxLMO.Location = new System.Drawing.Point(103, 76);
-            this.comboBoxLMO.Name = "comboBoxLMO";
-            this.comboBoxLMO.Size = new System.Drawing.Size(121, 21);
-            this.comboBoxLMO.TabIndex = 100;
-            // 
-            // comboBoxProfit
-            // 
-            this.comboBoxProfit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxProfit.FormattingEnabled = true;
-            this.comboBoxProfit.Items.AddRange(new object[] {
-            "0",
-            "1",
-            "2",
-            "3",
-            "4",
-            "5",
-            "6",
-            "7",
-            "8",
-            "9",
-            "10",
-            "12",
-            "14",
-            "16",
-            "18",
-            "20",
-            "23",
-            "26",
-            "30",
-            "35",
-            "40",
-            "45",
-            "50",
-            "55",
-            "60",
-            "65",
-            "70",
-            "75",
-            "80",
-            "85",
-            "90",
-            "95",
-            "100",
-            "110",
-            "120",
-            "130",
-            "140",
-            "150",
-            "160",
-            "170",
-            "180",
-            "190",
-            "200"});
-            this.comboBoxProfit.Location = new System.Drawing.Point(103, 103);
-            this.comboBoxProfit.Name = "comboBoxProfit";
-            this.comboBoxProfit.Size = new System.Drawing.Size(121, 21);
-            this.comboBoxProfit.TabIndex = 104;
-            // 
-            // labelProfit
-            // 
-            this.labelProfit.AutoSize = true;
-            this.labelProfit.Location = new System.Drawing.Point(13, 106);
-            this.labelProfit.Name = "labelProfit";
-            this.labelProfit.Size = new System.Drawing.Size(55, 13);
-            this.labelProfit.TabIndex = 105;
-            this.labelProfit.Text = "Profit     > ";
-            // 
-            // labelMO
-            // 
-            this.labelMO.AutoSize = true;
-            this.labelMO.Location = new System.Drawing.Point(15, 79);
-            this.labelMO.Name = "labelMO";
-            this.labelMO.Size = new System.Drawing.Size(54, 13);
-            this.labelMO.TabIndex = 101;
-            this.labelMO.Text = "МО       > ";
-            // 
-            // buttonPlusOne
-            // 
-            this.buttonPlusOne.Location = new System.Drawing.Point(421, 91);
-            this.buttonPlusOne.Name = "buttonPlusOne";
-            this.buttonPlusOne.Size = new System.Drawing.Size(42, 23);
-            this.buttonPlusOne.TabIndex = 109;
-            this.buttonPlusOne.Text = "+1";
-            this.buttonPlusOne.UseVisualStyleBackColor = true;
-            this.buttonPlusOne.Click += new System.EventHandler(this.buttonPlusOne_Click_1);
-            // 
-            // buttonStartAutoMiner
-            // 
-            this.buttonStartAutoMiner.Location = new System.Drawing.Point(310, 91);
-            this.buttonStartAutoMiner.Name = "buttonStartAutoMiner";
-            this.buttonStartAutoMiner.Size = new System.Drawing.Size(42, 23);
-            this.buttonStartAutoMiner.TabIndex = 99;
-            this.buttonStartAutoMiner.Text = ">>>";
-            this.buttonStartAutoMiner.UseVisualStyleBackColor = true;
-            this.buttonStartAutoMiner.Click += new System.EventHandler(this.buttonStartAutoMiner_Click_1);
-            // 
-            // WaveTrackerUI
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1233, 604);
-            this.Controls.Add(this.panelButtons);
-            this.Controls.Add(this.panelFindPattern);
-            this.Controls.Add(this.panel1);
-            this.Controls.Add(this.panelSettings);
-            this.Controls.Add(this.panelAutoTracker);
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
-            this.Name = "WaveTrackerUI";
-            this.Text = "WavePatternViewer";
-            this.Load += new System.EventHandler(this.PatternWaveTrackerUI_Load);
-            this.panelFindPattern.ResumeLayout(false);
-            this.panelFindPattern.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.numericUpDownNumberPattern)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.chart4Candle)).EndInit();
-            this.panel1.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.chart)).EndInit();
-            this.panelSettings.ResumeLayout(false);
-            this.panelSettings.PerformLayout();
-            this.panelButtons.ResumeLayout(false);
-            this.panelAutoTracker.ResumeLayout(false);
-            this.panelTrackerSettings.ResumeLayout(false);
-            this.panelTrackerSettings.PerformLayout();
-            this.ResumeLayout(false);
-
+            double daty;
+            if (textBoxWaveLenght.Text == "") return;
+            if (!double.TryParse(textBoxWaveLenght.Text, out daty)) return;
+            if (daty != Tracker.WaveLengnt)
+            {
+                WaveController.DeleteThisWave(Tracker.MyStrateg.Book, Tracker.WaveLengnt);
+                Tracker.WaveLengnt = daty;
+                Tracker.Save();
+                WaveController.SetWaveInThisArray(Tracker.MyStrateg.Book, Tracker.WaveLengnt, Tracker.MyStrateg.Book.Length - 1);
+                RePaintWaves();
+            }
         }
 
-        private void PatternWaveTrackerUI_Load(object sender, EventArgs e)
+        void ColorKeeper_NeedToRePaintFormEvent()
         {
-            comboBoxExpand.Text = Tracker.expand.ToString();
-            comboBoxLenght.Text = Tracker.WaveCount.ToString();
-            textBoxPath.Text = Tracker.pathToHistory;
-            comboBoxMinMaxIntro.Text = Tracker.GetMaxMinString();
-            textBoxWaveLenght.Text = Tracker.WaveLengnt.ToString();
-            comboBoxClose.Text = Tracker.timeOut.ToString();
+            RePaintCandle();
+            RePaintColorForm();
+        }
+        void comboBoxMinMaxIntro_TextChanged(object sender, EventArgs e)
+        {
+            if (comboBoxMinMaxIntro.Text != "")
+            {
+                Tracker.SetMaxMinFromString(comboBoxMinMaxIntro.Text);
+            }
+        }
+        void numericUpDownNumberPattern_ValueChanged(object sender, EventArgs e)
+        {        
+            if (numericUpDownNumberPattern.Maximum == 100000000)
+            { 
+            
+            }
+            else GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
+        }
+        void Tracker_BackTestIsOverEvent()
+        {
+            if (this.InvokeRequired)
+                this.Invoke(new Action(Tracker_BackTestIsOverEvent));
+            else
+            {
+                this.Enabled = true;
+                RePaintCandle();
+                if (Tracker.MyStrateg._Deal != 0)
+                {
+                    numericUpDownNumberPattern.Maximum = Convert.ToInt32(Tracker.MyStrateg._Deal);
+                    WavePattern[] compare = Tracker.MyStrateg.FindInTest;
+                    int daty = 1;
+                    for (int i = 0; i < compare.Length; i++)
+                    {
+                       if (compare[i].candle[compare[i].candle.Length-1].numberInArray == Tracker.MyStrateg.Pat.candle[Tracker.MyStrateg.Pat.candle.Length - 1].numberInArray)
+                        {
+                            daty = i+1;
+                            break;
+                        }
+                        else if (compare[i].candle[compare[i].candle.Length - 1].numberInArray > Tracker.MyStrateg.Pat.candle[Tracker.MyStrateg.Pat.candle.Length - 1].numberInArray)
+                        {
+                            daty = i;
+                            break;
+                        }
+                    }
+                    if (daty != 0)
+                    {
+                        //компенсируем отсутствия одного первого мина
+                        if (numericUpDownNumberPattern.Value != daty) numericUpDownNumberPattern.Value = daty;
+                        else GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value));
+                    }
+                }
+                textBoxReport.Text = Tracker.MyStrateg.report;
+                StopAutoMiner();
+            }
+        }
+        void GoToPattern(int number)
+        {
+            WavePattern[] compare = Tracker.MyStrateg.FindInTest;
+            if (compare == null || Tracker.MyStrateg._Deal<number )  return;
+            if (chart.Series.FindByName("patternWave") == null)
+            {
+                chart.Series.Add("patternWave");
+                chart.Series.FindByName("patternWave").ChartType = SeriesChartType.Line;
+                chart.Series.FindByName("patternWave").YAxisType = AxisType.Secondary;
+                chart.Series.FindByName("patternWave").Color = ColorKeeper.PatternCandleColor;
+                chart.Series.FindByName("patternWave").BorderWidth = 3;
+            }
+            else
+            {
+                chart.Series.FindByName("patternWave").Points.Clear();
+                chart.Series.FindByName("patternWave").Color = ColorKeeper.PatternCandleColor;
+            }
+            WavePattern data = compare[number - 1];
+            for (int i = 0; i < data._lenght; i++)
+            {
+                chart.Series.FindByName("patternWave").Points.AddXY(data.pattern[i].index, data.pattern[i].prise);
+            }
+            int finderIndex = data.candle[0].numberInArray;
+            if (chart.Series[0].Points.Count < 210) return;
+            int deltaToZoom = 0;
+            int size = data.candle.Length*2;
+            int startPoss = int.MinValue;
+            if (size < 50) size = 50;//минимальная длинна при текущем максимуме
+            if (size > chart.Series[0].Points.Count) size = chart.Series[0].Points.Count;
+            while (true)
+            { 
+                if(!chart.ChartAreas[0].AxisX.ScaleView.IsZoomed)return;
+                  if (Math.Abs(chart.ChartAreas[0].AxisX.ScaleView.Size - size) >= 1)
+                    {
+                        deltaToZoom ++;
+                        if (chart.ChartAreas[0].AxisX.ScaleView.Size > size) chart.ChartAreas[0].AxisX.ScaleView.Size -= 1;
+                         else chart.ChartAreas[0].AxisX.ScaleView.Size += 1;
+
+                        if (deltaToZoom > (size/50))
+                        {
+                            ReSize (Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
+                            chart.Refresh();
+                            deltaToZoom = 0;
+                        }
+                    }
+
+                    else
+                    {
+                        deltaToZoom ++;
+                        double lastPoss = chart.ChartAreas[0].AxisX.ScaleView.Position;
+                        if (finderIndex - 10 - chart.ChartAreas[0].AxisX.ScaleView.Position >= 1)
+                        {
+                               if (startPoss == int.MinValue) startPoss = finderIndex -10 - Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position);
+                               chart.ChartAreas[0].AxisX.ScaleView.Position += 1;
+                        }
+                        else   if (chart.ChartAreas[0].AxisX.ScaleView.Position - (finderIndex - 10) >= 1)
+                        {
+                               if (startPoss == int.MinValue) startPoss = Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position) - (finderIndex - 10);   
+                               chart.ChartAreas[0].AxisX.ScaleView.Position -= 1;
+                         }
+                        else
+                        {
+                            ReSize (Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
+                            return;
+                        }
+                        if (chart.ChartAreas[0].AxisX.ScaleView.Position == lastPoss)
+                        {
+                            ReSize(Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
+                            return;
+                        }
+                        if (deltaToZoom > (startPoss / 30))
+                        {
+                            ReSize(Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
+                            chart.Refresh();
+                            deltaToZoom = 0;
+                        }
+                    }
+            }
+        }
+        void RePaintCandle()
+        {
+           Indikators[] daty = Tracker.MyStrateg.Book;
+           if (daty == null) return;
+           int counter = 1;
+            for (int i = 0; i < daty.Length; i++)
+            {
+                chart.Series[0].Points[i].Tag = null;
+                if (daty[i].isPatternCandle)
+                {
+                    chart.Series[0].Points[i].Color = ColorKeeper.PatternCandleColor;
+                    if (i == 0 || chart.Series[0].Points[i - 1].Color != ColorKeeper.PatternCandleColor)
+                    {
+                      chart.Series[0].Points[i].Tag =  counter.ToString();
+                      counter++;
+                    }                  
+                }
+                else if (daty[i].CandleSimple.open < daty[i].CandleSimple.close) chart.Series[0].Points[i].Color = ColorKeeper.UpCandleColor;
+                else chart.Series[0].Points[i].Color = ColorKeeper.DownCandleColor;
+            }
+        }
+        void RePaintColorForm()
+        {
+            BackColor = ColorKeeper.BackColor;
+            panel1.BackColor = ColorKeeper.BackColor;
+            panelFindPattern.BackColor = ColorKeeper.BackColor;
+            chart.BackColor = ColorKeeper.BackColor;
+            chart.ChartAreas[0].BackColor = ColorKeeper.BackColor;
+            chart.ChartAreas[0].BackSecondaryColor = ColorKeeper.BackColor;
+
+            chart4Candle.BackColor = ColorKeeper.BackColor;
+            chart4Candle.ChartAreas[0].BackColor = ColorKeeper.BackColor;
+            chart4Candle.ChartAreas[0].BackSecondaryColor = ColorKeeper.BackColor;
+        }
+        void MyStrateg_NewPatternSetEvent()
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action(MyStrateg_NewPatternSetEvent));
+            }
+            else
+            {
+                ReloadPattern();
+            }
+        }
+        void Tracker_NeadToReloadPathEvent()
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action(Tracker_NeadToReloadPathEvent));
+            }
+            else
+            {
+                textBoxPath.Text = Tracker.pathToHistory;
+            }
+        }
+        void Tracker_NeadToRelaodEvent()
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action(Tracker_NeadToRelaodEvent));
+            }
+            else
+            {
+                chart.Series[0].Points.Clear();
+                while (chart.ChartAreas[0].AxisX.ScaleView.IsZoomed) chart.ChartAreas[0].AxisX.ScaleView.ZoomReset();  
+                Indikators[] books = Tracker.MyStrateg.Book;
+                for (int i = 0; i < books.Length; i++)
+                {
+                    LoadNewSimpleCandle(books[i]);
+                }
+                this.Refresh();
+                if (chart.Series[0].Points.Count > 200) ReSize(0, 200);
+                else if (!chart.ChartAreas[0].AxisX.ScaleView.IsZoomed) ReSize(0, chart.Series[0].Points.Count);
+                else ReSize(Convert.ToInt32 (chart.ChartAreas[0].AxisX.ScaleView.Position), chart.Series[0].Points.Count);
+                RePaintWaves();
+            }
+        }
+        void LoadNewSimpleCandle(Indikators newCandle)
+        {
+           chart.Series[0].Points.AddXY(newCandle.numberInArray, newCandle.CandleSimple.low, newCandle.CandleSimple.high, newCandle.CandleSimple.open, newCandle.CandleSimple.close);
+           chart.Series[0].Points[chart.Series[0].Points.Count - 1].AxisLabel = newCandle.CandleSimple.time.ToString();
+           if (newCandle.moveSimple > 0) chart.Series[0].Points[chart.Series[0].Points.Count - 1].Color = ColorKeeper.UpCandleColor;
+           else if (newCandle.moveSimple < 0) chart.Series[0].Points[chart.Series[0].Points.Count - 1].Color = ColorKeeper.DownCandleColor;
+           if (!chart.ChartAreas[0].AxisX.ScaleView.IsZoomed && chart.Series[0].Points.Count == 200)
+           {
+               chart.ChartAreas[0].AxisX.ScaleView.Size = 200;
+               chart.ChartAreas[0].AxisX.ScaleView.Position = 0;
+           }
+        }
+        void RePaintWaves()
+        {
+            chart.Series[1].Points.Clear();
+            Indikators[] book = Tracker.MyStrateg.Book;
+            for (int i = 0; i < book.Length - 2; i++)
+            {
+                if (book[i].WaveMaster.Waves[0].isWaveZigZagDown || book[i].WaveMaster.Waves[0].isWaveZigZagUp) chart.Series[1].Points.AddXY(i, book[i].WaveMaster.Waves[0].prise);                 
+            }
+        }
+        void ReSize(int start, int end)
+        {
+            if (Tracker.MyStrateg.Book == null) return;
+            if (start == end) return;
+            if (start < 0 || end < 0) return;
+            if (start > end) return;
+            double min = Indikators.GetMinForSimple(Tracker.MyStrateg.Book,start,end);
+            double max = Indikators.GetMaxForSimple(Tracker.MyStrateg.Book, start, end);
+            if (min != double.MaxValue && min != 0 && max != 0 && max!= double .MaxValue)
+            {
+                chart.ChartAreas[0].AxisY2.Minimum = min*0.999;
+                chart.ChartAreas[0].AxisY2.Maximum = max*1.001;
+            }
+            if (chart.ChartAreas[0].AxisX.ScaleView.Size < 20) chart.Series[0].BorderWidth = 5;
+            else if (chart.ChartAreas[0].AxisX.ScaleView.Size < 50) chart.Series[0].BorderWidth = 3;
+            else if (chart.ChartAreas[0].AxisX.ScaleView.Size < 200) chart.Series[0].BorderWidth = 2;
+            else chart.Series[0].BorderWidth = 1;
+            if (chart.ChartAreas[0].AxisX.ScaleView.Size > 10) chart.ChartAreas[0].AxisX.Interval = Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Size/20); 
+             else  if (chart.ChartAreas[0].AxisX.ScaleView.IsZoomed && chart.Series[0].Points.Count > 10) chart.ChartAreas[0].AxisX.Interval = chart.Series[0].Points.Count / 20;
         }
 
-        #endregion
+        void chart1_AxisViewChanged(object sender, ViewEventArgs e)
+        {
+            if (!chart.ChartAreas[0].AxisX.ScaleView.IsZoomed) ReSize(0, Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.ViewMaximum));
+            else ReSize(Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
+        }
+        void chart1_AxisScrollBarClicked(object sender, ScrollBarEventArgs e)
+        {
+            ReSize(Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
+        }
+        void chart1_CursorPositionChanged(object sender, CursorEventArgs e)
+        {
+            SetPatternFromCursorCharge();
+        }
+        void SetPatternFromCursorCharge()
+        {
+            if (double.IsNaN(chart.ChartAreas[0].CursorX.Position))
+            {
+                return;
+            }
+            lastCursorPosition = chart.ChartAreas[0].CursorX.Position;
+            Tracker.MyStrateg.SetPattern(Tracker.MyStrateg.Book, Convert.ToInt32(lastCursorPosition), Tracker.WaveCount, Tracker.expand, Tracker.WaveLengnt);
+        }
+        void SetPattern()
+        {
+            if (double.IsNaN(chart.ChartAreas[0].CursorX.Position))
+            {
+                if (lastCursorPosition == double.MinValue) return;
+            }
+            else lastCursorPosition = chart.ChartAreas[0].CursorX.Position;
+            Tracker.MyStrateg.SetPattern(Tracker.MyStrateg.Book, Convert.ToInt32(lastCursorPosition), Tracker.WaveCount, Tracker.expand, Tracker.WaveLengnt);
+        }   
+        void comboBoxLenght_TextChanged(object sender, EventArgs e)
+        {
+            Save();
+            SetPattern();
+        }
+        void comboBoxExpand_TextChanged(object sender, EventArgs e)
+        {
+            Save();
+            SetPattern();
+        }
+        void comboBoxClose_TextChanged(object sender, EventArgs e)
+        {
+            Save();
+            SetPattern();
+        }
+        void checkBoxOnOff_CheckedChanged(object sender, EventArgs e)
+        {
+            Save();
+        }
 
-     
+        void ReloadPattern()
+        {
+            Tracker.ReloadMyChart(chart4Candle);
+        }
+        void Save()
+        {
+            if (comboBoxClose.Text == "" || comboBoxExpand.Text == "" || comboBoxLenght.Text == "" || textBoxPath.Text == "") return;
+            Tracker.timeOut = Convert.ToInt32(comboBoxClose.Text);
+            Tracker.expand = Convert.ToDouble(comboBoxExpand.Text);
+            Tracker.WaveCount=Convert.ToInt16(comboBoxLenght.Text);
+            Tracker.pathToHistory = textBoxPath.Text;
+            Tracker.Save();
+        }
+        private void buttonPlusOne_Click_1(object sender, EventArgs e)
+        {
+            Tracker.StartNewCicleForNext();
+        }
+
+        private void buttonAutoParse_Click_1(object sender, EventArgs e)
+        {
+            if (Tracker.prefics == "WaveAnalizer")
+            {
+                panelSettings.Visible = false;
+                panelAutoTracker.Visible = true;
+            }
+            else MessageBox.Show("В данном режиме панель не доступна");
+        }
+
+        private void buttonStartAutoMiner_Click_1(object sender, EventArgs e)
+        {
+            if (Tracker.AutoMinerWork == false) StartAutoMiner();
+            else StopAutoMiner();
+        }
+        void StartAutoMiner()
+        {
+            Tracker.SetSettings(comboBoxLS.Text, Convert.ToDouble(comboBoxLMO.Text), Convert.ToDouble(comboBoxProfit.Text), Convert.ToInt32(comboBoxDeal.Text));
+            if (Tracker.StartNewCicleForomPatternParams())
+            {
+                panelSettings.Enabled = false;
+                buttonPlusOne.Enabled = false;
+                buttonStartAutoMiner.Text = "| |";
+                panelButtons.Enabled = false;
+                panelFindPattern.Enabled = false;
+                panelTrackerSettings.Enabled = false;
+                chart.Enabled = false;
+            }
+        }
+        void StopAutoMiner()
+        {
+            Tracker.IsStoped = true;
+            panelSettings.Enabled = true;
+            buttonStartAutoMiner.Text = ">>>";
+            panelButtons.Enabled = true;
+            buttonPlusOne.Enabled = true;
+            panelFindPattern.Enabled = true;
+            panelTrackerSettings.Enabled = true;
+            chart.Enabled = true;
+        }
+
+        void comboBoxLS_TextChanged(object sender, EventArgs e)
+        {
+            SetLongShortSet();
+        }
+         void SetLongShortSet()
+        {
+            if (comboBoxLS.Text == "Long")
+            {
+                labelMO.Text = "МО       > ";
+                labelProfit.Text = "Profit     > ";
+             
+                comboBoxLMO.Items.Clear();
+                comboBoxLMO.Items.Add( " 0,007");
+                comboBoxLMO.Items.Add(" 0,008");
+                comboBoxLMO.Items.Add(" 0,009");
+                comboBoxLMO.Items.Add(" 0,01");
+                comboBoxLMO.Items.Add(" 0,02");
+                comboBoxLMO.Items.Add(" 0,03");
+                comboBoxLMO.Items.Add(" 0,04");
+                comboBoxLMO.Items.Add(" 0,05");
+                comboBoxLMO.Items.Add(" 0,06");
+                comboBoxLMO.Items.Add(" 0,07");
+                comboBoxLMO.Items.Add(" 0,08");
+                comboBoxLMO.Items.Add(" 0,09");
+                comboBoxLMO.Items.Add(" 0,1");
+                comboBoxLMO.Items.Add(" 0,2");
+                comboBoxLMO.Items.Add(" 0,3");
+                comboBoxLMO.Items.Add(" 0,4");
+                comboBoxLMO.Items.Add(" 0,5");
+                comboBoxLMO.Items.Add(" 0,6");
+                comboBoxLMO.Items.Add(" 0,7");
+                comboBoxLMO.Items.Add(" 0,8");
+                comboBoxLMO.Items.Add(" 0,9");
+                comboBoxLMO.Text = " 0,1";
+               
+                comboBoxProfit.Items.Clear();
+                for (int i = 1; i < 501; i++)
+                {
+                    comboBoxProfit.Items.Add(i.ToString());
+                }
+                comboBoxProfit.Text = "5";
+            }
+            else
+            {
+                labelMO.Text = "МО       < ";
+                labelProfit.Text = "Profit     < ";
+
+                comboBoxLMO.Items.Clear();
+                comboBoxLMO.Items.Add(" -0,007");
+                comboBoxLMO.Items.Add(" -0,008");
+                comboBoxLMO.Items.Add(" -0,009");
+                comboBoxLMO.Items.Add(" -0,01");
+                comboBoxLMO.Items.Add(" -0,02");
+                comboBoxLMO.Items.Add(" -0,03");
+                comboBoxLMO.Items.Add(" -0,04");
+                comboBoxLMO.Items.Add(" -0,05");
+                comboBoxLMO.Items.Add(" -0,06");
+                comboBoxLMO.Items.Add(" -0,07");
+                comboBoxLMO.Items.Add(" -0,08");
+                comboBoxLMO.Items.Add(" -0,09");
+                comboBoxLMO.Items.Add(" -0,1");
+                comboBoxLMO.Items.Add(" -0,2");
+                comboBoxLMO.Items.Add(" -0,3");
+                comboBoxLMO.Items.Add(" -0,4");
+                comboBoxLMO.Items.Add(" -0,5");
+                comboBoxLMO.Items.Add(" -0,6");
+                comboBoxLMO.Items.Add(" -0,7");
+                comboBoxLMO.Items.Add(" -0,8");
+                comboBoxLMO.Items.Add(" -0,9");
+                comboBoxLMO.Text = " -0,1";
+
+                comboBoxProfit.Items.Clear();
+                for (int i = -1; i > -501; i--)
+                {
+                    comboBoxProfit.Items.Add(i.ToString());
+                }
+                comboBoxProfit.Text = "-5";
+            }
+            if (comboBoxDeal.Text == "") comboBoxDeal.Text = "0";      
+        }
+        void Tracker_NewCursorPozitionEvent(int newPozition)
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action<int>(Tracker_NewCursorPozitionEvent), newPozition);
+                return;
+            }
+
+            chart.CursorPositionChanged -= new EventHandler<CursorEventArgs>(chart1_CursorPositionChanged);
+            chart.ChartAreas[0].CursorX.Position = newPozition;
+            chart.CursorPositionChanged += new EventHandler<CursorEventArgs>(chart1_CursorPositionChanged);
+            lastCursorPosition = newPozition;
+
+            if (chart.ChartAreas[0].AxisX.ScaleView.IsZoomed && newPozition > chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size)
+            {
+                chart.ChartAreas[0].AxisX.ScaleView.Position = newPozition - chart.ChartAreas[0].AxisX.ScaleView.Size + 1;
+                ReSize(Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position), Convert.ToInt32(chart.ChartAreas[0].AxisX.ScaleView.Position + chart.ChartAreas[0].AxisX.ScaleView.Size));
+            }
+        }
+
+        private void buttonSettings_Click(object sender, EventArgs e)
+        {
+            panelSettings.Visible = true;
+            panelAutoTracker.Visible = false;
+        }
+
+        private void buttonSendHistory_Click_1(object sender, EventArgs e)
+        {
+            Tracker.SetPathToHistory();
+        }
+
+        private void buttonColor_Click_1(object sender, EventArgs e)
+        {
+            ColorKeeper.ShowDialog();
+        }
+
+        private void buttonFilterKliring_Click_1(object sender, EventArgs e)
+        {
+            Tracker.MyStrateg.kliringFilter.ShowDialog();
+        }
+        
+        private void buttonTuPattern_Click_1(object sender, EventArgs e)
+        {
+            GoToPattern(Convert.ToInt32(numericUpDownNumberPattern.Value)); 
+        }
+
+        private void buttonReLoad_Click(object sender, EventArgs e)
+        {
+            if (Tracker.StartNewCicleForUser()) this.Enabled = false;
+        }
+
+        private void buttonEquity_Click_1(object sender, EventArgs e)
+        {
+            Tracker.MyStrateg.Equity.ShowEquity();
+        }
+
+        private void buttonTimeOut_Click(object sender, EventArgs e)
+        {
+            Tracker.MyStrateg.kliringFilter.ShowDialog();
+        }
+
     }
 }
