@@ -31,73 +31,73 @@ namespace Bot
             if (candleFromFractal == null || Book.Length != candleFromFractal.Length || _lenghtFractal != lenghtFractal || _lenghtCandle != lengthCandle)
             {
                 lengthCandle = _lenghtCandle;
-                int qqqq = 0;
-                int lenghtFractal1 = 0;
-                int result = 0;
-                int l2 = 0;
+                int fractalCount = 0;
+                int rowCount = 0;
+                int candleCount = 0;
+                int candlesSinceFractal = 0;
                 for (int n = numberPattern; n > -1; n--)
                 {
                     if (Book[n].Fractal != null)
                     {
-                        l2++;
-                        result += l2;
-                        l2 = 0;
-                        qqqq++;
-                        lenghtFractal1++;
+                        candlesSinceFractal++;
+                        candleCount += candlesSinceFractal;
+                        candlesSinceFractal = 0;
+                        fractalCount++;
+                        rowCount++;
                         if (Book[n].Fractal.IsDown == true && Book[n].Fractal.IsUp == true)
                         {
-                            lenghtFractal1++;
+                            rowCount++;
                         }
-                        if (qqqq >= lenghtFractal) break;
+                        if (fractalCount >= lenghtFractal) break;
                     }
                     else
                     {
-                        if (qqqq != 0)
+                        if (fractalCount != 0)
                         {
-                            l2++;
+                            candlesSinceFractal++;
                         }
                     }
                 }
 
-                if (qqqq == 0 || qqqq == 1)
+                if (fractalCount == 0 || fractalCount == 1)
                     return false;
 
-                _lenghtFractal = qqqq;
-                SequenceFractal = new double[lenghtFractal1][];
+                _lenghtFractal = fractalCount;
+                SequenceFractal = new double[rowCount][];
                 for (int q = 0; q < SequenceFractal.Length; q++)
                     SequenceFractal[q] = new double[2];
 
-                pattern = new Fractal[qqqq];
-                candleFromFractal = new Indikators[result];
-                int asd = qqqq - 1;
-                int asd2 = result - 1;
+                pattern = new Fractal[fractalCount];
+                candleFromFractal = new Indikators[candleCount];
+                int fractalIndex = fractalCount - 1;
+                int candleIndex = candleCount - 1;
                 for (int n = numberPattern; n > -1; n--)
                 {
                     if (Book[n].Fractal != null)
                     {
-                        Fractal bs = Book[n].Fractal;
-                        pattern[asd] = bs;
-                        asd--;
-                        candleFromFractal[asd2] = Book[n];
-                        asd2--;
-                        if (asd < 0) break;
+                        Fractal fractal = Book[n].Fractal;
+                        pattern[fractalIndex] = fractal;
+                        fractalIndex--;
+                        candleFromFractal[candleIndex] = Book[n];
+                        candleIndex--;
+                        if (fractalIndex < 0) break;
                     }
                     else
                     {
-                        if (asd != qqqq - 1)
+                        if (fractalIndex != fractalCount - 1)
                         {
-                            candleFromFractal[asd2] = Book[n];
-                            asd2--;
+                            candleFromFractal[candleIndex] = Book[n];
+                            candleIndex--;
                         }
                     }
                 }
 
                 candleFromCandle = new Indikators[lengthCandle];
-                int adss = candleFromFractal[candleFromFractal.Length - 1].numberInArray + 2;
+                int lastCandle = candleFromFractal[candleFromFractal.Length - 1].numberInArray + 2;
                 try
                 {
                     int nc = lengthCandle - 1;
-                    for (int n = adss; n > adss - lengthCandle; n--)
+                    for (int n = lastCandle; n > lastCandle - lengthCandle; n--)
                     {
                         candleFromCandle[nc] = Book[n];
                         nc--;
@@ -109,80 +109,80 @@ namespace Bot
                 }
             }
 
-            double asdf = 0;
+            double bandFractal = 0;
             if (_expandFractal == 0)
-                asdf = 0;
+                bandFractal = 0;
             else
-                asdf = 100 * _expandFractal;
+                bandFractal = 100 * _expandFractal;
 
-            double sp = 0;
+            double onePercent = 0;
             if (pattern[0].IsDown == true && pattern[0].IsUp == false)
-                sp = pattern[0].LowPrise / 100;
+                onePercent = pattern[0].LowPrise / 100;
             else
-                sp = pattern[0].Hiprise / 100;
+                onePercent = pattern[0].Hiprise / 100;
 
-            int qwert = 0;
-            int qwert3 = 0;
-            while (qwert < pattern.Length)
+            int patternIndex = 0;
+            int row = 0;
+            while (patternIndex < pattern.Length)
             {
-                if (pattern[qwert].IsUp == true && pattern[qwert].IsDown == true)
+                if (pattern[patternIndex].IsUp == true && pattern[patternIndex].IsDown == true)
                 {
-                    double qe = pattern[qwert].Hiprise / sp;
-                    SequenceFractal[qwert3][0] = qe + asdf;
-                    SequenceFractal[qwert3][1] = qe - asdf;
+                    double level = pattern[patternIndex].Hiprise / onePercent;
+                    SequenceFractal[row][0] = level + bandFractal;
+                    SequenceFractal[row][1] = level - bandFractal;
 
 
-                    qe = pattern[qwert].LowPrise / sp;
-                    SequenceFractal[qwert3 + 1][0] = qe + asdf;
-                    SequenceFractal[qwert3 + 1][1] = qe - asdf;
+                    level = pattern[patternIndex].LowPrise / onePercent;
+                    SequenceFractal[row + 1][0] = level + bandFractal;
+                    SequenceFractal[row + 1][1] = level - bandFractal;
 
-                    qwert3++;
+                    row++;
                 }
                 else
                 {
-                    if (pattern[qwert].IsUp == true)
+                    if (pattern[patternIndex].IsUp == true)
                     {
-                        double qe = pattern[qwert].Hiprise / sp;
-                        SequenceFractal[qwert3][0] = qe + asdf;
-                        SequenceFractal[qwert3][1] = qe - asdf;
+                        double level = pattern[patternIndex].Hiprise / onePercent;
+                        SequenceFractal[row][0] = level + bandFractal;
+                        SequenceFractal[row][1] = level - bandFractal;
                     }
-                    else if (pattern[qwert].IsDown == true)
+                    else if (pattern[patternIndex].IsDown == true)
                     {
-                        double qe = pattern[qwert].LowPrise / sp;
-                        SequenceFractal[qwert3][0] = qe + asdf;
-                        SequenceFractal[qwert3][1] = qe - asdf;
+                        double level = pattern[patternIndex].LowPrise / onePercent;
+                        SequenceFractal[row][0] = level + bandFractal;
+                        SequenceFractal[row][1] = level - bandFractal;
                     }
                 }
-                qwert++;
-                qwert3++;
+                patternIndex++;
+                row++;
             }
 
             SequenceCandle = new double[lengthCandle][];
             for (int q = 0; q < lengthCandle; q++)
                 SequenceCandle[q] = new double[8];
 
-            double asdf3 = 100 * expandCandle;
-            double sp2 = candleFromCandle[0].CandleSimple.open / 100;
+            double bandCandle = 100 * expandCandle;
+            double onePercentCandle = candleFromCandle[0].CandleSimple.open / 100;
 
 
             for (int q = 0; q < candleFromCandle.Length; q++)
             {
 
-                double qe = candleFromCandle[q].CandleSimple.open / sp2;
-                SequenceCandle[q][0] = qe + asdf3;
-                SequenceCandle[q][1] = qe - asdf3;
+                double level = candleFromCandle[q].CandleSimple.open / onePercentCandle;
+                SequenceCandle[q][0] = level + bandCandle;
+                SequenceCandle[q][1] = level - bandCandle;
 
-                qe = candleFromCandle[q].CandleSimple.high / sp2;
-                SequenceCandle[q][2] = qe + asdf3;
-                SequenceCandle[q][3] = qe - asdf3;
+                level = candleFromCandle[q].CandleSimple.high / onePercentCandle;
+                SequenceCandle[q][2] = level + bandCandle;
+                SequenceCandle[q][3] = level - bandCandle;
 
-                qe = candleFromCandle[q].CandleSimple.low / sp2;
-                SequenceCandle[q][4] = qe + asdf3;
-                SequenceCandle[q][5] = qe - asdf3;
+                level = candleFromCandle[q].CandleSimple.low / onePercentCandle;
+                SequenceCandle[q][4] = level + bandCandle;
+                SequenceCandle[q][5] = level - bandCandle;
 
-                qe = candleFromCandle[q].CandleSimple.close / sp2;
-                SequenceCandle[q][6] = qe + asdf3;
-                SequenceCandle[q][7] = qe - asdf3;
+                level = candleFromCandle[q].CandleSimple.close / onePercentCandle;
+                SequenceCandle[q][6] = level + bandCandle;
+                SequenceCandle[q][7] = level - bandCandle;
             }
 
                 return true;
@@ -198,8 +198,8 @@ namespace Bot
             if (numberPattern < 5)
                 return false;
 
-            Fractal fraker = Book[numberPattern].Fractal;
-            if (fraker == null)
+            Fractal lastFractal = Book[numberPattern].Fractal;
+            if (lastFractal == null)
                 return false;
 
             if (checkFractals == null)
