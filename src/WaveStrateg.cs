@@ -59,41 +59,41 @@ namespace Bot
             WaveController.DeleteThisWave(Book, lenghtWave);
             FindInTest = null;
             FindInTestLockal = new WavePattern[50000];
-            int czipo = 0;
-            int datr = 0;
-            int out2 = -1;
-            double[][] out3 =new double[150000][];
-            string[][] out4 =new string[150000][];
+            int foundCount = 0;
+            int number = 0;
+            int lastDeal = -1;
+            double[][] allDeal =new double[150000][];
+            string[][] statistic =new string[150000][];
             for (int j = 0; j < Book.Length; j++)
                 Book[j].isPatternCandle = false;
             while (true) 
             {
-                datr++;
-                if (datr == Book.Length)
+                number++;
+                if (number == Book.Length)
                     break;
-                if (datr + 3 + outTime >= Book.Length)
+                if (number + 3 + outTime >= Book.Length)
                     break;
-                WaveController.SetWaveInThisArray(Book, lenghtWave, datr);
-                if (Pat.ThisIsIt(Book, datr, lenghtWave) && !kliringFilter.IsKliring(Book[datr].CandleSimple.time) && !kliringFilter.IsKliring(Book[datr + outTime].CandleSimple.time))
+                WaveController.SetWaveInThisArray(Book, lenghtWave, number);
+                if (Pat.ThisIsIt(Book, number, lenghtWave) && !kliringFilter.IsKliring(Book[number].CandleSimple.time) && !kliringFilter.IsKliring(Book[number + outTime].CandleSimple.time))
                 {
                     WavePattern wp = new WavePattern();
-                    wp.SetFromBook(Book, datr, Pat._lenght, Pat.expand, lenghtWave);
-                    PatternStatic.GetOutStatisticFromOnePattern(wp.candle, Book, out4);
+                    wp.SetFromBook(Book, number, Pat._lenght, Pat.expand, lenghtWave);
+                    PatternStatic.GetOutStatisticFromOnePattern(wp.candle, Book, statistic);
                     for (int j = 0; j < wp.candle.Length; j++)
                         Book[wp.candle[j].numberInArray].isPatternCandle = true;
 
-                    if (datr + outTime < Book.Length)
+                    if (number + outTime < Book.Length)
                     {
-                        out2++;
-                        out3[out2] = new double[2];
-                        out3[out2][0] = Book[wp.pattern[wp.pattern.Length - 1].index + 3].CandleSimple.open;
-                        out3[out2][1] = Book[wp.pattern[wp.pattern.Length - 1].index + 3 + outTime].CandleSimple.close;
+                        lastDeal++;
+                        allDeal[lastDeal] = new double[2];
+                        allDeal[lastDeal][0] = Book[wp.pattern[wp.pattern.Length - 1].index + 3].CandleSimple.open;
+                        allDeal[lastDeal][1] = Book[wp.pattern[wp.pattern.Length - 1].index + 3 + outTime].CandleSimple.close;
                     }
                     
 
-                    FindInTestLockal[czipo] = wp;
-                    czipo++;
-                    if (czipo == 49999)
+                    FindInTestLockal[foundCount] = wp;
+                    foundCount++;
+                    if (foundCount == 49999)
                         break;
                 }
             }
@@ -113,9 +113,9 @@ namespace Bot
                 }
             }
 
-            Equity.AllOpenAndClose = out3;
+            Equity.AllOpenAndClose = allDeal;
 
-            this.GetReport(this.FindInTest, out3, outTime, out4);
+            this.GetReport(this.FindInTest, allDeal, outTime, statistic);
             
             if (this.NewPatternSetEvent != null)
                 this.NewPatternSetEvent();
@@ -125,9 +125,9 @@ namespace Bot
         {
             #region reportSetCount
             int len = 0;
-            double iks = 0;
+            double sumMove = 0;
             double mat = 0;
-            double zips = 0;
+            double plusChance = 0;
             double posDey=0; 
             double negDey=0;
             double maxPosDev = 0;
@@ -146,20 +146,20 @@ namespace Bot
                     if (AllDeal[i][1] == 0)
                         break;
                     len++;
-                    double dod = AllDeal[i][1] / AllDeal[i][0] * 100 - 100;
-                    iks += dod;
-                    if (dod > maxPosDev)
-                        maxPosDev = dod;
-                    if (dod < maxNegDev)
-                        maxNegDev = dod;
-                    if (dod > 0)
+                    double move = AllDeal[i][1] / AllDeal[i][0] * 100 - 100;
+                    sumMove += move;
+                    if (move > maxPosDev)
+                        maxPosDev = move;
+                    if (move < maxNegDev)
+                        maxNegDev = move;
+                    if (move > 0)
                     {
-                        posDey += dod;
+                        posDey += move;
                         plus++;
                     }
                     else
                     {
-                        negDey += dod;
+                        negDey += move;
                         minus++;
                     }
                 }
@@ -167,9 +167,9 @@ namespace Bot
                     negDey = negDey / minus;
                 if(plus!=0)
                     posDey = posDey / plus;
-                mat = iks / len;
-                zips = Convert.ToDouble(plus) / Convert.ToDouble(len);
-                double nimp = Convert.ToDouble(minus) / Convert.ToDouble(len);
+                mat = sumMove / len;
+                plusChance = Convert.ToDouble(plus) / Convert.ToDouble(len);
+                double minusChance = Convert.ToDouble(minus) / Convert.ToDouble(len);
 
                 if (_FindInTest == null)
                 {
@@ -181,12 +181,12 @@ namespace Bot
                 len = _FindInTest.Length;
                 report = PatternStatic.GetFirstString(outTime);
                 report += "Всего найдено формаций: " + len + "\r\n\r\n";
-                report += "Общее движение после всех формаций в %: " + Convert.ToString(Math.Round(iks, 3)) + ";\r\n";
-                profit = Math.Round(iks, 3);
+                report += "Общее движение после всех формаций в %: " + Convert.ToString(Math.Round(sumMove, 3)) + ";\r\n";
+                profit = Math.Round(sumMove, 3);
                 report += "Мат. ожидание: " + Convert.ToString(Math.Round(mat, 5)) + ";\r\n";
                 _Math = Math.Round(mat, 5);
-                report += "Шанс движения в плюс: " + Convert.ToString(Math.Round(zips,3)) + ";\r\n";
-                report += "Шанс движения в минус: " + Convert.ToString(Math.Round(nimp,3)) + ";\r\n";
+                report += "Шанс движения в плюс: " + Convert.ToString(Math.Round(plusChance,3)) + ";\r\n";
+                report += "Шанс движения в минус: " + Convert.ToString(Math.Round(minusChance,3)) + ";\r\n";
                 report += "Максимальное движение в плюс: " + Convert.ToString(Math.Round(maxPosDev,3)) + ";\r\n";
                 report += "Максимальное движение в минус: " + Convert.ToString(Math.Round(maxNegDev,3)) + ";\r\n";
                 report += "Среднее движение в плюс: " + Convert.ToString(Math.Round(posDey,3)) + ";\r\n";
@@ -200,7 +200,7 @@ namespace Bot
                 _Deal = len;
                 shortReport = "";
                 shortReport += "All: " + len + "\r\n";
-                shortReport += "Move" + Convert.ToString(Math.Round(iks, 3)) + ";\r\n";
+                shortReport += "Move" + Convert.ToString(Math.Round(sumMove, 3)) + ";\r\n";
                 shortReport += "Math: " + Convert.ToString(Math.Round(mat, 5)) + ";\r\n";
                 shortReport += "Plus: " + Convert.ToString(plus) + ";\r\n";
                 shortReport += "Minus: " + Convert.ToString(minus) + ";\r\n";
