@@ -482,54 +482,54 @@ namespace Bot
             if (Persent == null) return 0;
 
             double per = 0;
-            double dayl = double.MaxValue;
-            double dayh = double.MinValue;
+            double drop = double.MaxValue;
+            double peak = double.MinValue;
 
             for (int i = 0; i < MyDial.Length; i++)
             {
                 per = per + MyDial[i]._profitInPersent;
 
-                if (per > dayh)
+                if (per > peak)
                 {
-                    dayh = per;
-                    dayl = double.MaxValue;
+                    peak = per;
+                    drop = double.MaxValue;
                     continue;
                 }
 
-                if (dayh > 0 && per < 0)
+                if (peak > 0 && per < 0)
                 {
-                    if (dayl > per - dayh)
+                    if (drop > per - peak)
                     {
-                        dayl = per - dayh;
-                        if (min > dayl)
+                        drop = per - peak;
+                        if (min > drop)
                         {
-                            min = dayl;
+                            min = drop;
                         }
                     }
                     continue;
                 }
 
-                if (dayh < 0 && per < 0)
+                if (peak < 0 && per < 0)
                 {
-                    if (dayl > per - dayh)
+                    if (drop > per - peak)
                     {
-                        dayl = per - dayh;
-                        if (min > dayl)
+                        drop = per - peak;
+                        if (min > drop)
                         {
-                            min = dayl;
+                            min = drop;
                         }
                     }
                     continue;
                 }
 
-                if (dayh > 0 && per > 0)
+                if (peak > 0 && per > 0)
                 {
-                    if (dayl > per - dayh)
+                    if (drop > per - peak)
                     {
-                        dayl = per - dayh;
-                        if (min > dayl)
+                        drop = per - peak;
+                        if (min > drop)
                         {
-                            min = dayl;
+                            min = drop;
                         }
                     }
                     continue;
