@@ -179,7 +179,7 @@ namespace Bot
             finally
             {
                 if (GLD != null)
-                    ((IDisposable)GLD).Dispose();
+                    GLD.Dispose();
             }
         }
         public static JournalMessageController GetMessanger()
