@@ -404,13 +404,9 @@ namespace Bot
                     }
                     // Rows whose expiry year is 2011 to last year, or whose expiry date falls
                     // earlier in the current year, are not added.
-                    if (expiry_date.Year > 2010 && expiry_date.Year < DateTime.Now.Year ||
-                        (expiry_date.Year == DateTime.Now.Year && expiry_date < DateTime.Now))
-                    {
-                        //Что так же похоже на фьючерс
-                        System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = true;
-                    }
-                    else
+                    //Что так же похоже на фьючерс
+                    if (!(expiry_date.Year > 2010 && expiry_date.Year < DateTime.Now.Year ||
+                        (expiry_date.Year == DateTime.Now.Year && expiry_date < DateTime.Now)))
                     {
                         comboBoxSimbol.Items.Add(symbol);
                     }
