@@ -504,6 +504,7 @@ namespace Bot
             CogConnector.NewHistoryReadyEvent -= NewHistoryReadyEvent;
             ITConnector.NewHistoryReadyEvent -= NewHistoryReadyEvent;
             ITConnector.NewPriseReadyEvent -= NewPriseReadyEvent;
+            SmartComSingleServer.GetServer().ConnectorKill -= MarketModel_ConnectorKill;
             if (_whereGetData == 1)
             {
                 CogConnector.NewHistoryReadyEvent += NewHistoryReadyEvent;
@@ -582,6 +583,10 @@ namespace Bot
                         if (stickVolume != "0" && _History.Length != 0)
                         {
                             _History = StickHistory(_History);
+                            if (_History == null)
+                            {
+                                return; // ни одной полной стекированной свечи ещё нет
+                            }
                             if (stickVolume == "Дни" && KliringTime == 0)
                             {
                                 if (_History.Length == 1)
@@ -621,6 +626,8 @@ namespace Bot
         private void NewHistorySaveMethod()
         {
             bool lastOver = false;
+            // замки в том же порядке, что и в NewHistoryReadyEvent: сперва история, затем буфер
+            lock (lockerHistory)
             lock (MabyNewHistoryLocker)
             {
                 if (History == null)

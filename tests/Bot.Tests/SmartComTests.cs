@@ -40,7 +40,7 @@ namespace Bot.Tests
         [Fact]
         public void FeedGivesHistoryNewestLastAndQuotes()
         {
-            Connect();
+            SmartComSingleServer server = Connect();
             File.WriteAllLines("Engine\\FeedSmartCom.wsxt", new[] { "SBER", "StBarInterval_1Min", "trader" });
             MarketModel market = new MarketModel("Feed");
             market._whereGetData = 2;
@@ -52,6 +52,15 @@ namespace Bot.Tests
             Assert.Equal(Start.AddMinutes(18), market.History[18].CandleSimple.time);
             Assert.Equal(118.5, market.History[18].CandleSimple.close);
             Assert.Equal(119.5, market.lastAsk);
+
+            // a server made anew reconnects the feed once, however often it was connected
+            market.ReConnect();
+            int reconnects = 0;
+            market.ReConnectEvent += () => reconnects++;
+            server.ReConnect();
+            Assert.True(Pump(() => reconnects > 0, 20000));
+            Pump(() => false, 1000);
+            Assert.Equal(1, reconnects);
             market.ITConnector.Abort();
         }
 
