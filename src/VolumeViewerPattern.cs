@@ -36,25 +36,19 @@ namespace Bot
         }
 
         /// <summary>
-        /// Восстанавливает последовательность объёмов из строки (по 8 значений на свечу, разделённых '#', свечи разделены ';').
+        /// Восстанавливает последовательность объёмов из строки (по 2 границы на свечу, разделённых '#', свечи разделены ';').
         /// </summary>
         /// <param name="str">Строка с последовательностью.</param>
         public void SetFromString(string str)
         {
             string[] tmp = str.Split(';');
-            _lenght = tmp.Length - 1;
+            _lenght = tmp.Length;
             SequenceVolume = new double[tmp.Length][];
             for (int i = 0; i < tmp.Length; i++)
             {
-                SequenceVolume[i] = new double[8];
+                SequenceVolume[i] = new double[2];
                 SequenceVolume[i][0] = Convert.ToDouble(tmp[i].Split('#')[0]);
                 SequenceVolume[i][1] = Convert.ToDouble(tmp[i].Split('#')[1]);
-                SequenceVolume[i][2] = Convert.ToDouble(tmp[i].Split('#')[2]);
-                SequenceVolume[i][3] = Convert.ToDouble(tmp[i].Split('#')[3]);
-                SequenceVolume[i][4] = Convert.ToDouble(tmp[i].Split('#')[4]);
-                SequenceVolume[i][5] = Convert.ToDouble(tmp[i].Split('#')[5]);
-                SequenceVolume[i][6] = Convert.ToDouble(tmp[i].Split('#')[6]);
-                SequenceVolume[i][7] = Convert.ToDouble(tmp[i].Split('#')[7]);
             }
         }
 

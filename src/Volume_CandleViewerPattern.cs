@@ -101,15 +101,23 @@ namespace Bot
         /// <param name="str"></param>
         public void SetFromString(string str)
         {//заполняет массивы из строки
-            string[] points = str.Split(';');//разбиваем строку
+            string[] points = str.Split(';');//разбиваем строку, последняя часть - тип проверки
             _lenght = points.Length - 1;
-            SequenceVolume = new double[points.Length][];
-            for (int i = 0; i < points.Length; i++)
+            _tipeWatch = points[_lenght];
+            SequenceVolume = new double[_lenght][];
+            SequenceCandle = new double[_lenght][];
+            for (int i = 0; i < _lenght; i++)
             {
                 SequenceVolume[i] = new double[2];
 
                 SequenceVolume[i][0] = Convert.ToDouble(points[i].Split('#')[0]);
                 SequenceVolume[i][1] = Convert.ToDouble(points[i].Split('#')[1]);
+
+                SequenceCandle[i] = new double[8];
+                for (int j = 0; j < SequenceCandle[i].Length; j++)
+                {
+                    SequenceCandle[i][j] = Convert.ToDouble(points[i].Split('#')[2 + j]);
+                }
             }
 
         }
@@ -130,7 +138,13 @@ namespace Bot
                         str += Convert.ToString(SequenceVolume[i][j]);
                         str += "#";
                     }
+                    for (int j = 0; j < SequenceCandle[i].Length; j++)
+                    {
+                        str += Convert.ToString(SequenceCandle[i][j]);
+                        str += "#";
+                    }
                 }
+                str += ";" + _tipeWatch;
             }
             return str;
         }

@@ -202,6 +202,35 @@ namespace Bot.Tests
         }
 
         [Fact]
+        public void VolumePatternsRestoredFromTheirTextFindWhatTheyFound()
+        {
+            VolumeViewerTracker volume = new VolumeViewerTracker("VolumeAnalizer");
+            volume.pathToHistory = History();
+            volume.LoadBook();
+            volume.expand = 0.005;
+            Click(volume, 150);
+            Ends(volume, volume.StartNewCicleForUser);
+            VolumeViewerPattern volumeAgain = new VolumeViewerPattern();
+            volumeAgain.SetFromString(volume.MyStrateg.Pat.ToString());
+            Indikators[] book = volume.MyStrateg.Book;
+            Assert.Equal(volume.MyStrateg.Pat._lenght, volumeAgain._lenght);
+            Assert.Equal(Enumerable.Range(0, book.Length).Where(i => volume.MyStrateg.Pat.ThisIsIt(book, i)), Enumerable.Range(0, book.Length).Where(i => volumeAgain.ThisIsIt(book, i)));
+
+            // the candle corridors and the kind of check come back with the volumes
+            Volume_CandleViewerTracker volumeCandle = new Volume_CandleViewerTracker("VolumeCandleAnalizer");
+            volumeCandle.pathToHistory = volume.pathToHistory;
+            volumeCandle.LoadBook();
+            volumeCandle.expandCandle = 0.05;
+            Click(volumeCandle, 150);
+            Ends(volumeCandle, volumeCandle.StartNewCicleForUser);
+            Volume_CandleViewerPattern volumeCandleAgain = new Volume_CandleViewerPattern();
+            volumeCandleAgain.SetFromString(volumeCandle.MyStrateg.Pat.ToString());
+            book = volumeCandle.MyStrateg.Book;
+            Assert.Equal(volumeCandle.MyStrateg.Pat._lenght, volumeCandleAgain._lenght);
+            Assert.Equal(new[] { 150 }, Enumerable.Range(0, book.Length).Where(i => volumeCandleAgain.ThisIsIt(book, i)));
+        }
+
+        [Fact]
         public void TdwReloadReportsAndSkipsClearingWindows()
         {
             TDWTracker t = new TDWTracker("TDWAnalizer");
