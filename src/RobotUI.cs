@@ -1391,9 +1391,9 @@ namespace Bot
 
             // Acts only when the number in the box belongs to an open deal. After marking that
             // deal, the deal tables are rebuilt.
-            if (ActivBot != null && textBoxNumberDeal.Text != "" && ActivBot.Strateg.Journal.IsOpenDeal(Convert.ToInt32(textBoxNumberDeal.Text)))
+            int number;
+            if (ActivBot != null && textBoxNumberDeal.Text != "" && int.TryParse(textBoxNumberDeal.Text, out number) && ActivBot.Strateg.Journal.IsOpenDeal(number))
             {
-                int number = Convert.ToInt32(textBoxNumberDeal.Text);
                 ActivBot.Strateg.Journal.SetEraseDial(number);
                 PaintPozitionThreadSaveMethod();
             }
@@ -1431,9 +1431,10 @@ namespace Bot
 
             // Opens the stop dialog for the chosen open deal, passing the strategy, the deal
             // number and the last bid.
-            if (ActivBot != null && textBoxNumberDeal.Text != "" && ActivBot.Strateg.Journal.IsOpenDeal(Convert.ToInt32(textBoxNumberDeal.Text)))
+            int number;
+            if (ActivBot != null && textBoxNumberDeal.Text != "" && int.TryParse(textBoxNumberDeal.Text, out number) && ActivBot.Strateg.Journal.IsOpenDeal(number))
             {
-                StopUI stopUI = new StopUI(ActivBot.Strateg, Convert.ToInt32(textBoxNumberDeal.Text), ActivBot.Market.lastBid);
+                StopUI stopUI = new StopUI(ActivBot.Strateg, number, ActivBot.Market.lastBid);
                 stopUI.ShowDialog();
             }
         }

@@ -189,6 +189,19 @@ namespace Bot.Tests
         }
 
         [Fact]
+        public void DealNumber_ThatIsNoNumberErasesAndStopsNothing()
+        {
+            RobotUI ui = new RobotUI();
+            CreateRobotStep("Альфа", History("a.txt", 12));
+            ui.Show();
+            Get<TextBox>(ui, "textBoxNumberDeal").Text = "1a";
+            Click(ui, "buttonErase");
+            Click(ui, "buttonStopCreate");
+            Step<AcceptUI>(a => Click(a, "buttonAccept"));
+            ui.Close();
+        }
+
+        [Fact]
         public void FeedLine_IsSentAsSmsWhenSmsIsOnForItsType()
         {
             SmsAccount();
