@@ -454,9 +454,9 @@ namespace Bot
         }
 
         /// <summary>
-        /// Runs the table fill on a background thread with ru-RU culture, so numbers in the tables
-        /// use that culture's format, for example a decimal comma. A failure to start the thread is
-        /// only logged.
+        /// Starts the table fill on a background thread, which hands it to the UI thread; both have
+        /// ru-RU culture, so numbers in the tables use that culture's format, for example a decimal
+        /// comma. A failure to start the thread is only logged.
         /// </summary>
         private void PaintPozitionThreadSaveMethod()
         {
@@ -544,12 +544,21 @@ namespace Bot
         }
 
         /// <summary>
-        /// Runs on the worker thread started by PaintPozitionThreadSaveMethod, holding the
-        /// journal's lockerDeal so the deal arrays stay steady. It rewrites both deal tables from
-        /// scratch.
+        /// Called on the worker thread started by PaintPozitionThreadSaveMethod, it re-invokes itself
+        /// on the UI thread; Invoke failures are ignored. There it holds the journal's lockerDeal so
+        /// the deal arrays stay steady, and rewrites both deal tables from scratch.
         /// </summary>
         private void PaintPozitionOnTextBox()
         {
+            if (InvokeRequired)
+            {
+                try
+                {
+                    Invoke(new Action(PaintPozitionOnTextBox));
+                }
+                catch { }
+                return;
+            }
             lock (ActivBot.Strateg.Journal.lockerDeal)
             {
                 try
@@ -560,11 +569,6 @@ namespace Bot
                     // Returns while a repaint or tab switch has the chart hidden. The tables then
                     // keep their old text until the next call.
                     if (!chart1.Visible) return;
-
-                    // Cross-thread checking is switched off so this worker thread can set the text
-                    // boxes, and is switched back on at the end and in the catch. An early return
-                    // above skips both steps.
-                    Control.CheckForIllegalCrossThreadCalls = false;
 
                     textBoxOpenDial.Text = "";
 
@@ -651,13 +655,10 @@ namespace Bot
                     {
                         textBoxCloseDial.Text = "";
                     }
-
-                    Control.CheckForIllegalCrossThreadCalls = true;
                 }
                 catch (Exception ex)
                 {
                     SysLog.SetMessage(DateTime.Now.ToString() + "*Sys* Поток" + Thread.CurrentThread.ManagedThreadId + ex.ToString());
-                    Control.CheckForIllegalCrossThreadCalls = true;
                 }
             }
         }
