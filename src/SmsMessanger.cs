@@ -1,11 +1,16 @@
 /*
  * Keeps the mail account for text alerts in Engine\\SmsSender.glbtxt as two lines, mail then
- * password. Loading rewrites the file through Save, which enables sending once both values are
- * non-empty, and SendSMS runs each message on its own background thread.
+ * password, the password protected for the current Windows user (DPAPI, base64); a password
+ * stored in plain text by an earlier version is still read. Loading rewrites the file through
+ * Save, which enables sending once both values are non-empty, and SendSMS runs each message on
+ * its own background thread.
  */
+using System;
 using System.IO;
 using System.Threading;
 using System.Globalization;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace Bot
 {
@@ -50,7 +55,7 @@ namespace Bot
                 return;
             }
             UserMail = reader.ReadLine();
-            UserPassword = reader.ReadLine();
+            UserPassword = Unprotect(reader.ReadLine());
             reader.Close();
             Save();
         }
@@ -59,12 +64,30 @@ namespace Bot
         {
             StreamWriter writer = new StreamWriter("Engine\\SmsSender.glbtxt");
             writer.WriteLine(UserMail);
-            writer.WriteLine(UserPassword);
+            writer.WriteLine(Protect(UserPassword));
             writer.Close();
 
             if (UserMail != null && UserMail != "" && UserPassword != null && UserPassword != "")
             {
                 IsWork = true;
+            }
+        }
+
+        private static string Protect(string password)
+        {
+            if (password == null || password == "") return password;
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null, DataProtectionScope.CurrentUser));
+        }
+
+        private static string Unprotect(string stored)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(stored), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                return stored; // пароль прежней версии, записанный открытым текстом
             }
         }
 

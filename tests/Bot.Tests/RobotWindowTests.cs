@@ -204,7 +204,12 @@ namespace Bot.Tests
         [Fact]
         public void FeedLine_IsSentAsSmsWhenSmsIsOnForItsType()
         {
+            // the password is stored protected and reads back; one stored in plain text still reads
+            File.WriteAllLines("Engine\\SmsSender.glbtxt", new[] { "bot@example.com", "plain" });
+            Assert.Equal("plain", new SmsMessanger().UserPassword);
             SmsAccount();
+            Assert.DoesNotContain("secret", File.ReadAllText("Engine\\SmsSender.glbtxt"));
+            Assert.Equal("secret", new SmsMessanger().UserPassword);
             RoBot bot = new RoBot("Смс");
             JournalMessageController messanger = bot.Strateg.Journal.Messanger;
             Lenta lenta = bot.Strateg.Journal.LentaMessage;
