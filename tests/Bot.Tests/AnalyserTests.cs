@@ -182,6 +182,13 @@ namespace Bot.Tests
             Ends(t, t.StartNewCicleForUser);
             Assert.True(t.MyStrateg._Deal > 1);
             Assert.Contains("Всего найдено формаций: " + t.MyStrateg._Deal, t.MyStrateg.allReport);
+
+            // the pattern restored from its text finds what it found
+            VolumeViewerPattern again = new VolumeViewerPattern();
+            again.SetFromString(t.MyStrateg.Pat.ToString());
+            Indikators[] book = t.MyStrateg.Book;
+            Assert.Equal(t.MyStrateg.Pat._lenght, again._lenght);
+            Assert.Equal(Enumerable.Range(0, book.Length).Where(i => t.MyStrateg.Pat.ThisIsIt(book, i)), Enumerable.Range(0, book.Length).Where(i => again.ThisIsIt(book, i)));
         }
 
         [Fact]
@@ -196,38 +203,16 @@ namespace Bot.Tests
             Assert.Equal(1, t.MyStrateg._Deal);
             Assert.Contains("Всего найдено формаций: 1", t.MyStrateg.allReport);
 
+            // the candle corridors and the kind of check come back from the text with the volumes
+            Volume_CandleViewerPattern again = new Volume_CandleViewerPattern();
+            again.SetFromString(t.MyStrateg.Pat.ToString());
+            Indikators[] book = t.MyStrateg.Book;
+            Assert.Equal(t.MyStrateg.Pat._lenght, again._lenght);
+            Assert.Equal(new[] { 150 }, Enumerable.Range(0, book.Length).Where(i => again.ThisIsIt(book, i)));
+
             t.SetMaxMinFromString("10_50");
             Ends(t, t.StartNewCicleForUser);
             Assert.InRange(t.MyStrateg._Deal, 10, 50);
-        }
-
-        [Fact]
-        public void VolumePatternsRestoredFromTheirTextFindWhatTheyFound()
-        {
-            VolumeViewerTracker volume = new VolumeViewerTracker("VolumeAnalizer");
-            volume.pathToHistory = History();
-            volume.LoadBook();
-            volume.expand = 0.005;
-            Click(volume, 150);
-            Ends(volume, volume.StartNewCicleForUser);
-            VolumeViewerPattern volumeAgain = new VolumeViewerPattern();
-            volumeAgain.SetFromString(volume.MyStrateg.Pat.ToString());
-            Indikators[] book = volume.MyStrateg.Book;
-            Assert.Equal(volume.MyStrateg.Pat._lenght, volumeAgain._lenght);
-            Assert.Equal(Enumerable.Range(0, book.Length).Where(i => volume.MyStrateg.Pat.ThisIsIt(book, i)), Enumerable.Range(0, book.Length).Where(i => volumeAgain.ThisIsIt(book, i)));
-
-            // the candle corridors and the kind of check come back with the volumes
-            Volume_CandleViewerTracker volumeCandle = new Volume_CandleViewerTracker("VolumeCandleAnalizer");
-            volumeCandle.pathToHistory = volume.pathToHistory;
-            volumeCandle.LoadBook();
-            volumeCandle.expandCandle = 0.05;
-            Click(volumeCandle, 150);
-            Ends(volumeCandle, volumeCandle.StartNewCicleForUser);
-            Volume_CandleViewerPattern volumeCandleAgain = new Volume_CandleViewerPattern();
-            volumeCandleAgain.SetFromString(volumeCandle.MyStrateg.Pat.ToString());
-            book = volumeCandle.MyStrateg.Book;
-            Assert.Equal(volumeCandle.MyStrateg.Pat._lenght, volumeCandleAgain._lenght);
-            Assert.Equal(new[] { 150 }, Enumerable.Range(0, book.Length).Where(i => volumeCandleAgain.ThisIsIt(book, i)));
         }
 
         [Fact]
